@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Has no members, so attaching it adds no behaviour.
+/// </summary>
+[Serializable]
+public class note_02 :
+    MonoBehaviour
+{
+}

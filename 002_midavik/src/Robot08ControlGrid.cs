@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; it adds no behaviour to its object.
+/// </summary>
+public class Robot08ControlGrid : MonoBehaviour {
+}

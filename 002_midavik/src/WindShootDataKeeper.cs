@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no data and no members.
+/// </summary>
+public class WindShootDataKeeper {
+  
+}

@@ -1,0 +1,12 @@
+namespace remote.api
+{
+public class HallOfFame
+{
+    public float _current_timestamp;
+    public string[] failed;
+    public Highscores[] highscores;
+    public HallOfFame()
+	{
+	}
+}
+}
