@@ -9,10 +9,10 @@ using UnityEngine;
 
 /************************PLAYER**********************/
 
-public static class AnimationInfo
+public static partial class AnimationInfo
 {
 	
-	public static class Player
+	public static partial class Player
 	{		
 		/// <summary>
 		/// Numbering starts at 1, so SHOOT_FIRE is 2, SHOOT_WATER is 3 and NONE is 4; a cast from 0

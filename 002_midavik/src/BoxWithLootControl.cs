@@ -97,7 +97,7 @@ public class BoxWithLootControl : GameElement
 		}
 		
 		if(_textControl != null){
-			_textControl.changeHpProgress(lHelath, (int)maxHealth, decreaseHealthObject.skillType == GameElement.DecreaseHealthType.DRAIN);
+			_textControl.changeHpProgress(lHelath, (int)maxHealth, decreaseHealthObject.skillType == DecreaseHealthType.DRAIN);
 		}
 
 		// Reaching maxHealth breaks the box.

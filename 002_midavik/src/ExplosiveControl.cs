@@ -139,7 +139,7 @@ public class ExplosiveControl : GameElement {
         int lId = _mbInteractiveObject.interactiveObject.getId();
         lDecreaseHealthObject.onShieldPower = GamePlay.ExplosiveSettings.getSettings(lId).shield_power;
         lDecreaseHealthObject.normalPower = GamePlay.ExplosiveSettings.getSettings(lId).explosion_power;
-        lDecreaseHealthObject.skillType = GameElement.DecreaseHealthType.SPECIAL_CASE;        
+        lDecreaseHealthObject.skillType = DecreaseHealthType.SPECIAL_CASE;        
         int lRange = GamePlay.ExplosiveSettings.getRangeOfWaveOfExplosion(lId);
         GameObject[] lObjectsAround =  getGameObjectsAroundInRange(lRange);
         GameObject lEmp = GameObjectFactory.getGameObject(PrefabEnum.EMP, true, transform.position, null, 2f, null);

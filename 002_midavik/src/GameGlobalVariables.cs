@@ -12,7 +12,7 @@ using FromPacket=VirtualWorld.FromPacket;
 using Utils = VirtualWorld.Utils;
 using Level = VirtualWorld.Level;
 using DevicesNS.ProjectileMakers;
-public static class GameGlobalVariables {
+public static partial class GameGlobalVariables {
 	public static readonly bool STATIC_STUN_ANIM_DURATION=true;
 	public static bool SWITCH_CAM=false;
 	public static bool CACHE_ENABLED = false;

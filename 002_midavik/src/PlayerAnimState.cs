@@ -5,7 +5,7 @@ using FAssert;
 /// Base animation state for the player. Each handler picks a clip name from the switch controller,
 /// plays it on the shared Animation and records the group in currentAnimState.
 /// </summary>
-public class PlayerAnimState
+public partial class PlayerAnimState
 {
 	/// <summary>
 	/// Static, so every instance shares one current group. -1 means nothing has played yet, and the

@@ -13,4 +13,10 @@
 		WATER,
 		EARTH,
 		DRAIN,
+		NUMBER_OF_WEAPONS,
+		
+		// Names of the devices that use a weapon's slot.
+		FIRE_COLLECTOR = NO_WEAPON,
+		FLASK_OF_FAITH = CRYSTAL,
+		TORCH = FIRE,
 	}

@@ -76,7 +76,7 @@ public struct sFloat
 	}
 	
 	//Оператор конвертации из sFloat в float
-	public static explicit operator float (sFloat pV)
+	public static implicit operator float (sFloat pV)
     {
 		return pV.decValue();
 	}
