@@ -2,16 +2,8 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 
-using DevicesNS;
-using SoundSystem;
 
-using GamePlay.Meshes.Raw;
-using OpenCSharp;
 
-using FromPacket=VirtualWorld.FromPacket;
-using Utils = VirtualWorld.Utils;
-using Level = VirtualWorld.Level;
-using DevicesNS.ProjectileMakers;
 public static partial class GameGlobalVariables {
 	public static readonly bool STATIC_STUN_ANIM_DURATION=true;
 	public static bool SWITCH_CAM=false;

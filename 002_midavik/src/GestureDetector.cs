@@ -71,7 +71,7 @@ public class GestureDetector : EventDispatcher
 		{
 			lRight = lCamera.transform.right;
 			lRight.y = 0;
-			lForward = Vector3.Cross(lRight, Vector3.up) * -1f;
+			lForward = Vector3.Cross(lRight, Vector3.up);
 		}
 		Vector3 lDirection = lRight.normalized * pScreenDelta.x + lForward.normalized * pScreenDelta.y;
 		lDirection.y = 0;

@@ -1,5 +1,5 @@
 using UnityEngine;
-using GamePlay;
+using static GamePlay;
 
 /// <summary>
 /// Shared fill animation for the health bars: an optional delay, then a linear blend from the
@@ -43,7 +43,7 @@ public static class HealthBarUtils
         progress.initialValue = Mathf.Clamp01(initialValue);
         progress.targetValue = Mathf.Clamp01(targetValue);
 
-        progress.animationTime = Score.UI_DAMAGE_BAR_FADE;
+        progress.animationTime = GamePlay.Score.UI_DAMAGE_BAR_FADE;
     }
 
     public static void StopChangeAnimation(AnimationProgress progress)
@@ -62,7 +62,7 @@ public static class HealthBarUtils
                 {
                     // The factor runs from 1 down to 0, so the fill moves from initialValue to
                     // targetValue; at half the time left it sits halfway between them.
-                    float tmpFactor = progress.animationTime / Score.UI_DAMAGE_BAR_FADE;
+                    float tmpFactor = progress.animationTime / GamePlay.Score.UI_DAMAGE_BAR_FADE;
                     bar.fillAmount = progress.initialValue * tmpFactor + progress.targetValue * (1f - tmpFactor);
                 }
                 else

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using FAssert;
-using GamePlay.Enemy;
+using static GamePlay.Enemy;
 using UnityEngine;
 
 /// <summary>

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using GamePlay;
+using static GamePlay;
 using System.Collections.Generic;
 
 public partial class IRobotControl : FMonoBehaviour {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using GamePlay;
+using static GamePlay;
 using System.Collections.Generic;
 
 

@@ -1,11 +1,8 @@
-using GamePlay;
-using SimpleJSON;
+using static GamePlay;
 using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using UI.ActionPopUp;
-using UI.WinPopup;
 using UnityEngine;
 
 public class Main : FMonoBehaviour

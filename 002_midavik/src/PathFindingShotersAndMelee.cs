@@ -1,4 +1,4 @@
-using GamePlay.Enemy;
+using static GamePlay.Enemy;
 using UnityEngine;
 
 /// <summary>

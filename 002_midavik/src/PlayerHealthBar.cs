@@ -1,7 +1,7 @@
 using System.Text;
 using UnityEngine;
 using Garravel;
-using GamePlay;
+using static GamePlay;
 
 
 /// <summary>
@@ -79,7 +79,7 @@ public class PlayerHealthBar : MonoBehaviour
         shieldSampleThickStrip.gameObject.SetActive(false);
         // The "+n" shield label is shown only when Score.UI_DISPLAY_SHIELD_REGENERATION_VALUE is
         // nonzero; the same check guards its updates.
-        shieldRegenerationNumericValue.gameObject.SetActive(Score.UI_DISPLAY_SHIELD_REGENERATION_VALUE != 0);
+        shieldRegenerationNumericValue.gameObject.SetActive(GamePlay.Score.UI_DISPLAY_SHIELD_REGENERATION_VALUE != 0);
 
         if (lowLifeOverlay != null)
         {
@@ -204,8 +204,8 @@ public class PlayerHealthBar : MonoBehaviour
 
         float value = GameGlobalVariables.LevelStats.ENERGY;
         float maxValue = GameGlobalVariables.LevelStats.MAX_ENERGY;
-        float healthStripThinDivider = Score.UI_HEALTH_BAR_SMALL_SEPARATOR;
-        int healthStripThickModul = Score.UI_HEALTH_BAR_BIG_SEPARATOR;
+        float healthStripThinDivider = GamePlay.Score.UI_HEALTH_BAR_SMALL_SEPARATOR;
+        int healthStripThickModul = GamePlay.Score.UI_HEALTH_BAR_BIG_SEPARATOR;
         UpdateValueBar(value, maxValue,
             lifeValue, lifeRegenerationMarker, lifeNumvericValue, lifeChange,
             null, null
@@ -235,7 +235,7 @@ public class PlayerHealthBar : MonoBehaviour
         // to 6.2 shows "+2".
         if (Mathf.Floor(lastShieldValue) < Mathf.Floor(value)
             && GameGlobalVariables.Regen.SHIELD_REGEN_ENABLED
-            && Score.UI_DISPLAY_SHIELD_REGENERATION_VALUE != 0)
+            && GamePlay.Score.UI_DISPLAY_SHIELD_REGENERATION_VALUE != 0)
         {
             int regen = Mathf.FloorToInt(value) - Mathf.FloorToInt(lastShieldValue);
 
@@ -267,8 +267,8 @@ public class PlayerHealthBar : MonoBehaviour
 
         float value = GameGlobalVariables.Shield.PLAYERS_CURRENT_SHIELD_POWER;
         float maxValue = GameGlobalVariables.Shield.MAX_SHIELD;
-        float shieldStripThinDivider = Score.UI_SHIELD_BAR_SMALL_SEPARATOR;
-        int shieldStripThickModul = Score.UI_SHIELD_BAR_BIG_SEPARATOR;
+        float shieldStripThinDivider = GamePlay.Score.UI_SHIELD_BAR_SMALL_SEPARATOR;
+        int shieldStripThickModul = GamePlay.Score.UI_SHIELD_BAR_BIG_SEPARATOR;
 
         // Resetting the baseline here keeps a max change from showing up as regeneration on the
         // next shield event.

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using GamePlay;
+using static GamePlay;
 
 /// <summary>
 /// Small melee enemy that follows its Robot11 companion's shared alarm flag and alerts the other
