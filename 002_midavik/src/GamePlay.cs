@@ -565,23 +565,17 @@ public static class GamePlay {
 		}
 
 		/// <summary>
-		/// Slot of a robot in the per-robot tables: its rank among the enemy object ids of the same
-		/// robot type (the base robot has the smallest id and slot 0). Ids that are no enemy of the
-		/// level data (e.g. the crab, 10001) use slot 0.
+		/// Slot of a robot in the per-robot tables: the robot id's place among the ids of its robot
+		/// type (GameElements.ROBOT_TYPE_VARIANTS, the type's own id first, slot 0). Any other id uses
+		/// slot 0.
 		/// </summary>
 		public static int getMyIDInArray(int pId) {
-			int[] lEnemyIds = PropertiesController.IDS_ENEMY;
-			if (Array.IndexOf(lEnemyIds, pId) < 0) {
+			int[] lVariants;
+			if (!global::GameElements.ROBOT_TYPE_VARIANTS.TryGetValue(global::GameElements.getRobotTypeID(pId), out lVariants)) {
 				return 0;
 			}
-			int lType = global::GameElements.getRobotTypeID(pId);
-			int lSlot = 0;
-			foreach (int lOtherId in lEnemyIds) {
-				if (lOtherId < pId && global::GameElements.getRobotTypeID(lOtherId) == lType) {
-					lSlot++;
-				}
-			}
-			return Mathf.Min(lSlot, VARIANTS - 1);
+			int lSlot = Array.IndexOf(lVariants, pId);
+			return Mathf.Clamp(lSlot, 0, VARIANTS - 1);
 		}
 
 		/// <summary>
