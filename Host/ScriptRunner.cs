@@ -1,0 +1,185 @@
+// Runs the start's input script, a command a line:
+//   frames N                      run N frames
+//   seconds S                     run frames for S simulated seconds
+//   click PATH                    a tap on the object (an NGUI widget, a collider)
+//   tap X Y                       a tap at screen pixels X, Y counted from the top-left corner (runs 2 frames)
+//   key NAME                      a key press, e.g. escape, space (runs 2 frames)
+//   print [PATH]                  the object's subtree (or the whole scene)
+//   gui                           the GUI controls drawn in the last frame
+//   spawn NAME [Component…]       a new object (NAME may be a path under an existing object) with components
+//   set PATH Component.field VALUE   an inspector field, VALUE as in views (numbers, text, @path, res:path…);
+//                                 set PATH active|tag|layer VALUE for the object itself
+//   load SCENE                    load a scene as Application.LoadLevel does
+//   view RESOURCE                 put a view (a prefab under Resources) into the scene
+//   time                          the simulated clock
+//   # …                           a comment
+// A spawned object comes alive (Awake, OnEnable) when the next command that is not spawn or set runs.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+namespace Host
+{
+    public sealed class ScriptRunner
+    {
+        readonly TextWriter m_Out;
+        readonly List<GameObject> m_Held = new List<GameObject>();
+
+        public int Errors { get; private set; }
+
+        public ScriptRunner(TextWriter output) { m_Out = output; }
+
+        public void Run(TextReader input)
+        {
+            string line;
+            while ((line = input.ReadLine()) != null) Execute(line);
+            ReleaseHeld();
+        }
+
+        public void Run(string script) { Run(new StringReader(script)); }
+
+        public void Execute(string line)
+        {
+            string text = line.Trim();
+            if (text.Length == 0 || text.StartsWith("#")) return;
+            m_Out.WriteLine("> " + text);
+            string[] words = text.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+            string command = words[0].ToLowerInvariant();
+            if (command != "spawn" && command != "set") ReleaseHeld();
+            try
+            {
+                switch (command)
+                {
+                    case "frames": Engine.RunFrames(int.Parse(Arg(words, 1))); break;
+                    case "seconds": Engine.RunSeconds(Float(Arg(words, 1))); break;
+                    case "click": Click(Rest(text, 1)); break;
+                    case "tap":
+                        Engine.Tap(Float(Arg(words, 1)), Screen.height - Float(Arg(words, 2)));
+                        Engine.RunFrames(2);
+                        break;
+                    case "key":
+                        Engine.Key(Arg(words, 1));
+                        Engine.RunFrames(2);
+                        break;
+                    case "print": Print(words.Length > 1 ? Rest(text, 1) : null); break;
+                    case "gui":
+                        foreach (string item in Engine.GuiItems) m_Out.WriteLine(item);
+                        break;
+                    case "spawn": Spawn(Arg(words, 1), words.Skip(2).ToArray()); break;
+                    case "set": Set(Arg(words, 1), Arg(words, 2), Rest(text, 3)); break;
+                    case "load": Engine.LoadLevelNow(Rest(text, 1), false); break;
+                    case "view": View(Rest(text, 1)); break;
+                    case "time":
+                        m_Out.WriteLine(string.Format(CultureInfo.InvariantCulture, "time {0:0.###} s, frame {1}", Time.time, Time.frameCount));
+                        break;
+                    default: throw new ArgumentException("unknown command " + words[0]);
+                }
+            }
+            catch (Exception e)
+            {
+                Error(e.Message);
+            }
+        }
+
+        void Error(string message)
+        {
+            Errors++;
+            m_Out.WriteLine("! " + message);
+        }
+
+        static string Arg(string[] words, int i)
+        {
+            if (i >= words.Length) throw new ArgumentException(words[0] + ": argument missing");
+            return words[i];
+        }
+
+        // The text after the first n words (a path may hold spaces).
+        static string Rest(string text, int n)
+        {
+            string rest = text;
+            for (int i = 0; i < n; i++)
+            {
+                rest = rest.TrimStart();
+                int sp = rest.IndexOfAny(new[] { ' ', '\t' });
+                if (sp < 0) throw new ArgumentException(text.Split(' ')[0] + ": argument missing");
+                rest = rest.Substring(sp);
+            }
+            return rest.Trim();
+        }
+
+        static float Float(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+        static GameObject Find(string path)
+        {
+            GameObject go = Engine.Find(path);
+            if (go == null) throw new ArgumentException("no object " + path);
+            return go;
+        }
+
+        void ReleaseHeld()
+        {
+            foreach (GameObject go in m_Held) Engine.Release(go);
+            m_Held.Clear();
+        }
+
+        void Click(string path)
+        {
+            if (!Engine.Click(Find(path))) Error("nothing took the click on " + path);
+            Engine.RunFrames(1);
+        }
+
+        void Print(string path)
+        {
+            if (path == null)
+            {
+                int n = 0;
+                foreach (GameObject root in Engine.Roots()) { m_Out.Write(Engine.Describe(root)); n++; }
+                if (n == 0) m_Out.WriteLine("(no objects)");
+            }
+            else
+                m_Out.Write(Engine.Describe(Find(path)));
+        }
+
+        void Spawn(string path, string[] components)
+        {
+            Transform parent = null;
+            string name = path;
+            int slash = path.LastIndexOf('/');
+            if (slash >= 0)
+            {
+                parent = Find(path.Substring(0, slash)).transform;
+                name = path.Substring(slash + 1);
+            }
+            List<Type> types = new List<Type>();
+            foreach (string c in components)
+            {
+                Type t = Engine.FindType(c);
+                if (t == null || !typeof(Component).IsAssignableFrom(t)) throw new ArgumentException("no component type " + c);
+                types.Add(t);
+            }
+            m_Held.Add(Engine.Spawn(name, parent, true, types.ToArray()));
+        }
+
+        void Set(string path, string member, string value)
+        {
+            GameObject go = Find(path);
+            int dot = member.IndexOf('.');
+            if (dot < 0) { Engine.SetMember(go, member, value, null); return; }
+            string typeName = member.Substring(0, dot);
+            Component c = go.GetComponent(typeName);
+            if (c == null) throw new ArgumentException("no " + typeName + " on " + path);
+            Engine.SetMember(c, member.Substring(dot + 1), value, null);
+        }
+
+        void View(string resource)
+        {
+            GameObject prefab = Resources.Load(resource, typeof(GameObject)) as GameObject;
+            if (prefab == null) throw new ArgumentException("no view " + resource);
+            GameObject copy = (GameObject)UnityEngine.Object.Instantiate(prefab);
+            copy.name = prefab.name;
+        }
+    }
+}
