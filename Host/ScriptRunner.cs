@@ -11,6 +11,7 @@
 //                                 set PATH active|tag|layer VALUE for the object itself
 //   load SCENE                    load a scene as Application.LoadLevel does
 //   view RESOURCE                 put a view (a prefab under Resources) into the scene
+//   pause on|off                  the app goes to the background and back (OnApplicationPause)
 //   time                          the simulated clock
 //   # …                           a comment
 // A spawned object comes alive (Awake, OnEnable) when the next command that is not spawn or set runs.
@@ -72,6 +73,9 @@ namespace Host
                     case "set": Set(Arg(words, 1), Arg(words, 2), Rest(text, 3)); break;
                     case "load": Engine.LoadLevelNow(Rest(text, 1), false); break;
                     case "view": View(Rest(text, 1)); break;
+                    case "pause":
+                        Engine.SendToAll("OnApplicationPause", Arg(words, 1) != "off");
+                        break;
                     case "time":
                         m_Out.WriteLine(string.Format(CultureInfo.InvariantCulture, "time {0:0.###} s, frame {1}", Time.time, Time.frameCount));
                         break;

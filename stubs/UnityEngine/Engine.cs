@@ -87,6 +87,8 @@ namespace UnityEngine
             s_QuitRequested = false;
             s_InputQueue.Clear();
             s_Input = new InputFrame();
+            s_MouseTarget = null;
+            Random.seed = 12345;
             s_GuiItems.Clear();
             LogLines.Clear();
             Resources.ClearCache();
@@ -150,6 +152,7 @@ namespace UnityEngine
                 ResumeCoroutines(Wait.FixedUpdate);
             }
 
+            MouseEvents();
             CallAll("Update");
             RunInvokes();
             ResumeCoroutines(Wait.Frame);
@@ -157,6 +160,15 @@ namespace UnityEngine
                 if (!(c is MonoBehaviour) && !c.m_Destroyed && c.m_EngineLive) c.EngineUpdate();
             CallAll("LateUpdate");
 
+            foreach (Component c in s_Components.ToArray())
+            {
+                Renderer r = c as Renderer;
+                if (r == null || r.m_Destroyed) continue;
+                bool visible = r.isVisible;
+                if (visible == r.m_SeenVisible) continue;
+                r.m_SeenVisible = visible;
+                r.m_GameObject.SendMessage(visible ? "OnBecameVisible" : "OnBecameInvisible", SendMessageOptions.DontRequireReceiver);
+            }
             if (Camera.AnyLive())
                 foreach (MonoBehaviour mb in Behaviours())
                     if (mb.m_Live && mb.m_Started && !mb.m_Destroyed)
@@ -621,6 +633,37 @@ namespace UnityEngine
             foreach (Func<GameObject, bool> handler in ClickHandlers.ToArray())
                 if (handler(go)) return true;
             return false;
+        }
+
+        static GameObject s_MouseTarget;
+
+        // The collider under the mouse, seen through the main camera.
+        static GameObject UnderMouse()
+        {
+            Camera cam = Camera.main;
+            if (cam == null) return null;
+            List<KeyValuePair<Collider, float>> hits = Physics.Hits(cam.ScreenPointToRay(s_Input.mouse), Mathf.Infinity, -5);
+            return hits.Count == 0 ? null : hits[0].Key.m_GameObject;
+        }
+
+        // Unity's mouse events on colliders: OnMouseDown, OnMouseDrag while held, OnMouseUp, and
+        // OnMouseUpAsButton when released over the object it went down on.
+        static void MouseEvents()
+        {
+            if (s_Input.down[0])
+            {
+                s_MouseTarget = UnderMouse();
+                if (s_MouseTarget != null) s_MouseTarget.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
+            }
+            else if (s_Input.held[0] && s_MouseTarget != null)
+                s_MouseTarget.SendMessage("OnMouseDrag", SendMessageOptions.DontRequireReceiver);
+            if (s_Input.up[0] && s_MouseTarget != null)
+            {
+                GameObject target = s_MouseTarget;
+                s_MouseTarget = null;
+                target.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
+                if (UnderMouse() == target) target.SendMessage("OnMouseUpAsButton", SendMessageOptions.DontRequireReceiver);
+            }
         }
 
         static bool MouseClick(GameObject go)

@@ -9,6 +9,7 @@ namespace UnityEngine
         bool m_Enabled = true;
         Material[] m_Materials = new Material[0];
         bool m_Instanced;
+        internal bool m_SeenVisible;
 
         public override string DescribeForHost()
         {
