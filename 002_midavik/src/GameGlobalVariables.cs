@@ -288,7 +288,7 @@ public static partial class GameGlobalVariables {
 		/// True when any menu other than the named one is open. For ANY_MENU it is also true before
 		/// the prepare popup or after game over; unknown names give false.
 		/// </summary>
-		public static bool cheakIfOtherMenuElementIsOn(string menuElementNameToBeExcluded) {
+		public static bool cheakIfOtherMenuElementIsOn(string menuElementNameToBeExcluded = ANY_MENU) {
 			switch(menuElementNameToBeExcluded) {
 			case ZOOM_MENU_NAME:
 				if(SETTINGS_MENU_IS_ON || RESTARTPOPUP_IS_ON || HELP_IS_ON || TRIGGER_WINDOW_IS_ON) {

@@ -450,8 +450,8 @@ public static class GamePlay {
 		public static float[] ROBOT_07_CHASE_DURATION = fill(3f);
 		public static float[] ROBOT_07_SHOW_UP_TIME = fill(1f);
 		public static float[] ROBOT_07_SHOOTING_TIME = fill(3f);
-		public static float[] ROBOT_07_AMBUSH_DISTANCE = fill(4f);
-		public static float[] ROBOT_07_ESCAPING_DISTANCE = fill(3f);
+		public static int[] ROBOT_07_AMBUSH_DISTANCE = fill(4);
+		public static int[] ROBOT_07_ESCAPING_DISTANCE = fill(3);
 		public static float[] ROBOT_07_HIDE_TIME = fill(3f);
 		public static float[] REACTION_DELAY_ROBOT07 = fill(0.5f);
 		public static float[] DELAY_BEFORE_SHOOT_ROBOT07 = fill(0.5f);
@@ -525,7 +525,7 @@ public static class GamePlay {
 		public static float[] ROBOT_11_SHIELD_MAX_ENERGY = fill(0f);
 		public static float[] ROBOT_11_SUPPORT_RADIUS = fill(5f);
 		public static float[] ROBOT_11_CHASE_DURATION = fill(3f);
-		public static float[] ROBOT_11_ESCAPING_DISTANCE = fill(4f);
+		public static int[] ROBOT_11_ESCAPING_DISTANCE = fill(4);
 		/// <summary>How many crabs a spawner keeps alive (0 to 3).</summary>
 		public static int[] ROBOT_11_SWARM_BOTS_NUMBER = fill(3);
 		public static float[] REACTION_DELAY_ROBOT11 = fill(0.5f);
