@@ -314,7 +314,7 @@ public static class GamePlay {
 
 		// turret (Robot01)
 		public static float[] ROBOT01_MAX_HEALTH = fill(300f);
-		public static float[] ROBOT01FIREPOWER = fill(10f);
+		public static float[] ROBOT01FIREPOWER = fill(30f);
 		public static float[] ROBOT_01_ATTACK_POWER_FOR_GET_HIT = fill(1f);
 		public static float[] ROBOT01_START_SHOOTING_DISTANCE = fill(6f);
 		public static float[] ROBOT01_ATTACK_INTERVAL = fill(1.5f);
@@ -330,7 +330,7 @@ public static class GamePlay {
 
 		// spring trap (Robot01 spring)
 		public static float[] ROBOT01_SPRING_MAX_HEALTH = fill(200f);
-		public static float[] ROBOT01_SPRING_FIREPOWER = fill(10f);
+		public static float[] ROBOT01_SPRING_FIREPOWER = fill(30f);
 		public static float[] ROBOT_01_SPRING_ATTACK_POWER_FOR_GET_HIT = fill(1f);
 		public static float[] ROBOT01_SPRING_START_SHOOTING_DISTANCE = fill(5f);
 		public static float[] ROBOT01_SPRING_ATTACK_INTERVAL = fill(2f);
