@@ -39,7 +39,7 @@ namespace IxdaRen.System.Net
                 } else if(inner.GetType() == ReflectionCache.Types[26]) {
                     // The response and status are copied over from the native web exception; the
                     // message is reused as well, so only the type changes.
-                    var response = (WebResponse)ReflectionCache.Methods[595].Invoke(inner, null);
+                    var response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(inner, null) };
                     var status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(inner, null);
                     var webException = new WebException(inner.Message, null, status, response);
                     ExceptionExtensions.SetInnerException(webException, inner);
@@ -67,7 +67,7 @@ namespace IxdaRen.System.Net
                     ExceptionExtensions.SetInnerException(socketException, inner);
                     throw socketException;
                 } else if(inner.GetType() == ReflectionCache.Types[26]) {
-                    var response = (WebResponse)ReflectionCache.Methods[595].Invoke(inner, null);
+                    var response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(inner, null) };
                     var status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(inner, null);
                     var webException = new WebException(inner.Message, null, status, response);
                     ExceptionExtensions.SetInnerException(webException, inner);
@@ -91,7 +91,7 @@ namespace IxdaRen.System.Net
                         ExceptionExtensions.SetInnerException(socketException, inner);
                         throw socketException;
                     } else if(inner.GetType() == ReflectionCache.Types[26]) {
-                        var response = (WebResponse)ReflectionCache.Methods[595].Invoke(inner, null);
+                        var response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(inner, null) };
                         var status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(inner, null);
                         var webException = new WebException(inner.Message, null, status, response);
                         ExceptionExtensions.SetInnerException(webException, inner);
@@ -122,7 +122,7 @@ namespace IxdaRen.System.Net
                         ExceptionExtensions.SetInnerException(socketException, inner);
                         throw socketException;
                     } else if(inner.GetType() == ReflectionCache.Types[26]) {
-                        var response = (WebResponse)ReflectionCache.Methods[595].Invoke(inner, null);
+                        var response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(inner, null) };
                         var status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(inner, null);
                         var webException = new WebException(inner.Message, null, status, response);
                         ExceptionExtensions.SetInnerException(webException, inner);
@@ -160,7 +160,7 @@ namespace IxdaRen.System.Net
                         ExceptionExtensions.SetInnerException(socketException, inner);
                         throw socketException;
                     } else if(inner.GetType() == ReflectionCache.Types[26]) {
-                        var response = (WebResponse)ReflectionCache.Methods[595].Invoke(inner, null);
+                        var response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(inner, null) };
                         var status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(inner, null);
                         var webException = new WebException(inner.Message, null, status, response);
                         ExceptionExtensions.SetInnerException(webException, inner);
@@ -185,7 +185,7 @@ namespace IxdaRen.System.Net
                         ExceptionExtensions.SetInnerException(socketException, inner);
                         throw socketException;
                     } else if(inner.GetType() == ReflectionCache.Types[26]) {
-                        var response = (WebResponse)ReflectionCache.Methods[595].Invoke(inner, null);
+                        var response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(inner, null) };
                         var status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(inner, null);
                         var webException = new WebException(inner.Message, null, status, response);
                         ExceptionExtensions.SetInnerException(webException, inner);
@@ -213,7 +213,7 @@ namespace IxdaRen.System.Net
                     ExceptionExtensions.SetInnerException(socketException, inner);
                     throw socketException;
                 } else if(inner.GetType() == ReflectionCache.Types[26]) {
-                    var response = (WebResponse)ReflectionCache.Methods[595].Invoke(inner, null);
+                    var response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(inner, null) };
                     var status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(inner, null);
                     var webException = new WebException(inner.Message, null, status, response);
                     ExceptionExtensions.SetInnerException(webException, inner);
@@ -247,7 +247,7 @@ namespace IxdaRen.System.Net
                     ExceptionExtensions.SetInnerException(socketException, inner);
                     throw socketException;
                 } else if(inner.GetType() == ReflectionCache.Types[26]) {
-                    var response = (WebResponse)ReflectionCache.Methods[595].Invoke(inner, null);
+                    var response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(inner, null) };
                     var status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(inner, null);
                     var webException = new WebException(inner.Message, null, status, response);
                     ExceptionExtensions.SetInnerException(webException, inner);
@@ -268,7 +268,7 @@ namespace IxdaRen.System.Net
         {
             // Wrappers are unwrapped first, so an IPEndPoint compares equal both to another
             // wrapper around an equal native endpoint and to the native endpoint itself.
-            var other = obj is IWrapper ? (obj as IWrapper).GetNativeObject() : obj;
+            var other = obj is IWrapper ? (obj as IWrapper).GetWrappedObject() : obj;
             return this.NativeObject.Equals(other);
         }
 
@@ -283,7 +283,7 @@ namespace IxdaRen.System.Net
         /// assigned, so members called before then fail.
         /// </summary>
         internal IPEndPoint() {}
-        void IWrapper.SetNativeObject(object obj) { this.NativeObject = obj; }
-        object IWrapper.GetNativeObject() { return this.NativeObject; }
+        void IWrapper.SetWrappedObject(object obj) { this.NativeObject = obj; }
+        object IWrapper.GetWrappedObject() { return this.NativeObject; }
     }
 }

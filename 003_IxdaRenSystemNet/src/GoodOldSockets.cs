@@ -33,7 +33,7 @@ namespace IxdaRen.System.Net {
 					throw sockEx;
 				}
 				else if(exType == ReflectionCache.Types[26]) {
-					WebResponse response = (WebResponse)ReflectionCache.Methods[595].Invoke(ex, null);
+					WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(ex, null) };
 					WebExceptionStatus status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(ex, null);
 					// The inner argument is null here because the inner exception is attached by
 					// SetInnerException on the next line.
@@ -60,7 +60,7 @@ namespace IxdaRen.System.Net {
 					throw sockEx;
 				}
 				else if(exType == ReflectionCache.Types[26]) {
-					WebResponse response = (WebResponse)ReflectionCache.Methods[595].Invoke(ex, null);
+					WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(ex, null) };
 					WebExceptionStatus status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(ex, null);
 					WebException webEx = new WebException(ex.Message, null, status, response);
 					webEx.SetInnerException(ex);
@@ -84,7 +84,7 @@ namespace IxdaRen.System.Net {
 					throw sockEx;
 				}
 				else if(exType == ReflectionCache.Types[26]) {
-					WebResponse response = (WebResponse)ReflectionCache.Methods[595].Invoke(ex, null);
+					WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(ex, null) };
 					WebExceptionStatus status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(ex, null);
 					WebException webEx = new WebException(ex.Message, null, status, response);
 					webEx.SetInnerException(ex);
@@ -108,7 +108,7 @@ namespace IxdaRen.System.Net {
 					throw sockEx;
 				}
 				else if(exType == ReflectionCache.Types[26]) {
-					WebResponse response = (WebResponse)ReflectionCache.Methods[595].Invoke(ex, null);
+					WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(ex, null) };
 					WebExceptionStatus status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(ex, null);
 					WebException webEx = new WebException(ex.Message, null, status, response);
 					webEx.SetInnerException(ex);
@@ -136,7 +136,7 @@ namespace IxdaRen.System.Net {
 					throw sockEx;
 				}
 				else if(exType == ReflectionCache.Types[26]) {
-					WebResponse response = (WebResponse)ReflectionCache.Methods[595].Invoke(exReal, null);
+					WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exReal, null) };
 					WebExceptionStatus status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exReal, null);
 					WebException webEx = new WebException(exReal.Message, null, status, response);
 					webEx.SetInnerException(exReal);
@@ -166,7 +166,7 @@ namespace IxdaRen.System.Net {
 					throw sockEx;
 				}
 				else if(exType == ReflectionCache.Types[26]) {
-					WebResponse response = (WebResponse)ReflectionCache.Methods[595].Invoke(exReal, null);
+					WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exReal, null) };
 					WebExceptionStatus status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exReal, null);
 					WebException webEx = new WebException(exReal.Message, null, status, response);
 					webEx.SetInnerException(exReal);
@@ -198,7 +198,7 @@ namespace IxdaRen.System.Net {
 					throw sockEx;
 				}
 				else if(exType == ReflectionCache.Types[26]) {
-					WebResponse response = (WebResponse)ReflectionCache.Methods[595].Invoke(exReal, null);
+					WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exReal, null) };
 					WebExceptionStatus status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exReal, null);
 					WebException webEx = new WebException(exReal.Message, null, status, response);
 					webEx.SetInnerException(exReal);
@@ -228,7 +228,7 @@ namespace IxdaRen.System.Net {
 					throw sockEx;
 				}
 				else if(exType == ReflectionCache.Types[26]) {
-					WebResponse response = (WebResponse)ReflectionCache.Methods[595].Invoke(exReal, null);
+					WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exReal, null) };
 					WebExceptionStatus status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exReal, null);
 					WebException webEx = new WebException(exReal.Message, null, status, response);
 					webEx.SetInnerException(exReal);
@@ -265,7 +265,7 @@ namespace IxdaRen.System.Net {
 					throw sockEx;
 				}
 				else if(exType == ReflectionCache.Types[26]) {
-					WebResponse response = (WebResponse)ReflectionCache.Methods[595].Invoke(exReal, null);
+					WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exReal, null) };
 					WebExceptionStatus status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exReal, null);
 					WebException webEx = new WebException(exReal.Message, null, status, response);
 					webEx.SetInnerException(exReal);
@@ -295,7 +295,7 @@ namespace IxdaRen.System.Net {
 					throw sockEx;
 				}
 				else if(exType == ReflectionCache.Types[26]) {
-					WebResponse response = (WebResponse)ReflectionCache.Methods[595].Invoke(exReal, null);
+					WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exReal, null) };
 					WebExceptionStatus status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exReal, null);
 					WebException webEx = new WebException(exReal.Message, null, status, response);
 					webEx.SetInnerException(exReal);
@@ -325,7 +325,7 @@ namespace IxdaRen.System.Net {
 					throw sockEx;
 				}
 				else if(exType == ReflectionCache.Types[26]) {
-					WebResponse response = (WebResponse)ReflectionCache.Methods[595].Invoke(exReal, null);
+					WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exReal, null) };
 					WebExceptionStatus status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exReal, null);
 					WebException webEx = new WebException(exReal.Message, null, status, response);
 					webEx.SetInnerException(exReal);
@@ -355,7 +355,7 @@ namespace IxdaRen.System.Net {
 					throw sockEx;
 				}
 				else if(exType == ReflectionCache.Types[26]) {
-					WebResponse response = (WebResponse)ReflectionCache.Methods[595].Invoke(exReal, null);
+					WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exReal, null) };
 					WebExceptionStatus status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exReal, null);
 					WebException webEx = new WebException(exReal.Message, null, status, response);
 					webEx.SetInnerException(exReal);
@@ -385,7 +385,7 @@ namespace IxdaRen.System.Net {
 					throw sockEx;
 				}
 				else if(exType == ReflectionCache.Types[26]) {
-					WebResponse response = (WebResponse)ReflectionCache.Methods[595].Invoke(exReal, null);
+					WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exReal, null) };
 					WebExceptionStatus status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exReal, null);
 					WebException webEx = new WebException(exReal.Message, null, status, response);
 					webEx.SetInnerException(exReal);
@@ -415,7 +415,7 @@ namespace IxdaRen.System.Net {
 					throw sockEx;
 				}
 				else if(exType == ReflectionCache.Types[26]) {
-					WebResponse response = (WebResponse)ReflectionCache.Methods[595].Invoke(exReal, null);
+					WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exReal, null) };
 					WebExceptionStatus status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exReal, null);
 					WebException webEx = new WebException(exReal.Message, null, status, response);
 					webEx.SetInnerException(exReal);
@@ -448,7 +448,7 @@ namespace IxdaRen.System.Net {
 					throw sockEx;
 				}
 				else if(exType == ReflectionCache.Types[26]) {
-					WebResponse response = (WebResponse)ReflectionCache.Methods[595].Invoke(exReal, null);
+					WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exReal, null) };
 					WebExceptionStatus status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exReal, null);
 					WebException webEx = new WebException(exReal.Message, null, status, response);
 					webEx.SetInnerException(exReal);
@@ -480,7 +480,7 @@ namespace IxdaRen.System.Net {
 					throw sockEx;
 				}
 				else if(exType == ReflectionCache.Types[26]) {
-					WebResponse response = (WebResponse)ReflectionCache.Methods[595].Invoke(ex, null);
+					WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(ex, null) };
 					WebExceptionStatus status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(ex, null);
 					WebException webEx = new WebException(ex.Message, null, status, response);
 					webEx.SetInnerException(ex);
@@ -507,7 +507,7 @@ namespace IxdaRen.System.Net {
 					throw sockEx;
 				}
 				else if(exType == ReflectionCache.Types[26]) {
-					WebResponse response = (WebResponse)ReflectionCache.Methods[595].Invoke(exReal, null);
+					WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exReal, null) };
 					WebExceptionStatus status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exReal, null);
 					WebException webEx = new WebException(exReal.Message, null, status, response);
 					webEx.SetInnerException(exReal);
@@ -556,7 +556,7 @@ namespace IxdaRen.System.Net {
 					throw sockEx;
 				}
 				else if(exType == ReflectionCache.Types[26]) {
-					WebResponse response = (WebResponse)ReflectionCache.Methods[595].Invoke(exReal, null);
+					WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exReal, null) };
 					WebExceptionStatus status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exReal, null);
 					WebException webEx = new WebException(exReal.Message, null, status, response);
 					webEx.SetInnerException(exReal);
@@ -594,7 +594,7 @@ namespace IxdaRen.System.Net {
 					throw sockEx;
 				}
 				else if(exType == ReflectionCache.Types[26]) {
-					WebResponse response = (WebResponse)ReflectionCache.Methods[595].Invoke(exReal, null);
+					WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exReal, null) };
 					WebExceptionStatus status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exReal, null);
 					WebException webEx = new WebException(exReal.Message, null, status, response);
 					webEx.SetInnerException(exReal);
@@ -619,10 +619,10 @@ namespace IxdaRen.System.Net {
 		/// Explicit IWrapper implementation lets the generic enumerators set the framework object
 		/// without knowing the concrete type.
 		/// </summary>
-		void IWrapper.SetNativeObject(object obj) {
+		void IWrapper.SetWrappedObject(object obj) {
 			this.NativeObject = obj;
 		}
-		object IWrapper.GetNativeObject() {
+		object IWrapper.GetWrappedObject() {
 			return this.NativeObject;
 		}
 	}
@@ -660,7 +660,7 @@ namespace Bridge {
 				// position give different objects around the same framework item.
 				object value = InnerEnumerator.Current;
 				object ret = Activator.CreateInstance(this.ElementType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, null, null);
-				((IWrapper)ret).SetNativeObject(value);
+				((IWrapper)ret).SetWrappedObject(value);
 				return ret;
 			}
 		}
@@ -689,7 +689,7 @@ namespace Bridge {
 				object ret1 = InnerEnumerator.Current;
 				// The value is cast through object because T0 carries no IWrapper constraint.
 				T0 ret = (T0)Activator.CreateInstance(typeof(T0), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, null, null);
-				((IWrapper)(object)ret).SetNativeObject(ret1);
+				((IWrapper)(object)ret).SetWrappedObject(ret1);
 				return ret;
 			}
 		}
@@ -702,7 +702,7 @@ namespace Bridge {
 			get {
 				object ret1 = InnerEnumerator.Current;
 				object ret = Activator.CreateInstance(typeof(T0), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, null, null);
-				((IWrapper)ret).SetNativeObject(ret1);
+				((IWrapper)ret).SetWrappedObject(ret1);
 				return ret;
 			}
 		}

@@ -48,7 +48,7 @@ namespace IxdaRen.System.Net
                     // status and response.
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         // The message is copied unchanged. The inner-exception argument is null
                         // here because the next line fills that slot with the native exception.
@@ -82,7 +82,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -116,7 +116,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -147,7 +147,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -174,7 +174,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -205,7 +205,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -232,7 +232,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -280,7 +280,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -315,7 +315,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -342,7 +342,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -373,7 +373,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -400,7 +400,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -431,7 +431,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -458,7 +458,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -493,7 +493,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -520,7 +520,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -551,7 +551,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -578,7 +578,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -613,7 +613,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -640,7 +640,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -675,7 +675,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -702,7 +702,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -737,7 +737,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -764,7 +764,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -800,7 +800,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus)Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -829,7 +829,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -862,7 +862,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus)Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -889,7 +889,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -920,7 +920,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -947,7 +947,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -982,7 +982,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1031,7 +1031,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1061,7 +1061,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1092,7 +1092,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1119,7 +1119,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1150,7 +1150,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1177,7 +1177,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1212,7 +1212,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1239,7 +1239,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1273,7 +1273,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1300,7 +1300,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1333,7 +1333,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus)Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1360,7 +1360,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1394,7 +1394,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1421,7 +1421,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1452,7 +1452,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1479,7 +1479,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1514,7 +1514,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1541,7 +1541,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1572,7 +1572,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1599,7 +1599,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1630,7 +1630,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1657,7 +1657,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1692,7 +1692,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1719,7 +1719,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1754,7 +1754,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1781,7 +1781,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1812,7 +1812,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1839,7 +1839,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1873,7 +1873,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1908,7 +1908,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1935,7 +1935,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -1969,7 +1969,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -2004,7 +2004,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -2031,7 +2031,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -2066,7 +2066,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -2093,7 +2093,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -2124,7 +2124,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -2151,7 +2151,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -2182,7 +2182,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -2209,7 +2209,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -2240,7 +2240,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -2267,7 +2267,7 @@ namespace IxdaRen.System.Net
                     }
                     if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                     {
-                        WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                        WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                         WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                         WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                         Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -2301,7 +2301,7 @@ namespace IxdaRen.System.Net
                 }
                 if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                 {
-                    WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                    WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                     WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                     WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                     Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -2331,7 +2331,7 @@ namespace IxdaRen.System.Net
                 }
                 if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                 {
-                    WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                    WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                     WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                     WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                     Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -2361,7 +2361,7 @@ namespace IxdaRen.System.Net
                 }
                 if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                 {
-                    WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                    WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                     WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                     WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                     Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -2391,7 +2391,7 @@ namespace IxdaRen.System.Net
                 }
                 if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                 {
-                    WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                    WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                     WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                     WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                     Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -2425,7 +2425,7 @@ namespace IxdaRen.System.Net
                 }
                 if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                 {
-                    WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                    WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                     WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                     WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                     Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -2461,7 +2461,7 @@ namespace IxdaRen.System.Net
                 }
                 if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                 {
-                    WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                    WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                     WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                     WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                     Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -2492,7 +2492,7 @@ namespace IxdaRen.System.Net
                 }
                 if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                 {
-                    WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                    WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                     WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                     WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                     Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -2525,7 +2525,7 @@ namespace IxdaRen.System.Net
                 }
                 if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                 {
-                    WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                    WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                     WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                     WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                     Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -2583,7 +2583,7 @@ namespace IxdaRen.System.Net
                 }
                 if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                 {
-                    WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                    WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                     WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                     WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                     Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -2634,7 +2634,7 @@ namespace IxdaRen.System.Net
                 }
                 if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                 {
-                    WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                    WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                     WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                     WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                     Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -2666,7 +2666,7 @@ namespace IxdaRen.System.Net
                 }
                 if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                 {
-                    WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                    WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                     WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                     WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                     Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -2698,7 +2698,7 @@ namespace IxdaRen.System.Net
                 }
                 if (exceptionType.GetType() == Bridge.ReflectionCache.Types[26])
                 {
-                    WebResponse webResponse = (WebResponse) Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null);
+                    WebResponse webResponse = new WebResponse() { wrappedResponse = Bridge.ReflectionCache.Methods[595].Invoke(exceptionType, null) };
                     WebExceptionStatus status = (WebExceptionStatus) Bridge.ReflectionCache.Methods[596].Invoke(exceptionType, null);
                     WebException webException = new WebException(exceptionType.Message, null, status, webResponse);
                     Bridge.ExceptionExtensions.SetInnerException(webException, exceptionType);
@@ -2710,7 +2710,7 @@ namespace IxdaRen.System.Net
 
 		/// <summary>
 		/// Instances can only be created inside this assembly, and NativeRequest stays unset until
-		/// SetNativeObject runs. Until then, every reflective call has a null target.
+		/// SetWrappedObject runs. Until then, every reflective call has a null target.
 		/// MethodInfo.Invoke reports that with TargetException, which is not a
 		/// TargetInvocationException, so it reaches the caller without going through the
 		/// translation below.
@@ -2725,7 +2725,7 @@ namespace IxdaRen.System.Net
 		/// Nothing here checks the object's type; a wrong object only shows up when a cached member
 		/// is invoked on it.
 		/// </summary>
-		void Bridge.IWrapper.SetNativeObject(object obj)
+		void Bridge.IWrapper.SetWrappedObject(object obj)
 		{
 			NativeRequest = obj;
 		}
@@ -2733,7 +2733,7 @@ namespace IxdaRen.System.Net
 		/// <summary>
 		/// Returns the same object that every forwarder uses as its reflection target.
 		/// </summary>
-		object Bridge.IWrapper.GetNativeObject()
+		object Bridge.IWrapper.GetWrappedObject()
 		{            
 			return NativeRequest;
 		}

@@ -27,7 +27,7 @@ namespace IxdaRen.System.Net
                     ExceptionExtensions.SetInnerException(socketException, inner);
                     throw socketException;
                 } else if(inner.GetType() == ReflectionCache.Types[26]) {
-                    var response = (WebResponse)ReflectionCache.Methods[595].Invoke(inner, null);
+                    var response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(inner, null) };
                     var status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(inner, null);
                     var webException = new WebException(inner.Message, null, status, response);
                     ExceptionExtensions.SetInnerException(webException, inner);
@@ -54,7 +54,7 @@ namespace IxdaRen.System.Net
                         ExceptionExtensions.SetInnerException(socketException, inner);
                         throw socketException;
                     } else if(inner.GetType() == ReflectionCache.Types[26]) {
-                        var response = (WebResponse)ReflectionCache.Methods[595].Invoke(inner, null);
+                        var response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(inner, null) };
                         var status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(inner, null);
                         var webException = new WebException(inner.Message, null, status, response);
                         ExceptionExtensions.SetInnerException(webException, inner);
@@ -94,7 +94,7 @@ namespace IxdaRen.System.Net
                         ExceptionExtensions.SetInnerException(socketException, inner);
                         throw socketException;
                     } else if(inner.GetType() == ReflectionCache.Types[26]) {
-                        var response = (WebResponse)ReflectionCache.Methods[595].Invoke(inner, null);
+                        var response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(inner, null) };
                         var status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(inner, null);
                         var webException = new WebException(inner.Message, null, status, response);
                         ExceptionExtensions.SetInnerException(webException, inner);
@@ -121,7 +121,7 @@ namespace IxdaRen.System.Net
                         ExceptionExtensions.SetInnerException(socketException, inner);
                         throw socketException;
                     } else if(inner.GetType() == ReflectionCache.Types[26]) {
-                        var response = (WebResponse)ReflectionCache.Methods[595].Invoke(inner, null);
+                        var response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(inner, null) };
                         var status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(inner, null);
                         var webException = new WebException(inner.Message, null, status, response);
                         ExceptionExtensions.SetInnerException(webException, inner);
@@ -146,7 +146,7 @@ namespace IxdaRen.System.Net
                         ExceptionExtensions.SetInnerException(socketException, inner);
                         throw socketException;
                     } else if(inner.GetType() == ReflectionCache.Types[26]) {
-                        var response = (WebResponse)ReflectionCache.Methods[595].Invoke(inner, null);
+                        var response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(inner, null) };
                         var status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(inner, null);
                         var webException = new WebException(inner.Message, null, status, response);
                         ExceptionExtensions.SetInnerException(webException, inner);
@@ -172,7 +172,7 @@ namespace IxdaRen.System.Net
                         ExceptionExtensions.SetInnerException(socketException, inner);
                         throw socketException;
                     } else if(inner.GetType() == ReflectionCache.Types[26]) {
-                        var response = (WebResponse)ReflectionCache.Methods[595].Invoke(inner, null);
+                        var response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(inner, null) };
                         var status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(inner, null);
                         var webException = new WebException(inner.Message, null, status, response);
                         ExceptionExtensions.SetInnerException(webException, inner);
@@ -197,7 +197,7 @@ namespace IxdaRen.System.Net
                         ExceptionExtensions.SetInnerException(socketException, inner);
                         throw socketException;
                     } else if(inner.GetType() == ReflectionCache.Types[26]) {
-                        var response = (WebResponse)ReflectionCache.Methods[595].Invoke(inner, null);
+                        var response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(inner, null) };
                         var status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(inner, null);
                         var webException = new WebException(inner.Message, null, status, response);
                         ExceptionExtensions.SetInnerException(webException, inner);
@@ -208,10 +208,10 @@ namespace IxdaRen.System.Net
         }
 
         /// <summary>
-        /// SetNativeObject replaces the handle with no type check, so a wrong object only fails on
+        /// SetWrappedObject replaces the handle with no type check, so a wrong object only fails on
         /// the next member call.
         /// </summary>
-        void IWrapper.SetNativeObject(object obj) { this.handle = obj; }
-        object IWrapper.GetNativeObject() { return this.handle; }
+        void IWrapper.SetWrappedObject(object obj) { this.handle = obj; }
+        object IWrapper.GetWrappedObject() { return this.handle; }
     }
 }

@@ -43,7 +43,7 @@ namespace IxdaRen.System.Net {
 				// callers catching this library's WebException see the same details.
 				if (inner.GetType() == ReflectionCache.Types[26]) {
 					WebResponse OPV_response =
-						(WebResponse)ReflectionCache.Methods[595].Invoke(inner, null);
+						new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(inner, null) };
 
 					WebExceptionStatus OPV_status =
 						(WebExceptionStatus)ReflectionCache.Methods[596].Invoke(inner, null);
@@ -78,7 +78,7 @@ namespace IxdaRen.System.Net {
 				}
 				if (inner.GetType() == ReflectionCache.Types[26]) {
 					WebResponse OPV_response =
-						(WebResponse)ReflectionCache.Methods[595].Invoke(inner, null);
+						new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(inner, null) };
 
 					WebExceptionStatus OPV_status =
 						(WebExceptionStatus)ReflectionCache.Methods[596].Invoke(inner, null);
@@ -123,7 +123,7 @@ namespace IxdaRen.System.Net {
 					}
 					if (inner.GetType() == ReflectionCache.Types[26]) {
 						WebResponse OPV_response =
-							(WebResponse)ReflectionCache.Methods[595].Invoke(inner, null);
+							new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(inner, null) };
 
 						WebExceptionStatus OPV_status =
 							(WebExceptionStatus)ReflectionCache.Methods[596].Invoke(inner, null);
@@ -162,7 +162,7 @@ namespace IxdaRen.System.Net {
 					}
 					if (inner.GetType() == ReflectionCache.Types[26]) {
 						WebResponse OPV_response =
-							(WebResponse)ReflectionCache.Methods[595].Invoke(inner, null);
+							new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(inner, null) };
 
 						WebExceptionStatus OPV_status =
 							(WebExceptionStatus)ReflectionCache.Methods[596].Invoke(inner, null);
@@ -196,7 +196,7 @@ namespace IxdaRen.System.Net {
 					}
 					if (inner.GetType() == ReflectionCache.Types[26]) {
 						WebResponse OPV_response =
-							(WebResponse)ReflectionCache.Methods[595].Invoke(inner, null);
+							new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(inner, null) };
 
 						WebExceptionStatus OPV_status =
 							(WebExceptionStatus)ReflectionCache.Methods[596].Invoke(inner, null);
@@ -216,14 +216,14 @@ namespace IxdaRen.System.Net {
 		public override bool Equals(object obj) {
 			// Unwraps other wrappers first, so two wrappers around equal runtime objects compare
 			// equal and a wrapper equals the raw object it holds.
-			object OPV_tmp = obj is IWrapper ? (obj as IWrapper).GetSocket() : obj;
+			object OPV_tmp = obj is IWrapper ? (obj as IWrapper).GetWrappedObject() : obj;
 			return Instance.Equals(OPV_tmp);
 		}
 		public override int GetHashCode() {
 			return Instance.GetHashCode();
 		}
 		/// <summary>
-		/// Used when the instance is attached afterwards through IWrapper.SetSocket; until then
+		/// Used when the instance is attached afterwards through IWrapper.SetWrappedObject; until then
 		/// Instance is null and every member throws.
 		/// </summary>
 		internal SocketAddress() { }
@@ -232,10 +232,10 @@ namespace IxdaRen.System.Net {
 		/// Replaces the wrapped object without checking its type, so the caller must pass an
 		/// instance of the wrapped socket address type.
 		/// </summary>
-		void IWrapper.SetSocket(object socket) {
+		void IWrapper.SetWrappedObject(object socket) {
 			this.Instance = socket;
 		}
-		object IWrapper.GetSocket() {
+		object IWrapper.GetWrappedObject() {
 			return this.Instance;
 		}
 	}

@@ -12,7 +12,7 @@ namespace IxdaRen.System.Net
     /// The base exception's own message and data are not set; the members shown read through the
     /// platform object.
     /// </summary>
-    public class WebException : InvalidOperationException, ISerializable, _Exception, IWrapper
+    public class WebException : InvalidOperationException, ISerializable, IWrapper
     {
         internal object NativeException;
 
@@ -37,7 +37,7 @@ namespace IxdaRen.System.Net
                 }
                 if (innerException.GetType() == ReflectionCache.a[0x1a])
                 {
-                    WebResponse response = (WebResponse) ReflectionCache.ff[0x253].Invoke(innerException, null);
+                    WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.ff[0x253].Invoke(innerException, null) };
                     WebExceptionStatus status = (WebExceptionStatus) ReflectionCache.ff[0x254].Invoke(innerException, null);
                     // Translating a web exception thrown by the platform constructor builds
                     // another WebException with the same four-argument constructor, so that path
@@ -71,7 +71,7 @@ namespace IxdaRen.System.Net
                 }
                 if (innerException.GetType() == ReflectionCache.a[0x1a])
                 {
-                    WebResponse response = (WebResponse) ReflectionCache.ff[0x253].Invoke(innerException, null);
+                    WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.ff[0x253].Invoke(innerException, null) };
                     WebExceptionStatus status = (WebExceptionStatus) ReflectionCache.ff[0x254].Invoke(innerException, null);
                     WebException exception3 = new WebException(innerException.Message, null, status, response);
                     ExceptionExtensions.SetInnerException(exception3, innerException);
@@ -103,7 +103,7 @@ namespace IxdaRen.System.Net
                 }
                 if (exception3.GetType() == ReflectionCache.a[0x1a])
                 {
-                    WebResponse response = (WebResponse) ReflectionCache.ff[0x253].Invoke(exception3, null);
+                    WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.ff[0x253].Invoke(exception3, null) };
                     WebExceptionStatus status = (WebExceptionStatus) ReflectionCache.ff[0x254].Invoke(exception3, null);
                     WebException exception4 = new WebException(exception3.Message, null, status, response);
                     ExceptionExtensions.SetInnerException(exception4, exception3);
@@ -134,7 +134,7 @@ namespace IxdaRen.System.Net
                 }
                 if (innerException.GetType() == ReflectionCache.a[0x1a])
                 {
-                    WebResponse response = (WebResponse) ReflectionCache.ff[0x253].Invoke(innerException, null);
+                    WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.ff[0x253].Invoke(innerException, null) };
                     WebExceptionStatus status2 = (WebExceptionStatus) ReflectionCache.ff[0x254].Invoke(innerException, null);
                     WebException exception3 = new WebException(innerException.Message, null, status2, response);
                     ExceptionExtensions.SetInnerException(exception3, innerException);
@@ -148,10 +148,9 @@ namespace IxdaRen.System.Net
         {
             try
             {
-                // response.wrappedResponse is read with no null check, so a null response throws
-                // NullReferenceException here. That includes the rethrow paths, which pass
-                // whatever response the platform exception held.
-                object[] objArray2 = new object[] { message, innerException, Enum.ToObject(ReflectionCache.B[20], status), response.wrappedResponse };
+                // The platform exception gets the platform response the wrapper holds; a null
+                // response, or a wrapper around none, gives it no response.
+                object[] objArray2 = new object[] { message, innerException, Enum.ToObject(ReflectionCache.B[20], status), response == null ? null : response.wrappedResponse };
                 this.NativeException = Activator.CreateInstance(ReflectionCache.a[0x1a], BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, null, objArray2, null);
             }
             catch (TargetInvocationException exception)
@@ -166,7 +165,7 @@ namespace IxdaRen.System.Net
                 }
                 if (exception5.GetType() == ReflectionCache.a[0x1a])
                 {
-                    WebResponse response2 = (WebResponse) ReflectionCache.ff[0x253].Invoke(exception5, null);
+                    WebResponse response2 = new WebResponse() { wrappedResponse = ReflectionCache.ff[0x253].Invoke(exception5, null) };
                     WebExceptionStatus status2 = (WebExceptionStatus) ReflectionCache.ff[0x254].Invoke(exception5, null);
                     WebException exception3 = new WebException(exception5.Message, null, status2, response2);
                     ExceptionExtensions.SetInnerException(exception3, exception5);
@@ -200,7 +199,7 @@ namespace IxdaRen.System.Net
                     }
                     if (innerException.GetType() == ReflectionCache.a[0x1a])
                     {
-                        WebResponse response = (WebResponse) ReflectionCache.ff[0x253].Invoke(innerException, null);
+                        WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.ff[0x253].Invoke(innerException, null) };
                         WebExceptionStatus status = (WebExceptionStatus) ReflectionCache.ff[0x254].Invoke(innerException, null);
                         WebException exception3 = new WebException(innerException.Message, null, status, response);
                         ExceptionExtensions.SetInnerException(exception3, innerException);
@@ -254,7 +253,7 @@ namespace IxdaRen.System.Net
                 }
                 if (innerException.GetType() == ReflectionCache.a[0x1a])
                 {
-                    WebResponse response = (WebResponse) ReflectionCache.ff[0x253].Invoke(innerException, null);
+                    WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.ff[0x253].Invoke(innerException, null) };
                     WebExceptionStatus status = (WebExceptionStatus) ReflectionCache.ff[0x254].Invoke(innerException, null);
                     WebException exception3 = new WebException(innerException.Message, null, status, response);
                     ExceptionExtensions.SetInnerException(exception3, innerException);
@@ -269,7 +268,7 @@ namespace IxdaRen.System.Net
             // Wrappers are compared by their platform objects, so two wrappers around equal
             // platform exceptions are equal. A non-wrapper argument is compared to the platform
             // object directly.
-            object obj2 = (obj is IWrapper) ? (obj as IWrapper).A() : obj;
+            object obj2 = (obj is IWrapper) ? (obj as IWrapper).GetWrappedObject() : obj;
             return this.NativeException.Equals(obj2);
         }
 
@@ -293,7 +292,7 @@ namespace IxdaRen.System.Net
                 }
                 if (innerException.GetType() == ReflectionCache.a[0x1a])
                 {
-                    WebResponse response = (WebResponse) ReflectionCache.ff[0x253].Invoke(innerException, null);
+                    WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.ff[0x253].Invoke(innerException, null) };
                     WebExceptionStatus status = (WebExceptionStatus) ReflectionCache.ff[0x254].Invoke(innerException, null);
                     WebException exception3 = new WebException(innerException.Message, null, status, response);
                     ExceptionExtensions.SetInnerException(exception3, innerException);
@@ -318,12 +317,12 @@ namespace IxdaRen.System.Net
         /// Replaces the platform exception. Later reads of Response, Status and Equals then use the
         /// new object.
         /// </summary>
-        void IWrapper.A(object obj)
+        void IWrapper.SetWrappedObject(object obj)
         {
             this.NativeException = obj;
         }
 
-        object IWrapper.A()
+        object IWrapper.GetWrappedObject()
         {
             return this.NativeException;
         }

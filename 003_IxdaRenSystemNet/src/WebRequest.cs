@@ -27,7 +27,7 @@ namespace IxdaRen.System.Net
 	{
 		/// <summary>
 		/// The native request that every instance member forwards to. It starts null and is filled
-		/// by an object initializer in Create or CreateDefault, or through IWrapper.A(object). It
+		/// by an object initializer in Create or CreateDefault, or through IWrapper.SetWrappedObject. It
 		/// must be set before any instance member is used.
 		/// </summary>
 		internal object NativeRequest;
@@ -67,10 +67,9 @@ namespace IxdaRen.System.Net
 					}
 					if(tie_.GetType() == ReflectionCache.a[26])
 					{
-						// The cast succeeds only for null or the WebResponse type this file also
-						// constructs in GetResponse. Any other value raises InvalidCastException
-						// from inside the catch, and that exception is what escapes.
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+						// The native response is wrapped the way GetResponse wraps one, so the
+						// library's exception carries it.
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 						// The inner exception argument is null here; the native one is attached by
 						// SetInnerException on the next line. The message is copied from the
@@ -105,7 +104,7 @@ namespace IxdaRen.System.Net
 					}
 					if(tie_.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 						WebException we = new WebException(tie_.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, tie_);
@@ -138,7 +137,7 @@ namespace IxdaRen.System.Net
 					}
 					if(tie_.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 						WebException we = new WebException(tie_.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, tie_);
@@ -165,7 +164,7 @@ namespace IxdaRen.System.Net
 					}
 					if(tie_.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 						WebException we = new WebException(tie_.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, tie_);
@@ -198,7 +197,7 @@ namespace IxdaRen.System.Net
 					}
 					if(tie_.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 						WebException we = new WebException(tie_.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, tie_);
@@ -225,7 +224,7 @@ namespace IxdaRen.System.Net
 					}
 					if(tie_.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 						WebException we = new WebException(tie_.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, tie_);
@@ -258,7 +257,7 @@ namespace IxdaRen.System.Net
 					}
 					if(tie_.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 						WebException we = new WebException(tie_.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, tie_);
@@ -285,7 +284,7 @@ namespace IxdaRen.System.Net
 					}
 					if(tie_.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 						WebException we = new WebException(tie_.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, tie_);
@@ -318,7 +317,7 @@ namespace IxdaRen.System.Net
 					}
 					if(tie_.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 						WebException we = new WebException(tie_.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, tie_);
@@ -345,7 +344,7 @@ namespace IxdaRen.System.Net
 					}
 					if(tie_.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 						WebException we = new WebException(tie_.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, tie_);
@@ -378,7 +377,7 @@ namespace IxdaRen.System.Net
 					}
 					if(tie_.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 						WebException we = new WebException(tie_.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, tie_);
@@ -405,7 +404,7 @@ namespace IxdaRen.System.Net
 					}
 					if(tie_.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 						WebException we = new WebException(tie_.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, tie_);
@@ -441,7 +440,7 @@ namespace IxdaRen.System.Net
 					}
 					if(e.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(e, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(e, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(e, null);
 						WebException we = new WebException(e.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, e);
@@ -471,7 +470,7 @@ namespace IxdaRen.System.Net
 					}
 					if(e.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(e, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(e, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(e, null);
 						WebException we = new WebException(e.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, e);
@@ -494,7 +493,7 @@ namespace IxdaRen.System.Net
 					// Each read builds a fresh WebHeaderCollection wrapper around the native
 					// object, so two reads return distinct wrapper instances. Compare headers by
 					// content, not by reference.
-					return new WebHeaderCollection { A = ReflectionCache.ff[376].Invoke(NativeRequest, new object[0]) };
+					return new WebHeaderCollection { NativeCollection = ReflectionCache.ff[376].Invoke(NativeRequest, new object[0]) };
 				}
 				catch(TargetInvocationException tie)
 				{
@@ -508,7 +507,7 @@ namespace IxdaRen.System.Net
 					}
 					if(tie_.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 						WebException we = new WebException(tie_.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, tie_);
@@ -521,10 +520,10 @@ namespace IxdaRen.System.Net
 			{
 				try
 				{
-					// value.A is read before the reflective call, so a null value throws
+					// value.NativeCollection is read before the reflective call, so a null value throws
 					// NullReferenceException here. That exception is outside the
 					// TargetInvocationException catch and is not converted.
-					ReflectionCache.ff[377].Invoke(NativeRequest, new object[] { value.A });
+					ReflectionCache.ff[377].Invoke(NativeRequest, new object[] { value.NativeCollection });
 				}
 				catch(TargetInvocationException tie)
 				{
@@ -538,7 +537,7 @@ namespace IxdaRen.System.Net
 					}
 					if(tie_.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 						WebException we = new WebException(tie_.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, tie_);
@@ -572,7 +571,7 @@ namespace IxdaRen.System.Net
 					}
 					if(tie_.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 						WebException we = new WebException(tie_.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, tie_);
@@ -599,7 +598,7 @@ namespace IxdaRen.System.Net
 					}
 					if(tie_.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 						WebException we = new WebException(tie_.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, tie_);
@@ -632,7 +631,7 @@ namespace IxdaRen.System.Net
 					}
 					if(tie_.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 						WebException we = new WebException(tie_.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, tie_);
@@ -659,7 +658,7 @@ namespace IxdaRen.System.Net
 					}
 					if(tie_.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 						WebException we = new WebException(tie_.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, tie_);
@@ -691,7 +690,7 @@ namespace IxdaRen.System.Net
 					}
 					if(tie_.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 						WebException we = new WebException(tie_.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, tie_);
@@ -718,7 +717,7 @@ namespace IxdaRen.System.Net
 					}
 					if(tie_.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 						WebException we = new WebException(tie_.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, tie_);
@@ -751,7 +750,7 @@ namespace IxdaRen.System.Net
 					}
 					if(tie_.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 						WebException we = new WebException(tie_.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, tie_);
@@ -778,7 +777,7 @@ namespace IxdaRen.System.Net
 					}
 					if(tie_.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 						WebException we = new WebException(tie_.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, tie_);
@@ -811,7 +810,7 @@ namespace IxdaRen.System.Net
 					}
 					if(tie_.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 						WebException we = new WebException(tie_.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, tie_);
@@ -842,7 +841,7 @@ namespace IxdaRen.System.Net
 					}
 					if(tie_.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 						WebException we = new WebException(tie_.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, tie_);
@@ -869,7 +868,7 @@ namespace IxdaRen.System.Net
 					}
 					if(tie_.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 						WebException we = new WebException(tie_.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, tie_);
@@ -900,7 +899,7 @@ namespace IxdaRen.System.Net
 					}
 					if(tie_.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 						WebException we = new WebException(tie_.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, tie_);
@@ -927,7 +926,7 @@ namespace IxdaRen.System.Net
 					}
 					if(tie_.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 						WebException we = new WebException(tie_.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, tie_);
@@ -960,7 +959,7 @@ namespace IxdaRen.System.Net
 					}
 					if(e.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(e, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(e, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(e, null);
 						WebException we = new WebException(e.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, e);
@@ -986,7 +985,7 @@ namespace IxdaRen.System.Net
 					}
 					if(e.GetType() == ReflectionCache.a[26])
 					{
-						WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(e, null);
+						WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(e, null) };
 						WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(e, null);
 						WebException we = new WebException(e.Message, null, wese, wes);
 						ExceptionExtensions.SetInnerException(we, e);
@@ -1019,7 +1018,7 @@ namespace IxdaRen.System.Net
 				}
 				if(tie_.GetType() == ReflectionCache.a[26])
 				{
-					WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+					WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 					WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 					WebException we = new WebException(tie_.Message, null, wese, wes);
 					ExceptionExtensions.SetInnerException(we, tie_);
@@ -1050,7 +1049,7 @@ namespace IxdaRen.System.Net
 				}
 				if(tie_.GetType() == ReflectionCache.a[26])
 				{
-					WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+					WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 					WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 					WebException we = new WebException(tie_.Message, null, wese, wes);
 					ExceptionExtensions.SetInnerException(we, tie_);
@@ -1081,7 +1080,7 @@ namespace IxdaRen.System.Net
 				}
 				if(tie_.GetType() == ReflectionCache.a[26])
 				{
-					WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+					WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 					WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 					WebException we = new WebException(tie_.Message, null, wese, wes);
 					ExceptionExtensions.SetInnerException(we, tie_);
@@ -1119,7 +1118,7 @@ namespace IxdaRen.System.Net
 				}
 				if(tie_.GetType() == ReflectionCache.a[26])
 				{
-					WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+					WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 					WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 					WebException we = new WebException(tie_.Message, null, wese, wes);
 					ExceptionExtensions.SetInnerException(we, tie_);
@@ -1154,7 +1153,7 @@ namespace IxdaRen.System.Net
 				}
 				if(tie_.GetType() == ReflectionCache.a[26])
 				{
-					WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+					WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 					WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 					WebException we = new WebException(tie_.Message, null, wese, wes);
 					ExceptionExtensions.SetInnerException(we, tie_);
@@ -1189,7 +1188,7 @@ namespace IxdaRen.System.Net
 				}
 				if(tie_.GetType() == ReflectionCache.a[26])
 				{
-					WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+					WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 					WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 					WebException we = new WebException(tie_.Message, null, wese, wes);
 					ExceptionExtensions.SetInnerException(we, tie_);
@@ -1219,7 +1218,7 @@ namespace IxdaRen.System.Net
 				}
 				if(tie_.GetType() == ReflectionCache.a[26])
 				{
-					WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+					WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 					WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 					WebException we = new WebException(tie_.Message, null, wese, wes);
 					ExceptionExtensions.SetInnerException(we, tie_);
@@ -1254,7 +1253,7 @@ namespace IxdaRen.System.Net
 				}
 				if(tie_.GetType() == ReflectionCache.a[26])
 				{
-					WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+					WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 					WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 					WebException we = new WebException(tie_.Message, null, wese, wes);
 					ExceptionExtensions.SetInnerException(we, tie_);
@@ -1285,7 +1284,7 @@ namespace IxdaRen.System.Net
 				}
 				if(tie_.GetType() == ReflectionCache.a[26])
 				{
-					WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+					WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 					WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 					WebException we = new WebException(tie_.Message, null, wese, wes);
 					ExceptionExtensions.SetInnerException(we, tie_);
@@ -1319,7 +1318,7 @@ namespace IxdaRen.System.Net
 				}
 				if(tie_.GetType() == ReflectionCache.a[26])
 				{
-					WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+					WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 					WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 					WebException we = new WebException(tie_.Message, null, wese, wes);
 					ExceptionExtensions.SetInnerException(we, tie_);
@@ -1348,7 +1347,7 @@ namespace IxdaRen.System.Net
 				}
 				if(e.GetType() == ReflectionCache.a[26])
 				{
-					WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(e, null);
+					WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(e, null) };
 					WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(e, null);
 					WebException we = new WebException(e.Message, null, wese, wes);
 					ExceptionExtensions.SetInnerException(we, e);
@@ -1379,7 +1378,7 @@ namespace IxdaRen.System.Net
 				}
 				if(tie_.GetType() == ReflectionCache.a[26])
 				{
-					WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(tie_, null);
+					WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(tie_, null) };
 					WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(tie_, null);
 					WebException we = new WebException(tie_.Message, null, wese, wes);
 					ExceptionExtensions.SetInnerException(we, tie_);
@@ -1409,7 +1408,7 @@ namespace IxdaRen.System.Net
 				}
 				if(e.GetType() == ReflectionCache.a[26])
 				{
-					WebResponse wes = (WebResponse) ReflectionCache.ff[595].Invoke(e, null);
+					WebResponse wes = new WebResponse() { wrappedResponse = ReflectionCache.ff[595].Invoke(e, null) };
 					WebExceptionStatus wese = (WebExceptionStatus) ReflectionCache.ff[596].Invoke(e, null);
 					WebException we = new WebException(e.Message, null, wese, wes);
 					ExceptionExtensions.SetInnerException(we, e);
@@ -1437,7 +1436,7 @@ namespace IxdaRen.System.Net
 		/// Explicit interface implementation, so the native object can be swapped only through an
 		/// IWrapper reference, not through the public surface.
 		/// </summary>
-		void IWrapper.A(object obj)
+		void IWrapper.SetWrappedObject(object obj)
 		{
 			this.NativeRequest = obj;
 		}
@@ -1445,7 +1444,7 @@ namespace IxdaRen.System.Net
 		/// Returns the wrapped native request unchanged; this is the only outside route to
 		/// NativeRequest.
 		/// </summary>
-		object IWrapper.A()
+		object IWrapper.GetWrappedObject()
 		{
 			return this.NativeRequest;
 		}

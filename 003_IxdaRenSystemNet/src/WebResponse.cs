@@ -6,7 +6,7 @@ using System.Security.Cryptography.X509Certificates;
 namespace IxdaRen.System.Net {
 	/// <summary>
 	/// Forwards every member to the object held in wrappedResponse through cached reflection
-	/// handles, so this type adds no state beyond that one reference. Until IWrapper.A(object) has
+	/// handles, so this type adds no state beyond that one reference. Until IWrapper.SetWrappedObject has
 	/// been called, wrappedResponse is null and every forwarded member fails instead of returning a
 	/// default.
 	/// </summary>
@@ -37,10 +37,9 @@ namespace IxdaRen.System.Net {
 		                throw socketException;
 		            }
 		            if(inner.GetType() == global::Bridge.ReflectionCache.a[26]) {
-		                // The response taken from the wrapped exception is cast directly to this
-		                // wrapper type. It is not rewrapped, so the cast succeeds only if that
-		                // getter already yields a WebResponse of this type, or null.
-		                WebResponse response = (WebResponse)global::Bridge.ReflectionCache.ff[595].Invoke(inner, null);
+		                // The framework response taken from the wrapped exception is wrapped in
+		                // this library's type, so the rebuilt exception carries the same response.
+		                WebResponse response = new WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.ff[595].Invoke(inner, null) };
 		                WebExceptionStatus status = (WebExceptionStatus)global::Bridge.ReflectionCache.ff[596].Invoke(inner, null);
 		                // Rebuilds a WebException with the original message, status and response.
 		                // The inner exception is passed as null here and attached afterwards
@@ -68,7 +67,7 @@ namespace IxdaRen.System.Net {
 		                throw socketException;
 		            }
 		            if(inner.GetType() == global::Bridge.ReflectionCache.a[26]) {
-		                WebResponse response = (WebResponse)global::Bridge.ReflectionCache.ff[595].Invoke(inner, null);
+		                WebResponse response = new WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.ff[595].Invoke(inner, null) };
 		                WebExceptionStatus status = (WebExceptionStatus)global::Bridge.ReflectionCache.ff[596].Invoke(inner, null);
 		                WebException webException = new WebException(inner.Message, null, status, response);
 		                global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -92,7 +91,7 @@ namespace IxdaRen.System.Net {
 		                throw socketException;
 		            }
 		            if(inner.GetType() == global::Bridge.ReflectionCache.a[26]) {
-		                WebResponse response = (WebResponse)global::Bridge.ReflectionCache.ff[595].Invoke(inner, null);
+		                WebResponse response = new WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.ff[595].Invoke(inner, null) };
 		                WebExceptionStatus status = (WebExceptionStatus)global::Bridge.ReflectionCache.ff[596].Invoke(inner, null);
 		                WebException webException = new WebException(inner.Message, null, status, response);
 		                global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -115,7 +114,7 @@ namespace IxdaRen.System.Net {
 		                throw socketException;
 		            }
 		            if(inner.GetType() == global::Bridge.ReflectionCache.a[26]) {
-		                WebResponse response = (WebResponse)global::Bridge.ReflectionCache.ff[595].Invoke(inner, null);
+		                WebResponse response = new WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.ff[595].Invoke(inner, null) };
 		                WebExceptionStatus status = (WebExceptionStatus)global::Bridge.ReflectionCache.ff[596].Invoke(inner, null);
 		                WebException webException = new WebException(inner.Message, null, status, response);
 		                global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -142,7 +141,7 @@ namespace IxdaRen.System.Net {
 		                throw socketException;
 		            }
 		            if(inner.GetType() == global::Bridge.ReflectionCache.a[26]) {
-		                WebResponse response = (WebResponse)global::Bridge.ReflectionCache.ff[595].Invoke(inner, null);
+		                WebResponse response = new WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.ff[595].Invoke(inner, null) };
 		                WebExceptionStatus status = (WebExceptionStatus)global::Bridge.ReflectionCache.ff[596].Invoke(inner, null);
 		                WebException webException = new WebException(inner.Message, null, status, response);
 		                global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -155,7 +154,7 @@ namespace IxdaRen.System.Net {
 		        // constructor is enough. If no parameterless constructor exists, GetConstructor
 		        // returns null and the Invoke throws NullReferenceException.
 		        var headers = typeof(WebHeaderCollection).GetConstructor(global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic, null, new Type[] { }, null).Invoke(new object[] { });
-		        (headers as Bridge.IWrapper).A(result);
+		        (headers as Bridge.IWrapper).SetWrappedObject(result);
 		        // The as-cast yields null if the constructed object is not a WebHeaderCollection.
 		        // By that point the wrapper has already received result, so a failed cast throws
 		        // on line 131 before reaching here.
@@ -176,7 +175,7 @@ namespace IxdaRen.System.Net {
 		                throw socketException;
 		            }
 		            if(inner.GetType() == global::Bridge.ReflectionCache.a[26]) {
-		                WebResponse response = (WebResponse)global::Bridge.ReflectionCache.ff[595].Invoke(inner, null);
+		                WebResponse response = new WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.ff[595].Invoke(inner, null) };
 		                WebExceptionStatus status = (WebExceptionStatus)global::Bridge.ReflectionCache.ff[596].Invoke(inner, null);
 		                WebException webException = new WebException(inner.Message, null, status, response);
 		                global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -200,7 +199,7 @@ namespace IxdaRen.System.Net {
 		                throw socketException;
 		            }
 		            if(inner.GetType() == global::Bridge.ReflectionCache.a[26]) {
-		                WebResponse response = (WebResponse)global::Bridge.ReflectionCache.ff[595].Invoke(inner, null);
+		                WebResponse response = new WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.ff[595].Invoke(inner, null) };
 		                WebExceptionStatus status = (WebExceptionStatus)global::Bridge.ReflectionCache.ff[596].Invoke(inner, null);
 		                WebException webException = new WebException(inner.Message, null, status, response);
 		                global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -224,7 +223,7 @@ namespace IxdaRen.System.Net {
 		                throw socketException;
 		            }
 		            if(inner.GetType() == global::Bridge.ReflectionCache.a[26]) {
-		                WebResponse response = (WebResponse)global::Bridge.ReflectionCache.ff[595].Invoke(inner, null);
+		                WebResponse response = new WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.ff[595].Invoke(inner, null) };
 		                WebExceptionStatus status = (WebExceptionStatus)global::Bridge.ReflectionCache.ff[596].Invoke(inner, null);
 		                WebException webException = new WebException(inner.Message, null, status, response);
 		                global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -251,7 +250,7 @@ namespace IxdaRen.System.Net {
 		            throw socketException;
 		        }
 		        if(inner.GetType() == global::Bridge.ReflectionCache.a[26]) {
-		            WebResponse response = (WebResponse)global::Bridge.ReflectionCache.ff[595].Invoke(inner, null);
+		            WebResponse response = new WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.ff[595].Invoke(inner, null) };
 		            WebExceptionStatus status = (WebExceptionStatus)global::Bridge.ReflectionCache.ff[596].Invoke(inner, null);
 		            WebException webException = new WebException(inner.Message, null, status, response);
 		            global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -277,7 +276,7 @@ namespace IxdaRen.System.Net {
 		            throw socketException;
 		        }
 		        if(inner.GetType() == global::Bridge.ReflectionCache.a[26]) {
-		            WebResponse response = (WebResponse)global::Bridge.ReflectionCache.ff[595].Invoke(inner, null);
+		            WebResponse response = new WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.ff[595].Invoke(inner, null) };
 		            WebExceptionStatus status = (WebExceptionStatus)global::Bridge.ReflectionCache.ff[596].Invoke(inner, null);
 		            WebException webException = new WebException(inner.Message, null, status, response);
 		            global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -303,7 +302,7 @@ namespace IxdaRen.System.Net {
 		            throw socketException;
 		        }
 		        if(inner.GetType() == global::Bridge.ReflectionCache.a[26]) {
-		            WebResponse response = (WebResponse)global::Bridge.ReflectionCache.ff[595].Invoke(inner, null);
+		            WebResponse response = new WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.ff[595].Invoke(inner, null) };
 		            WebExceptionStatus status = (WebExceptionStatus)global::Bridge.ReflectionCache.ff[596].Invoke(inner, null);
 		            WebException webException = new WebException(inner.Message, null, status, response);
 		            global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -314,7 +313,7 @@ namespace IxdaRen.System.Net {
 		}
 		/// <summary>
 		/// The internal constructor leaves wrappedResponse null. Instances are only usable after
-		/// IWrapper.A(object) supplies the target.
+		/// IWrapper.SetWrappedObject supplies the target.
 		/// </summary>
 		internal WebResponse()
 		{}
@@ -336,13 +335,13 @@ namespace IxdaRen.System.Net {
 	    /// Replaces the forwarding target. Any previous target is dropped without being closed or
 	    /// disposed.
 	    /// </summary>
-	    void Bridge.IWrapper.A(object obj) {
+	    void Bridge.IWrapper.SetWrappedObject(object obj) {
 	        this.wrappedResponse = obj;
 	    }
 		/// <summary>
 		/// Returns the raw target, which is null if none has been attached.
 		/// </summary>
-		object Bridge.IWrapper.A() {
+		object Bridge.IWrapper.GetWrappedObject() {
 		    return this.wrappedResponse;
 		}
 	}

@@ -31,7 +31,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
                         ExceptionExtensions.SetInnerException (_socketException, _innerException);
                         throw _socketException;
                     } else if (_innerException.GetType () == ReflectionCache.Types [26]) {
-                        WebResponse _response = (WebResponse) ReflectionCache.Methods[595].Invoke(_innerException, null);
+                        WebResponse _response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(_innerException, null) };
                         WebExceptionStatus _status = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(_innerException, null);
                         WebException _webException = new WebException (_innerException.Message, null, _status, _response);
                         ExceptionExtensions.SetInnerException (_webException, _innerException);
@@ -46,7 +46,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
                 // The parameterless constructor may be non-public, so it is reached through
                 // Activator with NonPublic binding rather than new.
                 IPAddress returnValue = (IPAddress) Activator.CreateInstance( typeof( IPAddress ), global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic | global::System.Reflection.BindingFlags.Instance, null, null, null );
-                returnValue.Inner = _returnValue;
+                returnValue.NativeObject = _returnValue;
                 return returnValue;
             }
         }

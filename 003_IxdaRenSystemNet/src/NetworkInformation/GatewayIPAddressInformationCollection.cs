@@ -33,7 +33,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
                     } else if (_innerException.GetType () == ReflectionCache.Types [26]) {
                         // Response and status are copied from the real web error so that callers
                         // can still inspect the server reply through the wrapper's WebException.
-                        WebResponse _response = (WebResponse) ReflectionCache.Methods[595].Invoke(_innerException, null);
+                        WebResponse _response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(_innerException, null) };
                         WebExceptionStatus _status = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(_innerException, null);
                         WebException _webException = new WebException (_innerException.Message, null, _status, _response);
                         ExceptionExtensions.SetInnerException (_webException, _innerException);
@@ -57,7 +57,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
                         ExceptionExtensions.SetInnerException (_socketException, _innerException);
                         throw _socketException;
                     } else if (_innerException.GetType () == ReflectionCache.Types [26]) {
-                        WebResponse _response = (WebResponse) ReflectionCache.Methods[595].Invoke(_innerException, null);
+                        WebResponse _response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(_innerException, null) };
                         WebExceptionStatus _status = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(_innerException, null);
                         WebException _webException = new WebException (_innerException.Message, null, _status, _response);
                         ExceptionExtensions.SetInnerException (_webException, _innerException);
@@ -87,7 +87,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
                         ExceptionExtensions.SetInnerException (_socketException, _innerException);
                         throw _socketException;
                     } else if (_innerException.GetType () == ReflectionCache.Types [26]) {
-                        WebResponse _response = (WebResponse) ReflectionCache.Methods[595].Invoke(_innerException, null);
+                        WebResponse _response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(_innerException, null) };
                         WebExceptionStatus _status = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(_innerException, null);
                         WebException _webException = new WebException (_innerException.Message, null, _status, _response);
                         ExceptionExtensions.SetInnerException (_webException, _innerException);
@@ -119,7 +119,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
                     ExceptionExtensions.SetInnerException (_socketException, _innerException);
                     throw _socketException;
                 } else if (_innerException.GetType () == ReflectionCache.Types [26]) {
-                    WebResponse _response = (WebResponse) ReflectionCache.Methods[595].Invoke(_innerException, null);
+                    WebResponse _response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(_innerException, null) };
                     WebExceptionStatus _status = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(_innerException, null);
                     WebException _webException = new WebException (_innerException.Message, null, _status, _response);
                     ExceptionExtensions.SetInnerException (_webException, _innerException);
@@ -141,7 +141,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
                     ExceptionExtensions.SetInnerException (_socketException, _innerException);
                     throw _socketException;
                 } else if (_innerException.GetType () == ReflectionCache.Types [26]) {
-                    WebResponse _response = (WebResponse) ReflectionCache.Methods[595].Invoke(_innerException, null);
+                    WebResponse _response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(_innerException, null) };
                     WebExceptionStatus _status = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(_innerException, null);
                     WebException _webException = new WebException (_innerException.Message, null, _status, _response);
                     ExceptionExtensions.SetInnerException (_webException, _innerException);
@@ -169,7 +169,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
                     ExceptionExtensions.SetInnerException (_socketException, _innerException);
                     throw _socketException;
                 } else if (_innerException.GetType () == ReflectionCache.Types [26]) {
-                    WebResponse _response = (WebResponse) ReflectionCache.Methods[595].Invoke(_innerException, null);
+                    WebResponse _response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(_innerException, null) };
                     WebExceptionStatus _status = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(_innerException, null);
                     WebException _webException = new WebException (_innerException.Message, null, _status, _response);
                     ExceptionExtensions.SetInnerException (_webException, _innerException);
@@ -205,7 +205,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
                     ExceptionExtensions.SetInnerException (_socketException, _innerException);
                     throw _socketException;
                 } else if (_innerException.GetType () == ReflectionCache.Types [26]) {
-                    WebResponse _response = (WebResponse) ReflectionCache.Methods[595].Invoke(_innerException, null);
+                    WebResponse _response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(_innerException, null) };
                     WebExceptionStatus _status = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(_innerException, null);
                     WebException _webException = new WebException (_innerException.Message, null, _status, _response);
                     ExceptionExtensions.SetInnerException (_webException, _innerException);
@@ -256,7 +256,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
                     ExceptionExtensions.SetInnerException (_socketException, _innerException);
                     throw _socketException;
                 } else if (_innerException.GetType () == ReflectionCache.Types [26]) {
-                    WebResponse _response = (WebResponse) ReflectionCache.Methods[595].Invoke(_innerException, null);
+                    WebResponse _response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(_innerException, null) };
                     WebExceptionStatus _status = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(_innerException, null);
                     WebException _webException = new WebException (_innerException.Message, null, _status, _response);
                     ExceptionExtensions.SetInnerException (_webException, _innerException);

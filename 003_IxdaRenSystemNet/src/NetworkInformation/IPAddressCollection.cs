@@ -48,7 +48,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
 					if (exc2.GetType() == ReflectionCache.Types[26]) {
 						// Response and status are read off the platform exception before the
 						// layer's WebException is built, so both survive the translation.
-						WebResponse resp = (WebResponse)ReflectionCache.Methods[595].Invoke(exc2, null);
+						WebResponse resp = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exc2, null) };
 						WebExceptionStatus stat = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exc2, null);
 						WebException exc3 = new WebException(exc2.Message, null, stat, resp);
 						ExceptionExtensions.SetInnerException(exc3, exc2);
@@ -75,7 +75,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
 						throw exc3;
 					}
 					if (exc2.GetType() == ReflectionCache.Types[26]) {
-						WebResponse resp = (WebResponse)ReflectionCache.Methods[595].Invoke(exc2, null);
+						WebResponse resp = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exc2, null) };
 						WebExceptionStatus stat = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exc2, null);
 						WebException exc3 = new WebException(exc2.Message, null, stat, resp);
 						ExceptionExtensions.SetInnerException(exc3, exc2);
@@ -101,7 +101,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
 						throw exc3;
 					}
 					if (exc2.GetType() == ReflectionCache.Types[26]) {
-						WebResponse resp = (WebResponse)ReflectionCache.Methods[595].Invoke(exc2, null);
+						WebResponse resp = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exc2, null) };
 						WebExceptionStatus stat = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exc2, null);
 						WebException exc3 = new WebException(exc2.Message, null, stat, resp);
 						ExceptionExtensions.SetInnerException(exc3, exc2);
@@ -113,7 +113,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
 				// pointed at the platform element; a fresh wrapper is made on every access, so two
 				// reads of the same index give distinct wrapper objects.
 				IPAddress ret = (IPAddress)Activator.CreateInstance(typeof(IPAddress), global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic, null, null, null);
-				ret.wrappedObject = retVal;
+				ret.NativeObject = retVal;
 				return ret;
 			}
 		}
@@ -122,7 +122,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
 			try {
 				// The argument is unwrapped first; a null address fails here with
 				// NullReferenceException before the platform is called.
-				ReflectionCache.Methods[688].Invoke(this.wrappedObject, new object[] { address.wrappedObject } );
+				ReflectionCache.Methods[688].Invoke(this.wrappedObject, new object[] { address.NativeObject } );
 			}
 			catch (global::System.Reflection.TargetInvocationException exc) {
 				global::System.Exception exc2 = exc.InnerException;
@@ -133,7 +133,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
 					throw exc3;
 				}
 				if (exc2.GetType() == ReflectionCache.Types[26]) {
-					WebResponse resp = (WebResponse)ReflectionCache.Methods[595].Invoke(exc2, null);
+					WebResponse resp = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exc2, null) };
 					WebExceptionStatus stat = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exc2, null);
 					WebException exc3 = new WebException(exc2.Message, null, stat, resp);
 					ExceptionExtensions.SetInnerException(exc3, exc2);
@@ -156,7 +156,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
 					throw exc3;
 				}
 				if (exc2.GetType() == ReflectionCache.Types[26]) {
-					WebResponse resp = (WebResponse)ReflectionCache.Methods[595].Invoke(exc2, null);
+					WebResponse resp = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exc2, null) };
 					WebExceptionStatus stat = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exc2, null);
 					WebException exc3 = new WebException(exc2.Message, null, stat, resp);
 					ExceptionExtensions.SetInnerException(exc3, exc2);
@@ -168,7 +168,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
 
 		public virtual bool Contains(IPAddress address) {
 			try {
-				return (bool)ReflectionCache.Methods[690].Invoke(this.wrappedObject, new object[] { address.wrappedObject } );
+				return (bool)ReflectionCache.Methods[690].Invoke(this.wrappedObject, new object[] { address.NativeObject } );
 			}
 			catch (global::System.Reflection.TargetInvocationException exc) {
 				global::System.Exception exc2 = exc.InnerException;
@@ -179,7 +179,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
 					throw exc3;
 				}
 				if (exc2.GetType() == ReflectionCache.Types[26]) {
-					WebResponse resp = (WebResponse)ReflectionCache.Methods[595].Invoke(exc2, null);
+					WebResponse resp = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exc2, null) };
 					WebExceptionStatus stat = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exc2, null);
 					WebException exc3 = new WebException(exc2.Message, null, stat, resp);
 					ExceptionExtensions.SetInnerException(exc3, exc2);
@@ -198,7 +198,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
 			Array temp = Array.CreateInstance(ReflectionCache.Types[16], array.Length);
 			for (int i = 0; i < temp.Length; i++) {
 				// Null slots stay null so the mirror keeps the caller's length and positions.
-				temp.SetValue(array[i] != null ? array[i].wrappedObject : null, i);
+				temp.SetValue(array[i] != null ? array[i].NativeObject : null, i);
 			}
 			try {
 				// The platform call does the bounds and offset checks; if it throws, the caller's
@@ -214,7 +214,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
 					throw exc3;
 				}
 				if (exc2.GetType() == ReflectionCache.Types[26]) {
-					WebResponse resp = (WebResponse)ReflectionCache.Methods[595].Invoke(exc2, null);
+					WebResponse resp = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exc2, null) };
 					WebExceptionStatus stat = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exc2, null);
 					WebException exc3 = new WebException(exc2.Message, null, stat, resp);
 					ExceptionExtensions.SetInnerException(exc3, exc2);
@@ -246,7 +246,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
 		public virtual bool Remove(IPAddress address) {
 			bool retVal;
 			try {
-				retVal = (bool)ReflectionCache.Methods[693].Invoke(this.wrappedObject, new object[] { address.wrappedObject } );
+				retVal = (bool)ReflectionCache.Methods[693].Invoke(this.wrappedObject, new object[] { address.NativeObject } );
 			}
 			catch (global::System.Reflection.TargetInvocationException exc) {
 				global::System.Exception exc2 = exc.InnerException;
@@ -257,7 +257,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
 					throw exc3;
 				}
 				if (exc2.GetType() == ReflectionCache.Types[26]) {
-					WebResponse resp = (WebResponse)ReflectionCache.Methods[595].Invoke(exc2, null);
+					WebResponse resp = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exc2, null) };
 					WebExceptionStatus stat = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exc2, null);
 					WebException exc3 = new WebException(exc2.Message, null, stat, resp);
 					ExceptionExtensions.SetInnerException(exc3, exc2);

@@ -35,7 +35,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
 						throw exc3;
 					}
 					if (exc2.GetType() == ReflectionCache.Types[26]) {
-						WebResponse resp = (WebResponse)ReflectionCache.Methods[595].Invoke(exc2, null);
+						WebResponse resp = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exc2, null) };
 						WebExceptionStatus stat = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exc2, null);
 						WebException exc3 = new WebException(exc2.Message, null, stat, resp);
 						ExceptionExtensions.SetInnerException(exc3, exc2);
@@ -46,7 +46,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
 				// Each read makes a new IPAddress wrapper around the returned platform address, so
 				// reference equality between reads does not hold.
 				IPAddress ret = (IPAddress)Activator.CreateInstance(typeof(IPAddress), global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.Public | global::System.Reflection.BindingFlags.NonPublic, null, null, null);
-				ret.wrappedObject = retVal;
+				ret.NativeObject = retVal;
 				return ret;
 			}
 		}
@@ -66,7 +66,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
 						throw exc3;
 					}
 					if (exc2.GetType() == ReflectionCache.Types[26]) {
-						WebResponse resp = (WebResponse)ReflectionCache.Methods[595].Invoke(exc2, null);
+						WebResponse resp = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exc2, null) };
 						WebExceptionStatus stat = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exc2, null);
 						WebException exc3 = new WebException(exc2.Message, null, stat, resp);
 						ExceptionExtensions.SetInnerException(exc3, exc2);
@@ -91,7 +91,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
 						throw exc3;
 					}
 					if (exc2.GetType() == ReflectionCache.Types[26]) {
-						WebResponse resp = (WebResponse)ReflectionCache.Methods[595].Invoke(exc2, null);
+						WebResponse resp = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exc2, null) };
 						WebExceptionStatus stat = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exc2, null);
 						WebException exc3 = new WebException(exc2.Message, null, stat, resp);
 						ExceptionExtensions.SetInnerException(exc3, exc2);

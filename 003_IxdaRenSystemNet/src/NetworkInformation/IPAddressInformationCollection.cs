@@ -35,7 +35,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
 						throw exc3;
 					}
 					if (exc2.GetType() == ReflectionCache.Types[26]) {
-						WebResponse resp = (WebResponse)ReflectionCache.Methods[595].Invoke(exc2, null);
+						WebResponse resp = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exc2, null) };
 						WebExceptionStatus stat = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exc2, null);
 						WebException exc3 = new WebException(exc2.Message, null, stat, resp);
 						ExceptionExtensions.SetInnerException(exc3, exc2);
@@ -60,7 +60,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
 						throw exc3;
 					}
 					if (exc2.GetType() == ReflectionCache.Types[26]) {
-						WebResponse resp = (WebResponse)ReflectionCache.Methods[595].Invoke(exc2, null);
+						WebResponse resp = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exc2, null) };
 						WebExceptionStatus stat = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exc2, null);
 						WebException exc3 = new WebException(exc2.Message, null, stat, resp);
 						ExceptionExtensions.SetInnerException(exc3, exc2);
@@ -86,7 +86,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
 						throw exc3;
 					}
 					if (exc2.GetType() == ReflectionCache.Types[26]) {
-						WebResponse resp = (WebResponse)ReflectionCache.Methods[595].Invoke(exc2, null);
+						WebResponse resp = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exc2, null) };
 						WebExceptionStatus stat = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exc2, null);
 						WebException exc3 = new WebException(exc2.Message, null, stat, resp);
 						ExceptionExtensions.SetInnerException(exc3, exc2);
@@ -129,7 +129,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
 					throw exc3;
 				}
 				if (exc2.GetType() == ReflectionCache.Types[26]) {
-					WebResponse resp = (WebResponse)ReflectionCache.Methods[595].Invoke(exc2, null);
+					WebResponse resp = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exc2, null) };
 					WebExceptionStatus stat = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exc2, null);
 					WebException exc3 = new WebException(exc2.Message, null, stat, resp);
 					ExceptionExtensions.SetInnerException(exc3, exc2);
@@ -152,7 +152,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
 					throw exc3;
 				}
 				if (exc2.GetType() == ReflectionCache.Types[26]) {
-					WebResponse resp = (WebResponse)ReflectionCache.Methods[595].Invoke(exc2, null);
+					WebResponse resp = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exc2, null) };
 					WebExceptionStatus stat = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exc2, null);
 					WebException exc3 = new WebException(exc2.Message, null, stat, resp);
 					ExceptionExtensions.SetInnerException(exc3, exc2);
@@ -175,7 +175,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
 					throw exc3;
 				}
 				if (exc2.GetType() == ReflectionCache.Types[26]) {
-					WebResponse resp = (WebResponse)ReflectionCache.Methods[595].Invoke(exc2, null);
+					WebResponse resp = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exc2, null) };
 					WebExceptionStatus stat = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exc2, null);
 					WebException exc3 = new WebException(exc2.Message, null, stat, resp);
 					ExceptionExtensions.SetInnerException(exc3, exc2);
@@ -206,7 +206,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
 					throw exc3;
 				}
 				if (exc2.GetType() == ReflectionCache.Types[26]) {
-					WebResponse resp = (WebResponse)ReflectionCache.Methods[595].Invoke(exc2, null);
+					WebResponse resp = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exc2, null) };
 					WebExceptionStatus stat = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exc2, null);
 					WebException exc3 = new WebException(exc2.Message, null, stat, resp);
 					ExceptionExtensions.SetInnerException(exc3, exc2);
@@ -246,7 +246,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
 					throw exc3;
 				}
 				if (exc2.GetType() == ReflectionCache.Types[26]) {
-					WebResponse resp = (WebResponse)ReflectionCache.Methods[595].Invoke(exc2, null);
+					WebResponse resp = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(exc2, null) };
 					WebExceptionStatus stat = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(exc2, null);
 					WebException exc3 = new WebException(exc2.Message, null, stat, resp);
 					ExceptionExtensions.SetInnerException(exc3, exc2);

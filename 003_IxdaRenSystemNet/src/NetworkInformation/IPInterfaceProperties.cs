@@ -55,10 +55,9 @@ namespace IxdaRen.System.Net.NetworkInformation
 						if ( object.ReferenceEquals(inner.GetType(), global::Bridge.ReflectionCache.Types[26]) )
 						{
 							// The response and status are read from the caught exception through
-							// cached getters and cast straight to this library's types. A value of
-							// any other type makes the cast throw InvalidCastException instead of
-							// the WebException.
-							response = (global::IxdaRen.System.Net.WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+							// cached getters; the response is wrapped in this library's type and
+							// the status converted to this library's enum.
+							response = new global::IxdaRen.System.Net.WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 							status = (global::IxdaRen.System.Net.WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 							// Null is passed as the inner exception here because SetInnerException
 							// attaches it on the next line. The message is copied unchanged.
@@ -82,7 +81,7 @@ namespace IxdaRen.System.Net.NetworkInformation
 				global::IxdaRen.System.Net.NetworkInformation.IPAddressInformationCollection wrapper = (global::IxdaRen.System.Net.NetworkInformation.IPAddressInformationCollection)global::System.Activator.CreateInstance(typeof(global::IxdaRen.System.Net.NetworkInformation.IPAddressInformationCollection), global::System.Reflection.BindingFlags.Instance|global::System.Reflection.BindingFlags.Public|global::System.Reflection.BindingFlags.NonPublic, null, null, null);
 				// The wrapper holds the returned object by reference, so it reflects that object
 				// and not a snapshot taken here.
-				wrapper.WrappedInstance = result;
+				wrapper.wrappedObject = result;
 				return wrapper;
 			}
 			
@@ -122,7 +121,7 @@ namespace IxdaRen.System.Net.NetworkInformation
 					{
 						if ( object.ReferenceEquals(inner.GetType(), global::Bridge.ReflectionCache.Types[26]) )
 						{
-							response = (global::IxdaRen.System.Net.WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+							response = new global::IxdaRen.System.Net.WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 							status = (global::IxdaRen.System.Net.WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 							webException = new global::IxdaRen.System.Net.WebException(inner.Message, null, status, response);
 							global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -137,7 +136,7 @@ namespace IxdaRen.System.Net.NetworkInformation
 				// As with AnycastAddresses, a null result still yields a non-null wrapper around
 				// null.
 				global::IxdaRen.System.Net.NetworkInformation.IPAddressCollection wrapper = (global::IxdaRen.System.Net.NetworkInformation.IPAddressCollection)global::System.Activator.CreateInstance(typeof(global::IxdaRen.System.Net.NetworkInformation.IPAddressCollection), global::System.Reflection.BindingFlags.Instance|global::System.Reflection.BindingFlags.Public|global::System.Reflection.BindingFlags.NonPublic, null, null, null);
-				wrapper.WrappedInstance = result;
+				wrapper.wrappedObject = result;
 				return wrapper;
 			}
 			
@@ -176,7 +175,7 @@ namespace IxdaRen.System.Net.NetworkInformation
 					{
 						if ( object.ReferenceEquals(inner.GetType(), global::Bridge.ReflectionCache.Types[26]) )
 						{
-							response = (global::IxdaRen.System.Net.WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+							response = new global::IxdaRen.System.Net.WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 							status = (global::IxdaRen.System.Net.WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 							webException = new global::IxdaRen.System.Net.WebException(inner.Message, null, status, response);
 							global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -189,7 +188,7 @@ namespace IxdaRen.System.Net.NetworkInformation
 					}
 				}
 				global::IxdaRen.System.Net.NetworkInformation.IPAddressCollection wrapper = (global::IxdaRen.System.Net.NetworkInformation.IPAddressCollection)global::System.Activator.CreateInstance(typeof(global::IxdaRen.System.Net.NetworkInformation.IPAddressCollection), global::System.Reflection.BindingFlags.Instance|global::System.Reflection.BindingFlags.Public|global::System.Reflection.BindingFlags.NonPublic, null, null, null);
-				wrapper.WrappedInstance = result;
+				wrapper.wrappedObject = result;
 				return wrapper;
 			}
 			
@@ -230,7 +229,7 @@ namespace IxdaRen.System.Net.NetworkInformation
 					{
 						if ( object.ReferenceEquals(inner.GetType(), global::Bridge.ReflectionCache.Types[26]) )
 						{
-							response = (global::IxdaRen.System.Net.WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+							response = new global::IxdaRen.System.Net.WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 							status = (global::IxdaRen.System.Net.WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 							webException = new global::IxdaRen.System.Net.WebException(inner.Message, null, status, response);
 							global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -281,7 +280,7 @@ namespace IxdaRen.System.Net.NetworkInformation
 					{
 						if ( object.ReferenceEquals(inner.GetType(), global::Bridge.ReflectionCache.Types[26]) )
 						{
-							response = (global::IxdaRen.System.Net.WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+							response = new global::IxdaRen.System.Net.WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 							status = (global::IxdaRen.System.Net.WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 							webException = new global::IxdaRen.System.Net.WebException(inner.Message, null, status, response);
 							global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -335,7 +334,7 @@ namespace IxdaRen.System.Net.NetworkInformation
 					{
 						if ( object.ReferenceEquals(inner.GetType(), global::Bridge.ReflectionCache.Types[26]) )
 						{
-							response = (global::IxdaRen.System.Net.WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+							response = new global::IxdaRen.System.Net.WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 							status = (global::IxdaRen.System.Net.WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 							webException = new global::IxdaRen.System.Net.WebException(inner.Message, null, status, response);
 							global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -384,7 +383,7 @@ namespace IxdaRen.System.Net.NetworkInformation
 					{
 						if ( object.ReferenceEquals(inner.GetType(), global::Bridge.ReflectionCache.Types[26]) )
 						{
-							response = (global::IxdaRen.System.Net.WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+							response = new global::IxdaRen.System.Net.WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 							status = (global::IxdaRen.System.Net.WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 							webException = new global::IxdaRen.System.Net.WebException(inner.Message, null, status, response);
 							global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -435,7 +434,7 @@ namespace IxdaRen.System.Net.NetworkInformation
 					{
 						if ( object.ReferenceEquals(inner.GetType(), global::Bridge.ReflectionCache.Types[26]) )
 						{
-							response = (global::IxdaRen.System.Net.WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+							response = new global::IxdaRen.System.Net.WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 							status = (global::IxdaRen.System.Net.WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 							webException = new global::IxdaRen.System.Net.WebException(inner.Message, null, status, response);
 							global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -487,7 +486,7 @@ namespace IxdaRen.System.Net.NetworkInformation
 					{
 						if ( object.ReferenceEquals(inner.GetType(), global::Bridge.ReflectionCache.Types[26]) )
 						{
-							response = (global::IxdaRen.System.Net.WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+							response = new global::IxdaRen.System.Net.WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 							status = (global::IxdaRen.System.Net.WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 							webException = new global::IxdaRen.System.Net.WebException(inner.Message, null, status, response);
 							global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -540,7 +539,7 @@ namespace IxdaRen.System.Net.NetworkInformation
 					{
 						if ( object.ReferenceEquals(inner.GetType(), global::Bridge.ReflectionCache.Types[26]) )
 						{
-							response = (global::IxdaRen.System.Net.WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+							response = new global::IxdaRen.System.Net.WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 							status = (global::IxdaRen.System.Net.WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 							webException = new global::IxdaRen.System.Net.WebException(inner.Message, null, status, response);
 							global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -553,7 +552,7 @@ namespace IxdaRen.System.Net.NetworkInformation
 					}
 				}
 				global::IxdaRen.System.Net.NetworkInformation.IPAddressCollection wrapper = (global::IxdaRen.System.Net.NetworkInformation.IPAddressCollection)global::System.Activator.CreateInstance(typeof(global::IxdaRen.System.Net.NetworkInformation.IPAddressCollection), global::System.Reflection.BindingFlags.Instance|global::System.Reflection.BindingFlags.Public|global::System.Reflection.BindingFlags.NonPublic, null, null, null);
-				wrapper.WrappedInstance = result;
+				wrapper.wrappedObject = result;
 				return wrapper;
 			}
 			
@@ -585,7 +584,7 @@ namespace IxdaRen.System.Net.NetworkInformation
 				{
 					if ( object.ReferenceEquals(inner.GetType(), global::Bridge.ReflectionCache.Types[26]) )
 					{
-						global::IxdaRen.System.Net.WebResponse response = (global::IxdaRen.System.Net.WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+						global::IxdaRen.System.Net.WebResponse response = new global::IxdaRen.System.Net.WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 						global::IxdaRen.System.Net.WebExceptionStatus status = (global::IxdaRen.System.Net.WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 						global::IxdaRen.System.Net.WebException webException = new global::IxdaRen.System.Net.WebException(inner.Message, null, status, response);
 						global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -625,7 +624,7 @@ namespace IxdaRen.System.Net.NetworkInformation
 				{
 					if ( object.ReferenceEquals(inner.GetType(), global::Bridge.ReflectionCache.Types[26]) )
 					{
-						global::IxdaRen.System.Net.WebResponse response = (global::IxdaRen.System.Net.WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+						global::IxdaRen.System.Net.WebResponse response = new global::IxdaRen.System.Net.WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 						global::IxdaRen.System.Net.WebExceptionStatus status = (global::IxdaRen.System.Net.WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 						global::IxdaRen.System.Net.WebException webException = new global::IxdaRen.System.Net.WebException(inner.Message, null, status, response);
 						global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);

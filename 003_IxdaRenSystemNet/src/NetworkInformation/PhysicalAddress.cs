@@ -27,7 +27,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
 					throw socketException;
 				}
 				if (inner.GetType() == global::Bridge.ReflectionCache.Types[26]) {
-					WebResponse response = (WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+					WebResponse response = new WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 					WebExceptionStatus status = (WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 					WebException webException = new WebException(inner.Message, null, status, response);
 					global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -55,7 +55,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
 					throw socketException;
 				}
 				if (inner.GetType() == global::Bridge.ReflectionCache.Types[26]) {
-					WebResponse response = (WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+					WebResponse response = new WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 					WebExceptionStatus status = (WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 					WebException webException = new WebException(inner.Message, null, status, response);
 					global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -94,7 +94,7 @@ namespace IxdaRen.System.Net.NetworkInformation {
 					throw socketException;
 				}
 				if (inner.GetType() == global::Bridge.ReflectionCache.Types[26]) {
-					WebResponse response = (WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+					WebResponse response = new WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 					WebExceptionStatus status = (WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 					WebException webException = new WebException(inner.Message, null, status, response);
 					global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);

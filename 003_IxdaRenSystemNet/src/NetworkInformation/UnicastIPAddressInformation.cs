@@ -6,8 +6,8 @@ using System.Reflection;
 namespace IxdaRen.System.Net.NetworkInformation
 {
     /// <summary>
-    /// Wrapper around a platform unicast address object held in A; every member forwards to that
-    /// object by reflection, so A must be set through IWrapper before any member is read.
+    /// Wrapper around a platform unicast address object held in wrappedObject; every member forwards to that
+    /// object by reflection, so wrappedObject must be set through IWrapper before any member is read.
     /// </summary>
     public class UnicastIPAddressInformation : IPAddressInformation, IWrapper
     {
@@ -21,7 +21,7 @@ namespace IxdaRen.System.Net.NetworkInformation
                 {
                     // Reflection wraps anything the target throws in TargetInvocationException, so
                     // the real failure is unwrapped in the catch below.
-                    return (long) ReflectionCache.ff[709].Invoke(this.A, parameters);
+                    return (long) ReflectionCache.ff[709].Invoke(this.wrappedObject, parameters);
                 }
                 catch (TargetInvocationException exception)
                 {
@@ -41,7 +41,7 @@ namespace IxdaRen.System.Net.NetworkInformation
                     // same message, status and response, so callers catch only the layer's types.
                     if (innerException.GetType() == ReflectionCache.a[0x1a])
                     {
-                        WebResponse response = (WebResponse) ReflectionCache.ff[0x253].Invoke(innerException, null);
+                        WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.ff[0x253].Invoke(innerException, null) };
                         WebExceptionStatus status = (WebExceptionStatus) ReflectionCache.ff[0x254].Invoke(innerException, null);
                         WebException exception3 = new WebException(innerException.Message, null, status, response);
                         ExceptionExtensions.SetInnerException(exception3, innerException);
@@ -62,7 +62,7 @@ namespace IxdaRen.System.Net.NetworkInformation
                 {
                     // Same forwarding and exception translation as AddressPreferredLifetime,
                     // against a different cached getter.
-                    return (long) ReflectionCache.ff[710].Invoke(this.A, parameters);
+                    return (long) ReflectionCache.ff[710].Invoke(this.wrappedObject, parameters);
                 }
                 catch (TargetInvocationException exception)
                 {
@@ -76,7 +76,7 @@ namespace IxdaRen.System.Net.NetworkInformation
                     }
                     if (innerException.GetType() == ReflectionCache.a[0x1a])
                     {
-                        WebResponse response = (WebResponse) ReflectionCache.ff[0x253].Invoke(innerException, null);
+                        WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.ff[0x253].Invoke(innerException, null) };
                         WebExceptionStatus status = (WebExceptionStatus) ReflectionCache.ff[0x254].Invoke(innerException, null);
                         WebException exception3 = new WebException(innerException.Message, null, status, response);
                         ExceptionExtensions.SetInnerException(exception3, innerException);
@@ -95,7 +95,7 @@ namespace IxdaRen.System.Net.NetworkInformation
                 {
                     // Same pattern again; the result is unboxed straight to long, so the cached
                     // getter must return a boxed long or the cast throws InvalidCastException.
-                    return (long) ReflectionCache.ff[711].Invoke(this.A, parameters);
+                    return (long) ReflectionCache.ff[711].Invoke(this.wrappedObject, parameters);
                 }
                 catch (TargetInvocationException exception)
                 {
@@ -109,7 +109,7 @@ namespace IxdaRen.System.Net.NetworkInformation
                     }
                     if (innerException.GetType() == ReflectionCache.a[0x1a])
                     {
-                        WebResponse response = (WebResponse) ReflectionCache.ff[0x253].Invoke(innerException, null);
+                        WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.ff[0x253].Invoke(innerException, null) };
                         WebExceptionStatus status = (WebExceptionStatus) ReflectionCache.ff[0x254].Invoke(innerException, null);
                         WebException exception3 = new WebException(innerException.Message, null, status, response);
                         ExceptionExtensions.SetInnerException(exception3, innerException);
@@ -126,7 +126,7 @@ namespace IxdaRen.System.Net.NetworkInformation
                 // No exception translation here: a failure surfaces as a raw
                 // TargetInvocationException. Enum.ToObject converts the platform enum by its
                 // numeric value, so both enums must share values.
-                return (DuplicateAddressDetectionState) Enum.ToObject(typeof(DuplicateAddressDetectionState), ReflectionCache.ff[712].Invoke(this.A, null));
+                return (DuplicateAddressDetectionState) Enum.ToObject(typeof(DuplicateAddressDetectionState), ReflectionCache.ff[712].Invoke(this.wrappedObject, null));
             }
         }
         public virtual IPAddress IPv4Mask
@@ -138,7 +138,7 @@ namespace IxdaRen.System.Net.NetworkInformation
                 try
                 {
                     // The raw result is kept in obj2 and wrapped only after the call succeeds.
-                    obj2 = ReflectionCache.ff[713].Invoke(this.A, parameters);
+                    obj2 = ReflectionCache.ff[713].Invoke(this.wrappedObject, parameters);
                 }
                 catch (TargetInvocationException exception)
                 {
@@ -152,7 +152,7 @@ namespace IxdaRen.System.Net.NetworkInformation
                     }
                     if (innerException.GetType() == ReflectionCache.a[0x1a])
                     {
-                        WebResponse response = (WebResponse) ReflectionCache.ff[0x253].Invoke(innerException, null);
+                        WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.ff[0x253].Invoke(innerException, null) };
                         WebExceptionStatus status = (WebExceptionStatus) ReflectionCache.ff[0x254].Invoke(innerException, null);
                         WebException exception3 = new WebException(innerException.Message, null, status, response);
                         ExceptionExtensions.SetInnerException(exception3, innerException);
@@ -163,7 +163,7 @@ namespace IxdaRen.System.Net.NetworkInformation
                 // IPAddress is created through its non-public parameterless constructor and then
                 // given the platform object; a null result still yields a wrapper whose A is null.
                 IPAddress address = (IPAddress) Activator.CreateInstance(typeof(IPAddress), BindingFlags.NonPublic | (BindingFlags.Public | BindingFlags.Instance), null, null, null);
-                address.A = obj2;
+                address.NativeObject = obj2;
                 return address;
             }
         }
@@ -173,14 +173,14 @@ namespace IxdaRen.System.Net.NetworkInformation
             {
                 // Converted by numeric value, like DuplicateAddressDetectionState, and also
                 // untranslated on failure.
-                return (PrefixOrigin) Enum.ToObject(typeof(PrefixOrigin), ReflectionCache.ff[714].Invoke(this.A, null));
+                return (PrefixOrigin) Enum.ToObject(typeof(PrefixOrigin), ReflectionCache.ff[714].Invoke(this.wrappedObject, null));
             }
         }
         public virtual SuffixOrigin SuffixOrigin
         {
             get
             {
-                return (SuffixOrigin) Enum.ToObject(typeof(SuffixOrigin), ReflectionCache.ff[715].Invoke(this.A, null));
+                return (SuffixOrigin) Enum.ToObject(typeof(SuffixOrigin), ReflectionCache.ff[715].Invoke(this.wrappedObject, null));
             }
         }
 
@@ -195,14 +195,14 @@ namespace IxdaRen.System.Net.NetworkInformation
         /// <summary>
         /// Explicit IWrapper setter used to attach the platform object after construction.
         /// </summary>
-        void IWrapper.A(object obj)
+        void IWrapper.SetWrappedObject(object obj)
         {
-            this.A = obj;
+            this.wrappedObject = obj;
         }
 
-        object IWrapper.A()
+        object IWrapper.GetWrappedObject()
         {
-            return this.A;
+            return this.wrappedObject;
         }
     }
 }

@@ -9,13 +9,13 @@ namespace IxdaRen.System.Net.NetworkInformation
 {
     /// <summary>
     /// Wrapper over a platform collection of unicast address entries. Elements cross the boundary
-    /// as their platform objects, taken from the wrapper's A on the way in and rewrapped on the way
+    /// as their platform objects, taken from the wrapper's wrappedObject on the way in and rewrapped on the way
     /// out.
     /// </summary>
     public class UnicastIPAddressInformationCollection : ICollection<UnicastIPAddressInformation>, IEnumerable<UnicastIPAddressInformation>, IEnumerable, IWrapper
     {
         /// <summary>
-        /// Holds the platform collection; it is null until IWrapper.A(object) assigns it, and every
+        /// Holds the platform collection; it is null until IWrapper.SetWrappedObject assigns it, and every
         /// member except the constructor needs it set.
         /// </summary>
         internal object NativeCollection;
@@ -42,7 +42,7 @@ namespace IxdaRen.System.Net.NetworkInformation
                     }
                     if (innerException.GetType() == ReflectionCache.a[0x1a])
                     {
-                        WebResponse response = (WebResponse) ReflectionCache.ff[0x253].Invoke(innerException, null);
+                        WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.ff[0x253].Invoke(innerException, null) };
                         WebExceptionStatus status = (WebExceptionStatus) ReflectionCache.ff[0x254].Invoke(innerException, null);
                         WebException exception3 = new WebException(innerException.Message, null, status, response);
                         ExceptionExtensions.SetInnerException(exception3, innerException);
@@ -75,7 +75,7 @@ namespace IxdaRen.System.Net.NetworkInformation
                     }
                     if (innerException.GetType() == ReflectionCache.a[0x1a])
                     {
-                        WebResponse response = (WebResponse) ReflectionCache.ff[0x253].Invoke(innerException, null);
+                        WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.ff[0x253].Invoke(innerException, null) };
                         WebExceptionStatus status = (WebExceptionStatus) ReflectionCache.ff[0x254].Invoke(innerException, null);
                         WebException exception3 = new WebException(innerException.Message, null, status, response);
                         ExceptionExtensions.SetInnerException(exception3, innerException);
@@ -111,7 +111,7 @@ namespace IxdaRen.System.Net.NetworkInformation
                     }
                     if (innerException.GetType() == ReflectionCache.a[0x1a])
                     {
-                        WebResponse response = (WebResponse) ReflectionCache.ff[0x253].Invoke(innerException, null);
+                        WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.ff[0x253].Invoke(innerException, null) };
                         WebExceptionStatus status = (WebExceptionStatus) ReflectionCache.ff[0x254].Invoke(innerException, null);
                         WebException exception3 = new WebException(innerException.Message, null, status, response);
                         ExceptionExtensions.SetInnerException(exception3, innerException);
@@ -122,16 +122,16 @@ namespace IxdaRen.System.Net.NetworkInformation
                 // Each read creates a new wrapper, so two reads of the same index give distinct
                 // objects that share one A.
                 UnicastIPAddressInformation information = (UnicastIPAddressInformation) Activator.CreateInstance(typeof(UnicastIPAddressInformation), BindingFlags.NonPublic | (BindingFlags.Public | BindingFlags.Instance), null, null, null);
-                information.A = obj3;
+                information.wrappedObject = obj3;
                 return information;
             }
         }
 
         public virtual void Add(UnicastIPAddressInformation address)
         {
-            // address.A is read before the call, so a null address throws NullReferenceException
+            // address.wrappedObject is read before the call, so a null address throws NullReferenceException
             // here rather than inside the platform collection.
-            object[] parameters = new object[] { address.A };
+            object[] parameters = new object[] { address.wrappedObject };
             try
             {
                 // The platform object is passed, not the wrapper; the platform collection never
@@ -150,7 +150,7 @@ namespace IxdaRen.System.Net.NetworkInformation
                 }
                 if (innerException.GetType() == ReflectionCache.a[0x1a])
                 {
-                    WebResponse response = (WebResponse) ReflectionCache.ff[0x253].Invoke(innerException, null);
+                    WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.ff[0x253].Invoke(innerException, null) };
                     WebExceptionStatus status = (WebExceptionStatus) ReflectionCache.ff[0x254].Invoke(innerException, null);
                     WebException exception3 = new WebException(innerException.Message, null, status, response);
                     ExceptionExtensions.SetInnerException(exception3, innerException);
@@ -181,7 +181,7 @@ namespace IxdaRen.System.Net.NetworkInformation
                 }
                 if (innerException.GetType() == ReflectionCache.a[0x1a])
                 {
-                    WebResponse response = (WebResponse) ReflectionCache.ff[0x253].Invoke(innerException, null);
+                    WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.ff[0x253].Invoke(innerException, null) };
                     WebExceptionStatus status = (WebExceptionStatus) ReflectionCache.ff[0x254].Invoke(innerException, null);
                     WebException exception3 = new WebException(innerException.Message, null, status, response);
                     ExceptionExtensions.SetInnerException(exception3, innerException);
@@ -195,7 +195,7 @@ namespace IxdaRen.System.Net.NetworkInformation
         {
             // Membership is decided by the platform collection on the unwrapped object, so two
             // wrappers around the same A count as the same entry.
-            object[] parameters = new object[] { address.A };
+            object[] parameters = new object[] { address.wrappedObject };
             try
             {
                 return (bool) ReflectionCache.ff[0x290].Invoke(this.NativeCollection, parameters);
@@ -212,7 +212,7 @@ namespace IxdaRen.System.Net.NetworkInformation
                 }
                 if (innerException.GetType() == ReflectionCache.a[0x1a])
                 {
-                    WebResponse response = (WebResponse) ReflectionCache.ff[0x253].Invoke(innerException, null);
+                    WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.ff[0x253].Invoke(innerException, null) };
                     WebExceptionStatus status = (WebExceptionStatus) ReflectionCache.ff[0x254].Invoke(innerException, null);
                     WebException exception3 = new WebException(innerException.Message, null, status, response);
                     ExceptionExtensions.SetInnerException(exception3, innerException);
@@ -231,7 +231,7 @@ namespace IxdaRen.System.Net.NetworkInformation
             {
                 // Existing entries are unwrapped into the staging array so slots that are not
                 // overwritten keep their values; null slots stay null.
-                destinationArray.SetValue((array[i] == null) ? null : array[i].A, i);
+                destinationArray.SetValue((array[i] == null) ? null : array[i].wrappedObject, i);
             }
             object[] parameters = new object[] { destinationArray, offset };
             try
@@ -253,7 +253,7 @@ namespace IxdaRen.System.Net.NetworkInformation
                 }
                 if (innerException.GetType() == ReflectionCache.a[0x1a])
                 {
-                    WebResponse response = (WebResponse) ReflectionCache.ff[0x253].Invoke(innerException, null);
+                    WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.ff[0x253].Invoke(innerException, null) };
                     WebExceptionStatus status = (WebExceptionStatus) ReflectionCache.ff[0x254].Invoke(innerException, null);
                     WebException exception3 = new WebException(innerException.Message, null, status, response);
                     ExceptionExtensions.SetInnerException(exception3, innerException);
@@ -271,7 +271,7 @@ namespace IxdaRen.System.Net.NetworkInformation
                     // Each copied platform entry gets a new wrapper, even if the caller's slot
                     // already held one for the same object.
                     UnicastIPAddressInformation information = (UnicastIPAddressInformation) Activator.CreateInstance(typeof(UnicastIPAddressInformation), BindingFlags.NonPublic | (BindingFlags.Public | BindingFlags.Instance), null, null, null);
-                    information.A = item;
+                    information.wrappedObject = item;
                     array[i] = information;
                 }
             }
@@ -287,7 +287,7 @@ namespace IxdaRen.System.Net.NetworkInformation
         public virtual bool Remove(UnicastIPAddressInformation address)
         {
             // Unwrapped like Add and Contains; a null address throws before the platform call.
-            object[] parameters = new object[] { address.A };
+            object[] parameters = new object[] { address.wrappedObject };
             try
             {
                 return (bool) ReflectionCache.ff[0x293].Invoke(this.NativeCollection, parameters);
@@ -304,7 +304,7 @@ namespace IxdaRen.System.Net.NetworkInformation
                 }
                 if (innerException.GetType() == ReflectionCache.a[0x1a])
                 {
-                    WebResponse response = (WebResponse) ReflectionCache.ff[0x253].Invoke(innerException, null);
+                    WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.ff[0x253].Invoke(innerException, null) };
                     WebExceptionStatus status = (WebExceptionStatus) ReflectionCache.ff[0x254].Invoke(innerException, null);
                     WebException exception3 = new WebException(innerException.Message, null, status, response);
                     ExceptionExtensions.SetInnerException(exception3, innerException);
@@ -325,12 +325,12 @@ namespace IxdaRen.System.Net.NetworkInformation
             return new TypedEnumerator<UnicastIPAddressInformation>(((IEnumerable) this.NativeCollection).GetEnumerator());
         }
 
-        void IWrapper.A(object obj)
+        void IWrapper.SetWrappedObject(object obj)
         {
             this.NativeCollection = obj;
         }
 
-        object IWrapper.A()
+        object IWrapper.GetWrappedObject()
         {
             return this.NativeCollection;
         }

@@ -43,7 +43,7 @@ namespace IxdaRen.System.Net.Sockets
 					{
 						if ( object.ReferenceEquals(inner.GetType(), global::Bridge.ReflectionCache.Types[26]) )
 						{
-							response = (global::IxdaRen.System.Net.WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+							response = new global::IxdaRen.System.Net.WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 							status = (global::IxdaRen.System.Net.WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 							webException = new global::IxdaRen.System.Net.WebException(inner.Message, null, status, response);
 							global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -58,7 +58,7 @@ namespace IxdaRen.System.Net.Sockets
 				// Built through Activator with NonPublic so that a non-public constructor of
 				// IPAddress can be used.
 				global::IxdaRen.System.Net.IPAddress wrapper = (global::IxdaRen.System.Net.IPAddress)global::System.Activator.CreateInstance(typeof(global::IxdaRen.System.Net.IPAddress), global::System.Reflection.BindingFlags.Instance|global::System.Reflection.BindingFlags.Public|global::System.Reflection.BindingFlags.NonPublic, null, null, null);
-				wrapper.WrappedInstance = result;
+				wrapper.NativeObject = result;
 				return wrapper;
 			}
 			
@@ -93,7 +93,7 @@ namespace IxdaRen.System.Net.Sockets
 					{
 						if ( object.ReferenceEquals(inner.GetType(), global::Bridge.ReflectionCache.Types[26]) )
 						{
-							global::IxdaRen.System.Net.WebResponse response = (global::IxdaRen.System.Net.WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+							global::IxdaRen.System.Net.WebResponse response = new global::IxdaRen.System.Net.WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 							global::IxdaRen.System.Net.WebExceptionStatus status = (global::IxdaRen.System.Net.WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 							global::IxdaRen.System.Net.WebException webException = new global::IxdaRen.System.Net.WebException(inner.Message, null, status, response);
 							global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -167,7 +167,7 @@ namespace IxdaRen.System.Net.Sockets
 				{
 					if ( object.ReferenceEquals(inner.GetType(), global::Bridge.ReflectionCache.Types[26]) )
 					{
-						response = (global::IxdaRen.System.Net.WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+						response = new global::IxdaRen.System.Net.WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 						status = (global::IxdaRen.System.Net.WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 						webException = new global::IxdaRen.System.Net.WebException(inner.Message, null, status, response);
 						global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -219,7 +219,7 @@ namespace IxdaRen.System.Net.Sockets
 				{
 					if ( object.ReferenceEquals(inner.GetType(), global::Bridge.ReflectionCache.Types[26]) )
 					{
-						response = (global::IxdaRen.System.Net.WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+						response = new global::IxdaRen.System.Net.WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 						status = (global::IxdaRen.System.Net.WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 						webException = new global::IxdaRen.System.Net.WebException(inner.Message, null, status, response);
 						global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);

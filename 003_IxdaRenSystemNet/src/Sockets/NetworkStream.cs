@@ -247,9 +247,8 @@ namespace IxdaRen.System.Net.Sockets
             if ((object)inner.GetType() == (object)ReflectionCache.Types[26])
             {
                 // The response and status are read from the platform exception by reflection. The
-                // response may be passed on as returned, without conversion, so its runtime type
-                // has to fit WebResponse or the cast fails.
-                WebResponse response = (WebResponse)ReflectionCache.Methods[595].Invoke(inner, null);
+                // response is wrapped in this library's WebResponse before it is passed on.
+                WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(inner, null) };
                 WebExceptionStatus status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(inner, null);
                 WebException webException = new WebException(inner.Message, (Exception)null, status, response);
                 ExceptionExtensions.SetInnerException(webException, inner);

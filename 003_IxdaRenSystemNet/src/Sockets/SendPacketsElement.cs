@@ -30,7 +30,7 @@ namespace IxdaRen.System.Net.Sockets {
 					throw socketException;
 				}
 				if (inner.GetType() == global::Bridge.ReflectionCache.Types[26]) {
-					WebResponse response = (WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+					WebResponse response = new WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 					WebExceptionStatus status = (WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 					WebException webException = new WebException(inner.Message, null, status, response);
 					global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -59,7 +59,7 @@ namespace IxdaRen.System.Net.Sockets {
 					throw socketException;
 				}
 				if (inner.GetType() == global::Bridge.ReflectionCache.Types[26]) {
-					WebResponse response = (WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+					WebResponse response = new WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 					WebExceptionStatus status = (WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 					WebException webException = new WebException(inner.Message, null, status, response);
 					global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -85,7 +85,7 @@ namespace IxdaRen.System.Net.Sockets {
 					throw socketException;
 				}
 				if (inner.GetType() == global::Bridge.ReflectionCache.Types[26]) {
-					WebResponse response = (WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+					WebResponse response = new WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 					WebExceptionStatus status = (WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 					WebException webException = new WebException(inner.Message, null, status, response);
 					global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -111,7 +111,7 @@ namespace IxdaRen.System.Net.Sockets {
 					throw socketException;
 				}
 				if (inner.GetType() == global::Bridge.ReflectionCache.Types[26]) {
-					WebResponse response = (WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+					WebResponse response = new WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 					WebExceptionStatus status = (WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 					WebException webException = new WebException(inner.Message, null, status, response);
 					global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -136,7 +136,7 @@ namespace IxdaRen.System.Net.Sockets {
 					throw socketException;
 				}
 				if (inner.GetType() == global::Bridge.ReflectionCache.Types[26]) {
-					WebResponse response = (WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+					WebResponse response = new WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 					WebExceptionStatus status = (WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 					WebException webException = new WebException(inner.Message, null, status, response);
 					global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -160,7 +160,7 @@ namespace IxdaRen.System.Net.Sockets {
 					throw socketException;
 				}
 				if (inner.GetType() == global::Bridge.ReflectionCache.Types[26]) {
-					WebResponse response = (WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+					WebResponse response = new WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 					WebExceptionStatus status = (WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 					WebException webException = new WebException(inner.Message, null, status, response);
 					global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -186,7 +186,7 @@ namespace IxdaRen.System.Net.Sockets {
 						throw socketException;
 					}
 					if (inner.GetType() == global::Bridge.ReflectionCache.Types[26]) {
-						WebResponse response = (WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+						WebResponse response = new WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 						WebExceptionStatus status = (WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 						WebException webException = new WebException(inner.Message, null, status, response);
 						global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -212,7 +212,7 @@ namespace IxdaRen.System.Net.Sockets {
 						throw socketException;
 					}
 					if (inner.GetType() == global::Bridge.ReflectionCache.Types[26]) {
-						WebResponse response = (WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+						WebResponse response = new WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 						WebExceptionStatus status = (WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 						WebException webException = new WebException(inner.Message, null, status, response);
 						global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -237,7 +237,7 @@ namespace IxdaRen.System.Net.Sockets {
 						throw socketException;
 					}
 					if (inner.GetType() == global::Bridge.ReflectionCache.Types[26]) {
-						WebResponse response = (WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+						WebResponse response = new WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 						WebExceptionStatus status = (WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 						WebException webException = new WebException(inner.Message, null, status, response);
 						global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -263,7 +263,7 @@ namespace IxdaRen.System.Net.Sockets {
 						throw socketException;
 					}
 					if (inner.GetType() == global::Bridge.ReflectionCache.Types[26]) {
-						WebResponse response = (WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+						WebResponse response = new WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 						WebExceptionStatus status = (WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 						WebException webException = new WebException(inner.Message, null, status, response);
 						global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);
@@ -287,7 +287,7 @@ namespace IxdaRen.System.Net.Sockets {
 						throw socketException;
 					}
 					if (inner.GetType() == global::Bridge.ReflectionCache.Types[26]) {
-						WebResponse response = (WebResponse)global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null);
+						WebResponse response = new WebResponse() { wrappedResponse = global::Bridge.ReflectionCache.Methods[595].Invoke(inner, null) };
 						WebExceptionStatus status = (WebExceptionStatus)global::Bridge.ReflectionCache.Methods[596].Invoke(inner, null);
 						WebException webException = new WebException(inner.Message, null, status, response);
 						global::Bridge.ExceptionExtensions.SetInnerException(webException, inner);

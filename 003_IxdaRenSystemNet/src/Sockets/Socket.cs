@@ -16,7 +16,7 @@ namespace IxdaRen.System.Net.Sockets {
 		/// <summary>
 		/// The wrapped platform socket, typed as object so every access goes through reflection. It
 		/// stays null after the internal parameterless constructor until Accept, EndAccept or
-		/// SetInnerObject assigns it. Every member except IDisposable.Dispose dereferences it
+		/// SetWrappedObject assigns it. Every member except IDisposable.Dispose dereferences it
 		/// without a check.
 		/// </summary>
 		internal object NativeSocket;
@@ -31,7 +31,7 @@ namespace IxdaRen.System.Net.Sockets {
 				// constructor as a TargetInvocationException. That is why only that type is caught
 				// and unwrapped here. Errors raised while locating the constructor are not of that
 				// type and pass through untouched.
-				NativeSocket = Activator.CreateInstance(typeof(global::System.Net.Sockets.Socket), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] {((IWrapper)socketInformation).ToInnerObject()}, null);
+				NativeSocket = Activator.CreateInstance(typeof(global::System.Net.Sockets.Socket), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] {((IWrapper)socketInformation).GetWrappedObject()}, null);
 			} catch (TargetInvocationException ex) {
 				Exception innerException = ex.InnerException;
 				
@@ -41,7 +41,7 @@ namespace IxdaRen.System.Net.Sockets {
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
 					// Only the numeric error code crosses over to the library exception. The
 					// platform's message text is not passed to the new exception.
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					// The platform exception is handed to ExceptionExtensions.SetInnerException
 					// along with the library exception, so the original stays reachable from what
@@ -52,7 +52,7 @@ namespace IxdaRen.System.Net.Sockets {
 				// Same exact-type rule as for SocketException: a subclass of the platform
 				// WebException is rethrown without conversion.
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					// This is an enum-to-enum cast by underlying number. The library's
 					// WebExceptionStatus must keep the platform's numbering, or the status reads
 					// as a different member. A number with no library member is kept as a raw
@@ -86,13 +86,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -121,13 +121,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -153,13 +153,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -178,13 +178,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -210,13 +210,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -234,13 +234,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -265,13 +265,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -289,13 +289,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -320,13 +320,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -354,13 +354,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -372,13 +372,13 @@ namespace IxdaRen.System.Net.Sockets {
 				// A fresh wrapper is built on every read through LingerOption's non-public
 				// parameterless constructor, so two reads never return the same wrapper instance.
 				LingerOption returnValue = (LingerOption)Activator.CreateInstance(typeof(LingerOption), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, null, null);
-				((IWrapper)returnValue).SetInnerObject(innerReturnValue);
+				((IWrapper)returnValue).SetWrappedObject(innerReturnValue);
 				// The wrapper is returned only after its platform object is attached.
 				return (LingerOption)returnValue;
 			} set {			
 				// value is unwrapped through IWrapper before the platform is called, so a null
 				// value fails here rather than in the platform.
-				object innerObjectPassed = ((IWrapper)value).ToInnerObject();				
+				object innerObjectPassed = ((IWrapper)value).GetWrappedObject();				
 				object[] callParameters = new object[] {innerObjectPassed};
 				
 				try {
@@ -387,13 +387,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -418,13 +418,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -442,13 +442,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -473,13 +473,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -497,13 +497,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -530,13 +530,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -563,13 +563,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -630,13 +630,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -654,13 +654,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -686,13 +686,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -710,13 +710,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -741,13 +741,13 @@ namespace IxdaRen.System.Net.Sockets {
 					// Exact-type test on the exception itself, since there is no reflection
 					// wrapper to strip on this path.
 					if (ex.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)ex).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)ex).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, ex);
 						throw customException; 
 					}
 					if (ex.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)ex).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)ex).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)ex).Status;
 						WebException customException = new WebException(ex.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, ex);
@@ -771,13 +771,13 @@ namespace IxdaRen.System.Net.Sockets {
 					return global::System.Net.Sockets.Socket.SupportsIPv6;
 				} catch (Exception ex) {
 					if (ex.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)ex).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)ex).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, ex);
 						throw customException; 
 					}
 					if (ex.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)ex).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)ex).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)ex).Status;
 						WebException customException = new WebException(ex.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, ex);
@@ -798,13 +798,13 @@ namespace IxdaRen.System.Net.Sockets {
 					return global::System.Net.Sockets.Socket.OSSupportsIPv6;
 				} catch (Exception ex) {
 					if (ex.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)ex).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)ex).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, ex);
 						throw customException; 
 					}
 					if (ex.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)ex).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)ex).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)ex).Status;
 						WebException customException = new WebException(ex.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, ex);
@@ -844,13 +844,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -868,13 +868,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -899,13 +899,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -944,13 +944,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -968,13 +968,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -999,13 +999,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -1023,13 +1023,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -1054,13 +1054,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -1078,13 +1078,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -1109,13 +1109,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -1134,13 +1134,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -1167,13 +1167,13 @@ namespace IxdaRen.System.Net.Sockets {
 					Exception innerException = ex.InnerException;
 					
 					if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-						int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+						int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 						SocketException customException = new SocketException(errorCode);
 						ExceptionExtensions.SetInnerException(customException, innerException);
 						throw customException; 
 					}
 					if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-						WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 						WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(customException, innerException);
@@ -1208,13 +1208,13 @@ namespace IxdaRen.System.Net.Sockets {
 				global::System.Net.Sockets.Socket.Select(checkRead, checkWrite, checkError, microSeconds);
 			} catch (Exception ex) {
 				if (ex.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)ex).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)ex).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, ex);
 					throw customException; 
 				}
 				if (ex.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)ex).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)ex).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)ex).Status;
 					WebException customException = new WebException(ex.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, ex);
@@ -1231,27 +1231,25 @@ namespace IxdaRen.System.Net.Sockets {
 		/// finished synchronously.
 		/// </summary>
 		public bool AcceptAsync(SocketAsyncEventArgs e) {
-			object[] callParameters = new object[] {((IWrapper)e).ToInnerObject()};
+			object[] callParameters = new object[] {((IWrapper)e).GetWrappedObject()};
 			
 			bool returnValue;
 			
 			try {
-				// A lookup by name alone only succeeds while the platform type has a single public
-				// method of that name. A second overload would make GetMethod throw
-				// AmbiguousMatchException, which this handler does not catch because it is not a
-				// TargetInvocationException.
-				returnValue = (bool)NativeSocket.GetType().GetMethod("AcceptAsync").Invoke(NativeSocket, callParameters);
+				// The parameter list is named because the platform type has several AcceptAsync
+				// overloads; a name-only lookup would throw AmbiguousMatchException.
+				returnValue = (bool)NativeSocket.GetType().GetMethod("AcceptAsync", new Type[] {typeof(global::System.Net.Sockets.SocketAsyncEventArgs)}).Invoke(NativeSocket, callParameters);
 			} catch (TargetInvocationException ex) {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -1277,13 +1275,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -1316,13 +1314,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -1350,13 +1348,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -1386,13 +1384,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -1420,13 +1418,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -1443,7 +1441,7 @@ namespace IxdaRen.System.Net.Sockets {
 		/// address is unwrapped through IWrapper and must not be null; port is passed on unchanged.
 		/// </summary>
 		public IAsyncResult BeginConnect(IPAddress address, int port, AsyncCallback callback, object state) {
-			object[] callParameters = new object[] {((IWrapper)address).ToInnerObject(), port, callback, state};
+			object[] callParameters = new object[] {((IWrapper)address).GetWrappedObject(), port, callback, state};
 			
 			IAsyncResult returnValue;
 			
@@ -1453,13 +1451,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -1480,7 +1478,7 @@ namespace IxdaRen.System.Net.Sockets {
 			for (int i = 0; i < innerAddresses.Length; i++) {
 				// Each element is unwrapped through IWrapper, so a null element fails here before
 				// the platform is reached. Order is kept, index for index.
-				innerAddresses.SetValue(((IWrapper)addresses[i]).ToInnerObject(), i);
+				innerAddresses.SetValue(((IWrapper)addresses[i]).GetWrappedObject(), i);
 			}
 			object[] callParameters = new object[] {innerAddresses, port, callback, state};
 			
@@ -1492,13 +1490,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -1525,13 +1523,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -1558,13 +1556,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -1592,13 +1590,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -1624,13 +1622,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -1662,13 +1660,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -1698,13 +1696,13 @@ namespace IxdaRen.System.Net.Sockets {
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
 					// Named nativeErrorCode because errorCode is already taken by the out
 					// parameter.
-					int nativeErrorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int nativeErrorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(nativeErrorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -1734,13 +1732,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -1772,13 +1770,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -1807,13 +1805,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -1840,13 +1838,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int nativeErrorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int nativeErrorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(nativeErrorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -1874,13 +1872,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -1907,13 +1905,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int nativeErrorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int nativeErrorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(nativeErrorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -1941,13 +1939,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -1975,13 +1973,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2009,13 +2007,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2040,13 +2038,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2062,7 +2060,7 @@ namespace IxdaRen.System.Net.Sockets {
 		/// pending.
 		/// </summary>
 		public bool ConnectAsync(SocketAsyncEventArgs e) {
-			object[] callParameters = new object[] {((IWrapper)e).ToInnerObject()};
+			object[] callParameters = new object[] {((IWrapper)e).GetWrappedObject()};
 			
 			bool returnValue;
 			
@@ -2075,13 +2073,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2098,7 +2096,7 @@ namespace IxdaRen.System.Net.Sockets {
 		/// address is unwrapped through IWrapper; port is passed on unchanged.
 		/// </summary>
 		public void Connect(IPAddress address, int port) {
-			object[] callParameters = new object[] {((IWrapper)address).ToInnerObject(), port};
+			object[] callParameters = new object[] {((IWrapper)address).GetWrappedObject(), port};
 			
 			try {
 				NativeSocket.GetType().GetMethod("Connect", new Type[] {typeof(global::System.Net.IPAddress), typeof(int)}).Invoke(NativeSocket, callParameters);
@@ -2106,13 +2104,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2131,7 +2129,7 @@ namespace IxdaRen.System.Net.Sockets {
 			Array innerAddresses = Array.CreateInstance(typeof(global::System.Net.IPAddress), addresses.Length);
 			for (int i = 0; i < innerAddresses.Length; i++) {
 				// A null element fails during unwrapping, before the platform call.
-				innerAddresses.SetValue(((IWrapper)addresses[i]).ToInnerObject(), i);
+				innerAddresses.SetValue(((IWrapper)addresses[i]).GetWrappedObject(), i);
 			}
 			object[] callParameters = new object[] {innerAddresses, port};
 			
@@ -2141,13 +2139,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2170,13 +2168,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2188,26 +2186,26 @@ namespace IxdaRen.System.Net.Sockets {
 		}
 
 		/// <summary>
-		/// The name-only lookup depends on DisconnectAsync having a single public overload.
+		/// The parameter list picks this overload among DisconnectAsync's several.
 		/// </summary>
 		public bool DisconnectAsync(SocketAsyncEventArgs e) {
-			object[] callParameters = new object[] {((IWrapper)e).ToInnerObject()};
+			object[] callParameters = new object[] {((IWrapper)e).GetWrappedObject()};
 			
 			bool returnValue;
 			
 			try {
-				returnValue = (bool)NativeSocket.GetType().GetMethod("DisconnectAsync").Invoke(NativeSocket, callParameters);
+				returnValue = (bool)NativeSocket.GetType().GetMethod("DisconnectAsync", new Type[] {typeof(global::System.Net.Sockets.SocketAsyncEventArgs)}).Invoke(NativeSocket, callParameters);
 			} catch (TargetInvocationException ex) {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2232,13 +2230,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2264,13 +2262,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2282,7 +2280,7 @@ namespace IxdaRen.System.Net.Sockets {
 			// SocketInformation is wrapped through its non-public parameterless constructor and
 			// IWrapper.
 			SocketInformation returnValue = (SocketInformation)Activator.CreateInstance(typeof(SocketInformation), BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, null, null);
-			((IWrapper)returnValue).SetInnerObject(innerReturnValue);
+			((IWrapper)returnValue).SetWrappedObject(innerReturnValue);
 			return (SocketInformation)returnValue;
 		}
 
@@ -2301,13 +2299,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2337,13 +2335,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2374,13 +2372,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2409,13 +2407,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2438,13 +2436,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2470,13 +2468,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2503,13 +2501,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int nativeErrorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int nativeErrorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(nativeErrorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2538,13 +2536,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2574,13 +2572,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2614,13 +2612,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2647,13 +2645,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int nativeErrorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int nativeErrorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(nativeErrorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2679,13 +2677,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2710,13 +2708,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2743,13 +2741,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2774,13 +2772,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2808,13 +2806,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2841,13 +2839,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2867,18 +2865,18 @@ namespace IxdaRen.System.Net.Sockets {
 			object[] callParameters = new object[] {backlog};
 			
 			try {
-				NativeSocket.GetType().GetMethod("Listen").Invoke(NativeSocket, callParameters);
+				NativeSocket.GetType().GetMethod("Listen", new Type[] {typeof(int)}).Invoke(NativeSocket, callParameters);
 			} catch (TargetInvocationException ex) {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2899,18 +2897,18 @@ namespace IxdaRen.System.Net.Sockets {
 			bool returnValue;
 			
 			try {
-				returnValue = (bool)NativeSocket.GetType().GetMethod("Poll").Invoke(NativeSocket, callParameters);
+				returnValue = (bool)NativeSocket.GetType().GetMethod("Poll", new Type[] {typeof(int), typeof(global::System.Net.Sockets.SelectMode)}).Invoke(NativeSocket, callParameters);
 			} catch (TargetInvocationException ex) {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2937,13 +2935,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -2970,13 +2968,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3003,13 +3001,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3036,13 +3034,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3069,13 +3067,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3103,13 +3101,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3136,13 +3134,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3169,13 +3167,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int nativeErrorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int nativeErrorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(nativeErrorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3194,23 +3192,23 @@ namespace IxdaRen.System.Net.Sockets {
 		/// and true means still pending.
 		/// </summary>
 		public bool ReceiveFromAsync(SocketAsyncEventArgs e) {
-			object[] callParameters = new object[] {((IWrapper)e).ToInnerObject()};
+			object[] callParameters = new object[] {((IWrapper)e).GetWrappedObject()};
 			
 			bool returnValue;
 			
 			try {
-				returnValue = (bool)NativeSocket.GetType().GetMethod("ReceiveFromAsync").Invoke(NativeSocket, callParameters);
+				returnValue = (bool)NativeSocket.GetType().GetMethod("ReceiveFromAsync", new Type[] {typeof(global::System.Net.Sockets.SocketAsyncEventArgs)}).Invoke(NativeSocket, callParameters);
 			} catch (TargetInvocationException ex) {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3237,13 +3235,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3271,13 +3269,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3305,13 +3303,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3339,13 +3337,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3363,23 +3361,23 @@ namespace IxdaRen.System.Net.Sockets {
 		/// The name-only lookup needs ReceiveMessageFromAsync to have a single overload.
 		/// </summary>
 		public bool ReceiveMessageFromAsync(SocketAsyncEventArgs e) {
-			object[] callParameters = new object[] {((IWrapper)e).ToInnerObject()};
+			object[] callParameters = new object[] {((IWrapper)e).GetWrappedObject()};
 			
 			bool returnValue;
 			
 			try {
-				returnValue = (bool)NativeSocket.GetType().GetMethod("ReceiveMessageFromAsync").Invoke(NativeSocket, callParameters);
+				returnValue = (bool)NativeSocket.GetType().GetMethod("ReceiveMessageFromAsync", new Type[] {typeof(global::System.Net.Sockets.SocketAsyncEventArgs)}).Invoke(NativeSocket, callParameters);
 			} catch (TargetInvocationException ex) {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3407,13 +3405,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3436,7 +3434,7 @@ namespace IxdaRen.System.Net.Sockets {
 		/// Same async contract: true means the send is still pending on the platform event args.
 		/// </summary>
 		public bool SendPacketsAsync(SocketAsyncEventArgs e) {
-			object[] callParameters = new object[] {((IWrapper)e).ToInnerObject()};
+			object[] callParameters = new object[] {((IWrapper)e).GetWrappedObject()};
 			
 			bool returnValue;
 			
@@ -3446,13 +3444,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3479,13 +3477,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3512,13 +3510,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3545,13 +3543,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3578,13 +3576,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3611,13 +3609,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3645,13 +3643,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3678,13 +3676,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3711,13 +3709,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int nativeErrorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int nativeErrorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(nativeErrorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3743,13 +3741,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3772,13 +3770,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3793,23 +3791,23 @@ namespace IxdaRen.System.Net.Sockets {
 		/// Same async contract as the other forwarding methods.
 		/// </summary>
 		public bool SendToAsync(SocketAsyncEventArgs e) {
-			object[] callParameters = new object[] {((IWrapper)e).ToInnerObject()};
+			object[] callParameters = new object[] {((IWrapper)e).GetWrappedObject()};
 			
 			bool returnValue;
 			
 			try {
-				returnValue = (bool)NativeSocket.GetType().GetMethod("SendToAsync").Invoke(NativeSocket, callParameters);
+				returnValue = (bool)NativeSocket.GetType().GetMethod("SendToAsync", new Type[] {typeof(global::System.Net.Sockets.SocketAsyncEventArgs)}).Invoke(NativeSocket, callParameters);
 			} catch (TargetInvocationException ex) {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3836,13 +3834,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3869,13 +3867,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3902,13 +3900,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3935,13 +3933,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3966,13 +3964,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -3996,13 +3994,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -4025,13 +4023,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -4055,13 +4053,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -4084,13 +4082,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -4113,13 +4111,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -4143,13 +4141,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -4164,23 +4162,23 @@ namespace IxdaRen.System.Net.Sockets {
 		/// Same async contract: the platform event args are used, and true means still pending.
 		/// </summary>
 		public bool ReceiveAsync(SocketAsyncEventArgs e) {
-			object[] callParameters = new object[] {((IWrapper)e).ToInnerObject()};
+			object[] callParameters = new object[] {((IWrapper)e).GetWrappedObject()};
 			
 			bool returnValue;
 			
 			try {
-				returnValue = (bool)NativeSocket.GetType().GetMethod("ReceiveAsync").Invoke(NativeSocket, callParameters);
+				returnValue = (bool)NativeSocket.GetType().GetMethod("ReceiveAsync", new Type[] {typeof(global::System.Net.Sockets.SocketAsyncEventArgs)}).Invoke(NativeSocket, callParameters);
 			} catch (TargetInvocationException ex) {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -4197,23 +4195,23 @@ namespace IxdaRen.System.Net.Sockets {
 		/// Same async contract as ReceiveAsync.
 		/// </summary>
 		public bool SendAsync(SocketAsyncEventArgs e) {
-			object[] callParameters = new object[] {((IWrapper)e).ToInnerObject()};
+			object[] callParameters = new object[] {((IWrapper)e).GetWrappedObject()};
 			
 			bool returnValue;
 			
 			try {
-				returnValue = (bool)NativeSocket.GetType().GetMethod("SendAsync").Invoke(NativeSocket, callParameters);
+				returnValue = (bool)NativeSocket.GetType().GetMethod("SendAsync", new Type[] {typeof(global::System.Net.Sockets.SocketAsyncEventArgs)}).Invoke(NativeSocket, callParameters);
 			} catch (TargetInvocationException ex) {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -4241,13 +4239,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -4272,13 +4270,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -4301,13 +4299,13 @@ namespace IxdaRen.System.Net.Sockets {
 				Exception innerException = ex.InnerException;
 				
 				if (innerException.GetType() == typeof(global::System.Net.Sockets.SocketException)) {
-					int errorCode = ((global::System.Net.Sockets.SocketException)innerException).ErrorCode;
+					int errorCode = (int)((global::System.Net.Sockets.SocketException)innerException).SocketErrorCode;
 					SocketException customException = new SocketException(errorCode);
 					ExceptionExtensions.SetInnerException(customException, innerException);
 					throw customException; 
 				}
 				if (innerException.GetType() == typeof(global::System.Net.WebException)) {
-					WebResponse webResponse = (WebResponse)(object)((global::System.Net.WebException)innerException).Response;
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ((global::System.Net.WebException)innerException).Response };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus)((global::System.Net.WebException)innerException).Status;
 					WebException customException = new WebException(innerException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(customException, innerException);
@@ -4341,13 +4339,13 @@ namespace IxdaRen.System.Net.Sockets {
 		/// <summary>
 		/// Replaces the wrapped platform socket without disposing the previous one.
 		/// </summary>
-		void IWrapper.SetInnerObject(object obj) {
+		void IWrapper.SetWrappedObject(object obj) {
 			NativeSocket = obj;
 		}
 		/// <summary>
 		/// Exposes the platform socket itself, not a copy.
 		/// </summary>
-		object IWrapper.ToInnerObject() {
+		object IWrapper.GetWrappedObject() {
 			return NativeSocket;
 		}
 	}

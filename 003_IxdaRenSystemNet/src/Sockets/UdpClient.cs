@@ -66,7 +66,7 @@ namespace IxdaRen.System.Net.Sockets {
 				} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
 					// The response and the status are both read from the platform exception by
 					// reflection. The response may be null if the platform exception carries none.
-					WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 					// The inner argument is null here because the original is attached on the next
 					// line instead.
@@ -105,7 +105,7 @@ namespace IxdaRen.System.Net.Sockets {
 					ExceptionExtensions.SetInnerException(socketException, reflectionException);
 					throw socketException;
 				} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-					WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 					WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -139,7 +139,7 @@ namespace IxdaRen.System.Net.Sockets {
 					ExceptionExtensions.SetInnerException(socketException, reflectionException);
 					throw socketException;
 				} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-					WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 					WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -151,7 +151,7 @@ namespace IxdaRen.System.Net.Sockets {
 		}
 
 		/// <summary>
-		/// Creates the inner client bound to localEP. localEP must not be null. Its NativeEndPoint
+		/// Creates the inner client bound to localEP. localEP must not be null. Its NativeObject
 		/// is read while the argument array is built, and a NullReferenceException there is not a
 		/// TargetInvocationException, so it is not translated.
 		/// </summary>
@@ -161,7 +161,7 @@ namespace IxdaRen.System.Net.Sockets {
 					ReflectionCache.Types[12],
 					BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public,
 					null,
-					new object[] { localEP.NativeEndPoint },
+					new object[] { localEP.NativeObject },
 					null
 				);
 			} catch (TargetInvocationException e) {
@@ -172,7 +172,7 @@ namespace IxdaRen.System.Net.Sockets {
 					ExceptionExtensions.SetInnerException(socketException, reflectionException);
 					throw socketException;
 				} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-					WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 					WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -204,7 +204,7 @@ namespace IxdaRen.System.Net.Sockets {
 					ExceptionExtensions.SetInnerException(socketException, reflectionException);
 					throw socketException;
 				} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-					WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 					WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -236,7 +236,7 @@ namespace IxdaRen.System.Net.Sockets {
 					ExceptionExtensions.SetInnerException(socketException, reflectionException);
 					throw socketException;
 				} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-					WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 					WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -269,7 +269,7 @@ namespace IxdaRen.System.Net.Sockets {
 						ExceptionExtensions.SetInnerException(socketException, reflectionException);
 						throw socketException;
 					} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-						WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 						WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -292,7 +292,7 @@ namespace IxdaRen.System.Net.Sockets {
 						ExceptionExtensions.SetInnerException(socketException, reflectionException);
 						throw socketException;
 					} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-						WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 						WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -322,7 +322,7 @@ namespace IxdaRen.System.Net.Sockets {
 						ExceptionExtensions.SetInnerException(socketException, reflectionException);
 						throw socketException;
 					} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-						WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 						WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -360,7 +360,7 @@ namespace IxdaRen.System.Net.Sockets {
 						ExceptionExtensions.SetInnerException(socketException, reflectionException);
 						throw socketException;
 					} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-						WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 						WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -389,7 +389,7 @@ namespace IxdaRen.System.Net.Sockets {
 						ExceptionExtensions.SetInnerException(socketException, reflectionException);
 						throw socketException;
 					} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-						WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 						WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -419,7 +419,7 @@ namespace IxdaRen.System.Net.Sockets {
 						ExceptionExtensions.SetInnerException(socketException, reflectionException);
 						throw socketException;
 					} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-						WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 						WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -441,7 +441,7 @@ namespace IxdaRen.System.Net.Sockets {
 						ExceptionExtensions.SetInnerException(socketException, reflectionException);
 						throw socketException;
 					} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-						WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 						WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -469,7 +469,7 @@ namespace IxdaRen.System.Net.Sockets {
 						ExceptionExtensions.SetInnerException(socketException, reflectionException);
 						throw socketException;
 					} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-						WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 						WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -491,7 +491,7 @@ namespace IxdaRen.System.Net.Sockets {
 						ExceptionExtensions.SetInnerException(socketException, reflectionException);
 						throw socketException;
 					} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-						WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 						WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -519,7 +519,7 @@ namespace IxdaRen.System.Net.Sockets {
 						ExceptionExtensions.SetInnerException(socketException, reflectionException);
 						throw socketException;
 					} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-						WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 						WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -541,7 +541,7 @@ namespace IxdaRen.System.Net.Sockets {
 						ExceptionExtensions.SetInnerException(socketException, reflectionException);
 						throw socketException;
 					} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-						WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 						WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -569,7 +569,7 @@ namespace IxdaRen.System.Net.Sockets {
 						ExceptionExtensions.SetInnerException(socketException, reflectionException);
 						throw socketException;
 					} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-						WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 						WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -591,7 +591,7 @@ namespace IxdaRen.System.Net.Sockets {
 						ExceptionExtensions.SetInnerException(socketException, reflectionException);
 						throw socketException;
 					} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-						WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 						WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -621,7 +621,7 @@ namespace IxdaRen.System.Net.Sockets {
 						ExceptionExtensions.SetInnerException(socketException, reflectionException);
 						throw socketException;
 					} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-						WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 						WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -645,7 +645,7 @@ namespace IxdaRen.System.Net.Sockets {
 						ExceptionExtensions.SetInnerException(socketException, reflectionException);
 						throw socketException;
 					} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-						WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+						WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 						WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 						WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 						ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -677,7 +677,7 @@ namespace IxdaRen.System.Net.Sockets {
 					ExceptionExtensions.SetInnerException(socketException, reflectionException);
 					throw socketException;
 				} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-					WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 					WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -689,10 +689,10 @@ namespace IxdaRen.System.Net.Sockets {
 		}
 
 		/// <summary>
-		/// endPoint must not be null. Its NativeEndPoint is read before the try.
+		/// endPoint must not be null. Its NativeObject is read before the try.
 		/// </summary>
 		public void Connect(IPEndPoint endPoint) {
-			object[] args = new object[] { endPoint.NativeEndPoint };
+			object[] args = new object[] { endPoint.NativeObject };
 			try {
 				ReflectionCache.Methods[270].Invoke(innerClient, args);
 			} catch (TargetInvocationException e) {
@@ -703,7 +703,7 @@ namespace IxdaRen.System.Net.Sockets {
 					ExceptionExtensions.SetInnerException(socketException, reflectionException);
 					throw socketException;
 				} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-					WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 					WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -718,7 +718,7 @@ namespace IxdaRen.System.Net.Sockets {
 		/// addr must not be null. Only its native address and the port are passed.
 		/// </summary>
 		public void Connect(IPAddress addr, int port) {
-			object[] args = new object[] { addr.NativeAddress, port };
+			object[] args = new object[] { addr.NativeObject, port };
 			try {
 				ReflectionCache.Methods[271].Invoke(innerClient, args);
 			} catch (TargetInvocationException e) {
@@ -729,7 +729,7 @@ namespace IxdaRen.System.Net.Sockets {
 					ExceptionExtensions.SetInnerException(socketException, reflectionException);
 					throw socketException;
 				} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-					WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 					WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -755,7 +755,7 @@ namespace IxdaRen.System.Net.Sockets {
 					ExceptionExtensions.SetInnerException(socketException, reflectionException);
 					throw socketException;
 				} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-					WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 					WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -770,7 +770,7 @@ namespace IxdaRen.System.Net.Sockets {
 		/// multicastAddr must not be null. Its native address is read before the try.
 		/// </summary>
 		public void DropMulticastGroup(IPAddress multicastAddr) {
-			object[] args = new object[] { multicastAddr.NativeAddress };
+			object[] args = new object[] { multicastAddr.NativeObject };
 			try {
 				ReflectionCache.Methods[273].Invoke(innerClient, args);
 			} catch (TargetInvocationException e) {
@@ -781,7 +781,7 @@ namespace IxdaRen.System.Net.Sockets {
 					ExceptionExtensions.SetInnerException(socketException, reflectionException);
 					throw socketException;
 				} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-					WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 					WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -797,7 +797,7 @@ namespace IxdaRen.System.Net.Sockets {
 		/// JoinMulticastGroup(int, IPAddress).
 		/// </summary>
 		public void DropMulticastGroup(IPAddress multicastAddr, int ifindex) {
-			object[] args = new object[] { multicastAddr.NativeAddress, ifindex };
+			object[] args = new object[] { multicastAddr.NativeObject, ifindex };
 			try {
 				ReflectionCache.Methods[274].Invoke(innerClient, args);
 			} catch (TargetInvocationException e) {
@@ -808,7 +808,7 @@ namespace IxdaRen.System.Net.Sockets {
 					ExceptionExtensions.SetInnerException(socketException, reflectionException);
 					throw socketException;
 				} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-					WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 					WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -823,7 +823,7 @@ namespace IxdaRen.System.Net.Sockets {
 		/// multicastAddr must not be null. Its native address is read before the try.
 		/// </summary>
 		public void JoinMulticastGroup(IPAddress multicastAddr) {
-			object[] args = new object[] { multicastAddr.NativeAddress };
+			object[] args = new object[] { multicastAddr.NativeObject };
 			try {
 				ReflectionCache.Methods[275].Invoke(innerClient, args);
 			} catch (TargetInvocationException e) {
@@ -834,7 +834,7 @@ namespace IxdaRen.System.Net.Sockets {
 					ExceptionExtensions.SetInnerException(socketException, reflectionException);
 					throw socketException;
 				} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-					WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 					WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -850,7 +850,7 @@ namespace IxdaRen.System.Net.Sockets {
 		/// JoinMulticastGroup(IPAddress, int), whose int is a time-to-live.
 		/// </summary>
 		public void JoinMulticastGroup(int ifindex, IPAddress multicastAddr) {
-			object[] args = new object[] { ifindex, multicastAddr.NativeAddress };
+			object[] args = new object[] { ifindex, multicastAddr.NativeObject };
 			try {
 				ReflectionCache.Methods[276].Invoke(innerClient, args);
 			} catch (TargetInvocationException e) {
@@ -861,7 +861,7 @@ namespace IxdaRen.System.Net.Sockets {
 					ExceptionExtensions.SetInnerException(socketException, reflectionException);
 					throw socketException;
 				} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-					WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 					WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -877,7 +877,7 @@ namespace IxdaRen.System.Net.Sockets {
 		/// check.
 		/// </summary>
 		public void JoinMulticastGroup(IPAddress multicastAddr, int timeToLive) {
-			object[] args = new object[] { multicastAddr.NativeAddress, timeToLive };
+			object[] args = new object[] { multicastAddr.NativeObject, timeToLive };
 			try {
 				ReflectionCache.Methods[277].Invoke(innerClient, args);
 			} catch (TargetInvocationException e) {
@@ -888,7 +888,7 @@ namespace IxdaRen.System.Net.Sockets {
 					ExceptionExtensions.SetInnerException(socketException, reflectionException);
 					throw socketException;
 				} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-					WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 					WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -900,10 +900,10 @@ namespace IxdaRen.System.Net.Sockets {
 		}
 
 		/// <summary>
-		/// Both addresses must be non-null, since each NativeAddress is read before the try.
+		/// Both addresses must be non-null, since each NativeObject is read before the try.
 		/// </summary>
 		public void JoinMulticastGroup(IPAddress multicastAddr, IPAddress localAddress) {
-			object[] args = new object[] { multicastAddr.NativeAddress, localAddress.NativeAddress };
+			object[] args = new object[] { multicastAddr.NativeObject, localAddress.NativeObject };
 			try {
 				ReflectionCache.Methods[278].Invoke(innerClient, args);
 			} catch (TargetInvocationException e) {
@@ -914,7 +914,7 @@ namespace IxdaRen.System.Net.Sockets {
 					ExceptionExtensions.SetInnerException(socketException, reflectionException);
 					throw socketException;
 				} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-					WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 					WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -932,7 +932,7 @@ namespace IxdaRen.System.Net.Sockets {
 		public byte[] Receive(ref IPEndPoint remoteEP) {
 			// The array is kept in a local because MethodInfo.Invoke writes ref and out results
 			// back into the argument array.
-			object[] args = new object[] { remoteEP.NativeEndPoint };
+			object[] args = new object[] { remoteEP.NativeObject };
 			byte[] ret;
 			try {
 				// Blocks for as long as the inner Receive blocks. The returned array is passed
@@ -946,7 +946,7 @@ namespace IxdaRen.System.Net.Sockets {
 					ExceptionExtensions.SetInnerException(socketException, reflectionException);
 					throw socketException;
 				} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-					WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 					WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -958,7 +958,7 @@ namespace IxdaRen.System.Net.Sockets {
 			// Copies the sender's endpoint into the caller's wrapper. The caller keeps the same
 			// IPEndPoint object, and only its native endpoint is replaced. If the call threw, this
 			// step is skipped and remoteEP keeps its old native endpoint.
-			remoteEP.NativeEndPoint = args[0];
+			remoteEP.NativeObject = args[0];
 			return ret;
 		}
 
@@ -979,7 +979,7 @@ namespace IxdaRen.System.Net.Sockets {
 					ExceptionExtensions.SetInnerException(socketException, reflectionException);
 					throw socketException;
 				} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-					WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 					WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -995,7 +995,7 @@ namespace IxdaRen.System.Net.Sockets {
 		/// endPoint must not be null. Its native endpoint is read before the try.
 		/// </summary>
 		public int Send(byte[] dgram, int bytes, IPEndPoint endPoint) {
-			object[] args = new object[] { dgram, bytes, endPoint.NativeEndPoint };
+			object[] args = new object[] { dgram, bytes, endPoint.NativeObject };
 			int ret;
 			try {
 				ret = (int) ReflectionCache.Methods[281].Invoke(innerClient, args);
@@ -1007,7 +1007,7 @@ namespace IxdaRen.System.Net.Sockets {
 					ExceptionExtensions.SetInnerException(socketException, reflectionException);
 					throw socketException;
 				} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-					WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 					WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -1035,7 +1035,7 @@ namespace IxdaRen.System.Net.Sockets {
 					ExceptionExtensions.SetInnerException(socketException, reflectionException);
 					throw socketException;
 				} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-					WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 					WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -1066,7 +1066,7 @@ namespace IxdaRen.System.Net.Sockets {
 					ExceptionExtensions.SetInnerException(socketException, reflectionException);
 					throw socketException;
 				} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-					WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 					WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -1082,7 +1082,7 @@ namespace IxdaRen.System.Net.Sockets {
 		/// endPoint must not be null. Its native endpoint is read before the try.
 		/// </summary>
 		public IAsyncResult BeginSend(byte[] datagram, int bytes, IPEndPoint endPoint, AsyncCallback requestCallback, object state) {
-			object[] args = new object[] { datagram, bytes, endPoint.NativeEndPoint, requestCallback, state };
+			object[] args = new object[] { datagram, bytes, endPoint.NativeObject, requestCallback, state };
 			IAsyncResult ret;
 			try {
 				ret = (IAsyncResult) ReflectionCache.Methods[284].Invoke(innerClient, args);
@@ -1094,7 +1094,7 @@ namespace IxdaRen.System.Net.Sockets {
 					ExceptionExtensions.SetInnerException(socketException, reflectionException);
 					throw socketException;
 				} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-					WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 					WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -1122,7 +1122,7 @@ namespace IxdaRen.System.Net.Sockets {
 					ExceptionExtensions.SetInnerException(socketException, reflectionException);
 					throw socketException;
 				} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-					WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 					WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -1151,7 +1151,7 @@ namespace IxdaRen.System.Net.Sockets {
 					ExceptionExtensions.SetInnerException(socketException, reflectionException);
 					throw socketException;
 				} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-					WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 					WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -1180,7 +1180,7 @@ namespace IxdaRen.System.Net.Sockets {
 					ExceptionExtensions.SetInnerException(socketException, reflectionException);
 					throw socketException;
 				} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-					WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 					WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -1197,7 +1197,7 @@ namespace IxdaRen.System.Net.Sockets {
 		/// argument, at index 1 after asyncResult.
 		/// </summary>
 		public byte[] EndReceive(IAsyncResult asyncResult, ref IPEndPoint remoteEP) {
-			object[] args = new object[] { asyncResult, remoteEP.NativeEndPoint };
+			object[] args = new object[] { asyncResult, remoteEP.NativeObject };
 			byte[] ret;
 			try {
 				ret = (byte[]) ReflectionCache.Methods[288].Invoke(innerClient, args);
@@ -1209,7 +1209,7 @@ namespace IxdaRen.System.Net.Sockets {
 					ExceptionExtensions.SetInnerException(socketException, reflectionException);
 					throw socketException;
 				} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-					WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 					WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(webException, reflectionException);
@@ -1220,7 +1220,7 @@ namespace IxdaRen.System.Net.Sockets {
 			}
 			// Index 1 holds the ref endpoint that Invoke wrote back. The caller's IPEndPoint
 			// object is kept, and only its native endpoint is replaced.
-			remoteEP.NativeEndPoint = args[1];
+			remoteEP.NativeObject = args[1];
 			return ret;
 		}
 
@@ -1240,7 +1240,7 @@ namespace IxdaRen.System.Net.Sockets {
 					ExceptionExtensions.SetInnerException(socketException, reflectionException);
 					throw socketException;
 				} else if (reflectionException.GetType() == ReflectionCache.Types[26]) {
-					WebResponse webResponse = (WebResponse) ReflectionCache.Methods[595].Invoke(reflectionException, null);
+					WebResponse webResponse = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(reflectionException, null) };
 					WebExceptionStatus webExceptionStatus = (WebExceptionStatus) ReflectionCache.Methods[596].Invoke(reflectionException, null);
 					WebException webException = new WebException(reflectionException.Message, null, webExceptionStatus, webResponse);
 					ExceptionExtensions.SetInnerException(webException, reflectionException);
