@@ -72,7 +72,15 @@ commands: frames N | seconds S | click PATH | tap X Y | key NAME | print [PATH] 
                 }
             }
             TextReader input = options.Script == null || options.Script == "-" ? Console.In : new StreamReader(options.Script);
-            Start(options);
+            try
+            {
+                Start(options);
+            }
+            catch (ArgumentException e)
+            {
+                Console.Error.WriteLine(e.Message);
+                return 2;
+            }
             ScriptRunner runner = new ScriptRunner(Console.Out);
             runner.Run(input);
             return runner.Errors == 0 ? 0 : 1;
@@ -98,7 +106,9 @@ commands: frames N | seconds S | click PATH | tap X Y | key NAME | print [PATH] 
             Engine.FrameSeconds = 1f / options.FramesPerSecond;
             Screen.SetResolution(options.ScreenWidth, options.ScreenHeight, true);
             Scenes.Install();
-            Engine.LoadLevelNow(options.FirstScene ?? Engine.SceneNames[0], false);
+            string first = options.FirstScene ?? Engine.SceneNames[0];
+            if (!Engine.SceneNames.Contains(first)) throw new ArgumentException("no scene " + first + " (Host/Scenes.cs)");
+            Engine.LoadLevelNow(first, false);
         }
 
         /// <summary>The folder holding Midavik.slnx, above the program or the current folder.</summary>

@@ -1,6 +1,8 @@
 // The scenes the start can create, in build order (Application.LoadLevel by index counts in this
 // order). Each is a method that creates the scene's objects; Scenes.View puts a view file's objects
-// into the scene. Add a scene by adding a line to the table.
+// (002_midavik/Scenes/<name>.view, in the views format of stubs/UnityEngine/Views.cs) into the scene.
+// Add a scene by adding a line to the table, e.g.
+//   new KeyValuePair<string, Action>("Menu", View("Menu")),
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -15,17 +17,14 @@ namespace Host
             new KeyValuePair<string, Action>("Empty", () => { }),
         };
 
-        /// <summary>A scene made from a view file under the Resources folders (e.g. "Scenes/Menu").</summary>
-        public static Action View(string resourcePath)
+        /// <summary>A scene made from the view file 002_midavik/Scenes/&lt;name&gt;.view.</summary>
+        public static Action View(string name)
         {
             return () =>
             {
-                foreach (string root in Engine.ResourceRoots)
-                {
-                    string file = Path.Combine(root, resourcePath + ".view");
-                    if (File.Exists(file)) { Engine.SpawnView(file); return; }
-                }
-                Debug.LogError("no view " + resourcePath + ".view for the scene");
+                string file = Path.Combine(Program.RepositoryRoot() ?? ".", "002_midavik", "Scenes", name + ".view");
+                if (File.Exists(file)) Engine.SpawnView(file);
+                else Debug.LogError("no view " + file + " for the scene");
             };
         }
 
