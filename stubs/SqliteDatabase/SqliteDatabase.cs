@@ -1,0 +1,107 @@
+// Stand-in for the SqliteDatabase plug-in (SQLiteUnityKit style), handing the work on to Microsoft.Data.Sqlite:
+// the database is the file of that name under Application.persistentDataPath, opened for each statement and
+// closed after it, as the plug-in does, so the game can copy and hash the file between statements. Values come
+// back as the plug-in gives them: INTEGER as int, REAL as double, TEXT as string, BLOB as byte[], NULL as null.
+// The plug-in's SQLite read double-quoted words that name no column as text (SQLite's legacy rule, which the
+// game's SQL relies on); the bundled SQLite has that rule off, so each connection turns it back on.
+using System;
+using System.IO;
+using Microsoft.Data.Sqlite;
+using UnityEngine;
+
+public class SqliteDatabase
+{
+	// SQLite's SQLITE_DBCONFIG_DQS_DML and SQLITE_DBCONFIG_DQS_DDL.
+	private const int DQS_DML = 1013, DQS_DDL = 1014;
+
+	private readonly string pathDB;
+
+	public SqliteDatabase(string dbName)
+	{
+		pathDB = Path.Combine(Application.persistentDataPath, dbName);
+	}
+
+	/// <summary>
+	/// Runs a statement that gives no rows; a failing statement throws SqliteException.
+	/// </summary>
+	public void ExecuteNonQuery(string query)
+	{
+		using (SqliteConnection connection = Open())
+		using (SqliteCommand command = connection.CreateCommand())
+		{
+			command.CommandText = query;
+			try
+			{
+				command.ExecuteNonQuery();
+			}
+			catch (Microsoft.Data.Sqlite.SqliteException e)
+			{
+				throw new SqliteException("SQLite error: " + e.Message + " in query: " + query);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Runs a statement and gives its rows, each readable by column name.
+	/// </summary>
+	public DataTable ExecuteQuery(string query)
+	{
+		DataTable dataTable = new DataTable();
+		using (SqliteConnection connection = Open())
+		using (SqliteCommand command = connection.CreateCommand())
+		{
+			command.CommandText = query;
+			try
+			{
+				using (SqliteDataReader reader = command.ExecuteReader())
+				{
+					while (reader.Read())
+					{
+						DataRow row = new DataRow();
+						for (int i = 0; i < reader.FieldCount; i++)
+						{
+							row[reader.GetName(i)] = ToValue(reader.GetValue(i));
+						}
+						dataTable.Rows.Add(row);
+					}
+				}
+			}
+			catch (Microsoft.Data.Sqlite.SqliteException e)
+			{
+				throw new SqliteException("SQLite error: " + e.Message + " in query: " + query);
+			}
+		}
+		return dataTable;
+	}
+
+	private SqliteConnection Open()
+	{
+		SqliteConnection connection = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = pathDB, Pooling = false }.ToString());
+		try
+		{
+			connection.Open();
+		}
+		catch (Microsoft.Data.Sqlite.SqliteException e)
+		{
+			connection.Dispose();
+			throw new SqliteException("Could not open database file: " + pathDB + " (" + e.Message + ")");
+		}
+		int result;
+		SQLitePCL.raw.sqlite3_db_config(connection.Handle, DQS_DML, 1, out result);
+		SQLitePCL.raw.sqlite3_db_config(connection.Handle, DQS_DDL, 1, out result);
+		return connection;
+	}
+
+	private static object ToValue(object value)
+	{
+		if (value is long)
+		{
+			return unchecked((int)(long)value);
+		}
+		if (value is DBNull)
+		{
+			return null;
+		}
+		return value;
+	}
+}

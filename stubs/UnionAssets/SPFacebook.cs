@@ -1,0 +1,112 @@
+// Stand-in for Stan's Assets' SPFacebook (Mobile Social plug-in's Facebook wrapper). Facebook is not reached
+// here: Init completes, and logging in or loading the user's data fails, each answering on the next frame
+// through the events the game listens to. Only a test may sign a user in, through SignInForTests.
+using System;
+using UnityEngine;
+
+/// <summary>
+/// The signed-in Facebook user.
+/// </summary>
+public class FacebookUserInfo
+{
+	public string id;
+}
+
+public class SPFacebook : SA_Singleton<SPFacebook>
+{
+	private static FacebookUserInfo userForTests;
+	private static string tokenForTests;
+
+	private bool loggedIn;
+	private FacebookUserInfo _userInfo;
+
+	public event Action OnInitCompleteAction;
+	// Raised by the SDK when its dialogs hide the game; no dialog shows here.
+	public event Action<bool> OnFocusChangedAction;
+	public event Action<FBResult> OnAuthCompleteAction;
+	public event Action<FBResult> OnUserDataRequestCompleteAction;
+
+	static SPFacebook()
+	{
+		Engine.Resetting += () =>
+		{
+			userForTests = null;
+			tokenForTests = null;
+		};
+	}
+
+	/// <summary>
+	/// For tests only: the next Login signs in as this user with this token.
+	/// </summary>
+	public static void SignInForTests(string userId, string accessToken)
+	{
+		userForTests = new FacebookUserInfo { id = userId };
+		tokenForTests = accessToken;
+	}
+
+	public bool IsLoggedIn
+	{
+		get { return loggedIn; }
+	}
+
+	public string AccessToken
+	{
+		get { return loggedIn ? tokenForTests : null; }
+	}
+
+	public FacebookUserInfo userInfo
+	{
+		get { return _userInfo; }
+	}
+
+	public void Init()
+	{
+		AnswerNextFrame(() =>
+		{
+			if (OnInitCompleteAction != null)
+			{
+				OnInitCompleteAction();
+			}
+		});
+	}
+
+	public void Login(params string[] scopes)
+	{
+		AnswerNextFrame(() =>
+		{
+			loggedIn = userForTests != null;
+			FBResult result = loggedIn ? new FBResult("{\"access_token\":\"" + tokenForTests + "\"}") : new FBResult("", "User cancelled login");
+			if (OnAuthCompleteAction != null)
+			{
+				OnAuthCompleteAction(result);
+			}
+		});
+	}
+
+	public void Logout()
+	{
+		loggedIn = false;
+		_userInfo = null;
+	}
+
+	public void LoadUserData()
+	{
+		AnswerNextFrame(() =>
+		{
+			FBResult result;
+			if (loggedIn)
+			{
+				_userInfo = userForTests;
+				result = new FBResult(JsonFx.Json.JsonWriter.Serialize(_userInfo));
+			}
+			else
+			{
+				result = new FBResult("", "User is not logged in");
+			}
+			if (OnUserDataRequestCompleteAction != null)
+			{
+				OnUserDataRequestCompleteAction(result);
+			}
+		});
+	}
+}
