@@ -5,8 +5,6 @@ using Host;
 using UnityEngine;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 namespace Game.Tests
 {
     public class EffectScriptTests
