@@ -208,8 +208,9 @@ namespace IxdaRen.System.Net
                     throw innerException;
                 }
                 // Exact type check: only the platform HTTP response type gets an HttpWebResponse
-                // wrapper, and anything else gets the base WebResponse wrapper. A null response
-                // throws NullReferenceException on GetType.
+                // wrapper, and anything else gets the base WebResponse wrapper. No response (as
+                // for a refused connection) gives null, as the platform's own property does.
+                if (obj2 == null) return null;
                 if (obj2.GetType() == ReflectionCache.a[20])
                 {
                     HttpWebResponse response2 = (HttpWebResponse) Activator.CreateInstance(typeof(HttpWebResponse), BindingFlags.NonPublic | (BindingFlags.Public | BindingFlags.Instance), null, null, null);
