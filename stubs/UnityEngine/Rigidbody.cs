@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (4.x API): the Rigidbody. Forces change the velocity as PhysX would
 // (Force/Acceleration over one physics step, Impulse/VelocityChange at once); each frame a body that
-// is not kinematic moves by its velocity (gravity, drag). There is no contact solving.
+// is not kinematic moves by its velocity (gravity, drag). Contacts are reported (Contacts.cs) but not
+// solved: bodies pass through each other.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -133,6 +134,7 @@ namespace UnityEngine
 
         internal override void EngineUpdate()
         {
+            Contacts.Step();
             float now = Time.time;
             if (float.IsNaN(m_LastSync))
             {
