@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (4.x API): the attributes scripts put on classes, fields and methods.
-// The editor reads them; at run time only RequireComponent adds the named components.
+// Markers only: the editor and the engine read them.
 using System;
 
 namespace UnityEngine
