@@ -1,0 +1,104 @@
+// Stand-in for NGUI 3.x (Tasharen Entertainment): UICamera, the event system of NGUI. A tap of
+// the start's script on an object of an NGUI tree reaches it as NGUI sends it: OnPress(true),
+// OnPress(false), then OnClick, by message to the object and a copy to genericEventHandler.
+// Written from the game's calls; not the NGUI source.
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UICamera : MonoBehaviour
+{
+	/// <summary>One touch (or the mouse) as NGUI tracks it.</summary>
+	public class MouseOrTouch
+	{
+		public Vector2 pos;
+		public GameObject current;
+		public GameObject pressed;
+	}
+
+	/// <summary>Every enabled UI camera.</summary>
+	static public List<UICamera> list = new List<UICamera>();
+
+	/// <summary>The UI camera sending the current event, else null.</summary>
+	static public UICamera current;
+
+	/// <summary>The touch of the current event, else null.</summary>
+	static public MouseOrTouch currentTouch;
+
+	/// <summary>Touch id of the current event: -1 for the left mouse button.</summary>
+	static public int currentTouchID = -1;
+
+	/// <summary>The object last under the pointer.</summary>
+	static public GameObject hoveredObject;
+
+	/// <summary>Receives a copy of every event sent to any object.</summary>
+	static public GameObject genericEventHandler;
+
+	public bool allowMultiTouch = true;
+
+	static bool mNotifying = false;
+
+	/// <summary>Puts the tap dispatch ahead of Unity's own collider clicks in the engine's click hook.</summary>
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void RegisterClickHandler ()
+	{
+		Engine.ClickHandlers.Insert(0, OnHostClick);
+	}
+
+	void OnEnable () { list.Add(this); }
+	void OnDisable () { list.Remove(this); }
+
+	/// <summary>Sends the event to the object if it is active, and a copy to genericEventHandler.</summary>
+	static public void Notify (GameObject go, string funcName, object obj)
+	{
+		if (mNotifying) return;
+		mNotifying = true;
+		if (NGUITools.GetActive(go))
+		{
+			go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
+			if (genericEventHandler != null && genericEventHandler != go)
+				genericEventHandler.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
+		}
+		mNotifying = false;
+	}
+
+	/// <summary>
+	/// The engine's click hook: takes a tap on an active object of an NGUI tree (one holding, or
+	/// lying below, an NGUI component) whose collider, if it has one, is enabled.
+	/// </summary>
+	static bool OnHostClick (GameObject go)
+	{
+		if (!NGUITools.GetActive(go) || !InNGUITree(go)) return false;
+		Collider col = go.GetComponent<Collider>();
+		if (col != null && !col.enabled) return false;
+
+		current = (list.Count > 0) ? list[0] : null;
+		currentTouchID = -1;
+		currentTouch = new MouseOrTouch();
+		currentTouch.current = go;
+		currentTouch.pressed = go;
+		Camera cam = (current != null) ? current.GetComponent<Camera>() : null;
+		if (cam != null) currentTouch.pos = cam.WorldToScreenPoint(go.transform.position);
+		hoveredObject = go;
+
+		Notify(go, "OnPress", true);
+		Notify(go, "OnPress", false);
+		Notify(go, "OnClick", null);
+
+		currentTouch = null;
+		current = null;
+		return true;
+	}
+
+	static bool InNGUITree (GameObject go)
+	{
+		for (Transform t = go.transform; t != null; t = t.parent)
+		{
+			if (t.GetComponent<UIRect>() != null || t.GetComponent<UIButton>() != null ||
+				t.GetComponent<UIEventListener>() != null || t.GetComponent<UIEventTrigger>() != null ||
+				t.GetComponent<UIImageButton>() != null || t.GetComponent<UIProgressBar>() != null ||
+				t.GetComponent<UICamera>() != null)
+				return true;
+		}
+		return false;
+	}
+}
