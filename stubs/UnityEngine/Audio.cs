@@ -133,6 +133,12 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>For the start's printed trees: the clip while it plays.</summary>
+        public override string DescribeForHost()
+        {
+            return isPlaying ? "playing " + (clip != null ? clip.name : "one shot") : null;
+        }
+
         /// <summary>A copy is not playing and has not yet come alive.</summary>
         internal override void EngineCloned(Component source, IDictionary<object, object> map)
         {
