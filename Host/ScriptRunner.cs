@@ -14,6 +14,7 @@
 //   pause on|off                  the app goes to the background and back (OnApplicationPause)
 //   time                          the simulated clock
 //   # …                           a comment
+// A name or path with spaces may be given in double quotes ("Main Camera").
 // A spawned object comes alive (Awake, OnEnable) when the next command that is not spawn or set runs.
 using System;
 using System.Collections.Generic;
@@ -47,7 +48,7 @@ namespace Host
             string text = line.Trim();
             if (text.Length == 0 || text.StartsWith("#")) return;
             m_Out.WriteLine("> " + text);
-            string[] words = text.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+            string[] words = Words(text);
             string command = words[0].ToLowerInvariant();
             if (command != "spawn" && command != "set") ReleaseHeld();
             try
@@ -100,18 +101,45 @@ namespace Host
             return words[i];
         }
 
-        // The text after the first n words (a path may hold spaces).
+        // The words of a line; "a name with spaces" in double quotes is one word.
+        static string[] Words(string text)
+        {
+            List<string> words = new List<string>();
+            int i = 0;
+            while (true)
+            {
+                while (i < text.Length && char.IsWhiteSpace(text[i])) i++;
+                if (i >= text.Length) break;
+                int start = i;
+                if (text[i] == '"')
+                {
+                    int end = text.IndexOf('"', i + 1);
+                    if (end < 0) end = text.Length;
+                    words.Add(text.Substring(i + 1, end - i - 1));
+                    i = end + 1;
+                }
+                else
+                {
+                    while (i < text.Length && !char.IsWhiteSpace(text[i])) i++;
+                    words.Add(text.Substring(start, i - start));
+                }
+            }
+            return words.ToArray();
+        }
+
+        // The text after the first n words (a path may hold spaces, or be quoted).
         static string Rest(string text, int n)
         {
             string rest = text;
             for (int i = 0; i < n; i++)
             {
                 rest = rest.TrimStart();
-                int sp = rest.IndexOfAny(new[] { ' ', '\t' });
-                if (sp < 0) throw new ArgumentException(text.Split(' ')[0] + ": argument missing");
+                int sp = rest.StartsWith("\"") ? rest.IndexOf('"', 1) + 1 : rest.IndexOfAny(new[] { ' ', '\t' });
+                if (sp <= 0 || sp >= rest.Length) throw new ArgumentException(text.Split(' ')[0] + ": argument missing");
                 rest = rest.Substring(sp);
             }
-            return rest.Trim();
+            rest = rest.Trim();
+            return n < 3 && rest.Length > 1 && rest.StartsWith("\"") && rest.EndsWith("\"") ? rest.Substring(1, rest.Length - 2) : rest;
         }
 
         static float Float(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
