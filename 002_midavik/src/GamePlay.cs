@@ -160,9 +160,9 @@ public static class GamePlay {
 		public static float DRAIN_COMBO_DECAY = 1f;
 
 		public static float UI_DAMAGE_BAR_FADE = 0.5f;
-		public static float UI_HEALTH_BAR_SMALL_SEPARATOR = 50f;
+		public static float UI_HEALTH_BAR_SMALL_SEPARATOR = 100f;
 		public static int UI_HEALTH_BAR_BIG_SEPARATOR = 5;
-		public static float UI_SHIELD_BAR_SMALL_SEPARATOR = 50f;
+		public static float UI_SHIELD_BAR_SMALL_SEPARATOR = 100f;
 		public static int UI_SHIELD_BAR_BIG_SEPARATOR = 5;
 		public static float UI_HEALTH_AND_SHIELD_BAR_SCALE = 1f;
 		/// <summary>Non-zero shows the "+n" shield regeneration label on the player's bar.</summary>
@@ -310,7 +310,7 @@ public static class GamePlay {
 
 		public static float ROBOT03_DUMMY_MAX_HEALTH = 100f;
 		public static float ROBOT06_ALARM_RANGE = 5f;
-		public static float ROBOT_08_KEEP_PLAYER_ON_DISTANCE = 4f;
+		public static float ROBOT_08_KEEP_PLAYER_ON_DISTANCE = 10f;
 
 		// turret (Robot01)
 		public static float[] ROBOT01_MAX_HEALTH = fill(300f);
@@ -330,7 +330,7 @@ public static class GamePlay {
 
 		// spring trap (Robot01 spring)
 		public static float[] ROBOT01_SPRING_MAX_HEALTH = fill(200f);
-		public static float[] ROBOT01_SPRING_FIREPOWER = fill(30f);
+		public static float[] ROBOT01_SPRING_FIREPOWER = fill(10f);
 		public static float[] ROBOT_01_SPRING_ATTACK_POWER_FOR_GET_HIT = fill(1f);
 		public static float[] ROBOT01_SPRING_START_SHOOTING_DISTANCE = fill(5f);
 		public static float[] ROBOT01_SPRING_ATTACK_INTERVAL = fill(2f);
