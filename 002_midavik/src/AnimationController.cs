@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Meshes;
 
 /// <summary>
 /// Animated Mesh. This componenet should be attached to the UI object with any MeshFiller component.

@@ -1,4 +1,3 @@
-using QuadTree;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,3 @@
-using System.Runtime.Remoting.Channels;
 using System.Collections;
 using System;
 using UnityEngine;

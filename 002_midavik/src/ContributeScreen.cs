@@ -1,6 +1,6 @@
 using UnityEngine;
-using midavik.Config;
-using midavik.Achievements;
+using static midavik.Config;
+using static midavik.Achievements;
 /// <summary>
 /// Inspector references for the contribute screen; ContributeScreenController reads all of its UI
 /// through this.

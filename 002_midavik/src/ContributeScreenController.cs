@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using midavik;
-using midavik.Achievements;
+using static midavik.Achievements;
 /// <summary>
 /// Hands the player's collected energy to the shared world total, then counts the user and world
 /// totals up, updates medal, crystal and leaderboard displays.

@@ -1,4 +1,3 @@
-using PRIVIDEXCommon;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

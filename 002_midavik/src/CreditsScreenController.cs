@@ -3,9 +3,7 @@ using System.Text;
 using System.Collections.Generic;
 using UnityEngine;
 
-using DESuite.JSON.Unofficial;
 using midavik;
-using DESuite.Conector;
 
 /// <summary>
 /// Credits screen: shuffled names scroll up in a loop over looping music until Back is pressed.

@@ -4,9 +4,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-using DESuite.JSON.Unofficial;
 using midavik;
-using DESuite.Conector;
 
 /// <summary>
 /// End-of-game sequence: timed captions, scrolling credits and the player's statistics, then a tap

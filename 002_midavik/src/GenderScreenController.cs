@@ -1,6 +1,5 @@
 using UnityEngine;
 using ComponentAce.Compression.Libs.zlib;
-using com.shephertz.app42.gaming.multiplayer.client.events;
 using JsonFx.Json;
 using remote;
 

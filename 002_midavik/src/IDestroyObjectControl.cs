@@ -1,4 +1,3 @@
-using Gameplay.Destroy;
 using UnityEngine;
 
 public class IDestroyObjectControl : FMonoBehaviour

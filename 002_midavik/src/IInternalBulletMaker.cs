@@ -1,5 +1,4 @@
 using FAssert;
-using Pathfinding;
 using UnityEngine;
 
 public class IInternalBulletMaker 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Pathfinding;
 
 public class InteractiveNpc : IInteractiveObject {
 	//Cool debug player

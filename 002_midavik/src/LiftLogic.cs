@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Assets.SourceScripts.Properties;
 
 /// <summary>
 /// Lifiting logic for specific moving area. Levels, areas all are loaded from InteractiveLift class.

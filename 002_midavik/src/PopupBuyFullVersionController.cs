@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using MiniJSON;
-using Bufas.GameSales;
 
 /// <summary>
 /// Popup that offers the full version; only its fields are shown here.

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using midavik;
-using Garravel.Cda;
 using JsonFx.Json;
 using Garravel;
 using System;

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using midavik;
-using Garravel.Cda;
 using LuaInterface;
 
 /// <summary>

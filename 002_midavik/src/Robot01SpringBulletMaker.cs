@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using MivaRia;
 
 /// <summary>
 /// Spring robot's attack driver: tracks whether the player is in view, counts down a per-robot

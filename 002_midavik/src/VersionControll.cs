@@ -1,6 +1,5 @@
 using System.Collections;
 using System.Collections.Generic;
-using PRIVIDEXCommon;
 using UnityEngine;
 using JsonFx.Json;
 using System.IO;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Data;
 using System.Text;
-using SQLite;
+using static SQLite;
 using System.Collections.Generic;
 using JsonFx.Json;
 using midavik;
@@ -37,7 +37,7 @@ namespace midavik
 
         public List<Item> getAll()
         {
-            DataTable dataTable = SQLite.SQLite.Instance.getFullTable(name);
+            DataTable dataTable = SQLite.Instance.getFullTable(name);
 
             return typeResult(dataTable);
 
@@ -50,7 +50,7 @@ namespace midavik
         public List<Item> getForCategory(string category, string gender, string primary_attr_order)
         {
             string sql = string.Format("SELECT * FROM {0} WHERE category=\"{1}\" AND gender=\"{2}\" ORDER BY {3} ASC, price ASC", name, SqlText.Escape(category), SqlText.Escape(gender), primary_attr_order);
-            DataTable dataTable = SQLite.SQLite.Instance.ExecuteQuery(sql.ToString());
+            DataTable dataTable = SQLite.Instance.ExecuteQuery(sql.ToString());
             return typeResult(dataTable);
         }
 
@@ -82,7 +82,7 @@ namespace midavik
                 sql.Append(" ORDER BY "+order+" ASC");
             }
 
-            DataTable dataTable = SQLite.SQLite.Instance.ExecuteQuery(sql.ToString());
+            DataTable dataTable = SQLite.Instance.ExecuteQuery(sql.ToString());
             
             return typeResult(dataTable);
         }
@@ -106,7 +106,7 @@ namespace midavik
 
             // Indexing [0] throws when no item has this level and gender, so callers must be sure
             // one exists.
-            return typeResult(SQLite.SQLite.Instance.ExecuteQuery(sql.ToString()))[0];
+            return typeResult(SQLite.Instance.ExecuteQuery(sql.ToString()))[0];
         }
         /// <summary>
         /// Builds "level=a OR level=b ..." from the array; the OR group is bracketed so the gender
@@ -126,7 +126,7 @@ namespace midavik
             var sql = string.Format(@"SELECT * FROM {0} 
 											WHERE gender=""{1}"" AND ({2})", name, SqlText.Escape(gender), joinedConditions);
 
-            return typeResult(SQLite.SQLite.Instance.ExecuteQuery(sql.ToString()));
+            return typeResult(SQLite.Instance.ExecuteQuery(sql.ToString()));
         }
         /// <summary>
         /// Each item gets an MD5 hash of _id, price and the class constant joined as text, e.g. _id
@@ -169,7 +169,7 @@ namespace midavik
                     // Settings rows whose connects_to points at the removed item are dropped
                     // together with it.
                     this.Delete("_id", data["_id"]);
-                    (SQLite.SQLite.Instance.Settings as Settings).Delete("connects_to", data["_id"]);
+                    (SQLite.Instance.Settings as Settings).Delete("connects_to", data["_id"]);
                 }
                 else if(hasData("_id", data["_id"]))
                 {
@@ -187,7 +187,7 @@ namespace midavik
             string sql = string.Format("DELETE FROM \"{0}\" WHERE \"_id\" NOT IN (SELECT \"_id\" FROM \"{1}\")", TABLENAMES.useritems, TABLENAMES.items);
             // Runs after the loop so useritems rows for every item removed in this batch are
             // cleared too.
-            SQLite.SQLite.Instance.ExecuteQuery(sql);
+            SQLite.Instance.ExecuteQuery(sql);
 
         }
 

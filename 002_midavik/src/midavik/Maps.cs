@@ -1,4 +1,4 @@
-using SQLite;
+using static SQLite;
 using System.Collections.Generic;
 using System.Data;
 using UnityEngine;
@@ -36,14 +36,14 @@ namespace midavik
 		
 		public List<Map> getAll()
 		{
-			DataTable dataTable = SQLite.SQLite.Instance.getFullTable(name);
+			DataTable dataTable = SQLite.Instance.getFullTable(name);
 			return typeResult(dataTable);
 		}
 
         public List<Map> getBySectorId(string sector_id)
         {
             string sql = string.Format("SELECT * FROM \"{0}\" WHERE \"sector_id\"=\"{1}\"", name, SqlText.Escape(sector_id));
-            DataTable dataTable = SQLite.SQLite.Instance.ExecuteQuery(sql);
+            DataTable dataTable = SQLite.Instance.ExecuteQuery(sql);
             return typeResult(dataTable);
             
         }
@@ -55,7 +55,7 @@ namespace midavik
         public Map getBySlug(string slug)
         {
             string sql = string.Format("SELECT * FROM \"{0}\" WHERE \"slug\"=\"{1}\"", name, SqlText.Escape(slug));
-            List<Map> l =  typeResult(SQLite.SQLite.Instance.ExecuteQuery(sql));
+            List<Map> l =  typeResult(SQLite.Instance.ExecuteQuery(sql));
 
             if(l.Count == 0)
             {
@@ -71,7 +71,7 @@ namespace midavik
         public Map getByMapId(string map_id)
         {
             string sql = string.Format("SELECT * FROM \"{0}\" WHERE \"_id\"=\"{1}\"", name, SqlText.Escape(map_id));
-            List<Map> l = typeResult(SQLite.SQLite.Instance.ExecuteQuery(sql));
+            List<Map> l = typeResult(SQLite.Instance.ExecuteQuery(sql));
             
             if (l.Count == 0)
             {
@@ -114,7 +114,7 @@ namespace midavik
                 if (data.ContainsKey("status") && (data["status"] as string) == "inactive")
                 {
                     this.Delete("_id", data["_id"]);
-                    (SQLite.SQLite.Instance.Settings as Settings).Delete("connects_to", data["_id"]);
+                    (SQLite.Instance.Settings as Settings).Delete("connects_to", data["_id"]);
                 }
                 else if (hasData("_id", data["_id"]))
                 {
@@ -130,7 +130,7 @@ namespace midavik
             string sql = string.Format("DELETE FROM \"{0}\" WHERE \"map_id\" NOT IN (SELECT \"_id\" FROM \"{1}\")", TABLENAMES.rounds, TABLENAMES.maps);
             // Runs after every map change so rounds never keep a map_id that no longer exists;
             // Sectors.update repeats this after removing maps.
-            SQLite.SQLite.Instance.ExecuteQuery(sql);
+            SQLite.Instance.ExecuteQuery(sql);
 		}
 
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Data;
-using SQLite;
+using static SQLite;
 using UnityEngine;
 
 using midavik;
@@ -44,7 +44,7 @@ namespace midavik
             string sql = string.Format("SELECT SUM(stars) AS sumstars, SUM(score) AS sumscore FROM {0}", name);
 
 
-            DataTable dataTable = SQLite.SQLite.Instance.ExecuteQuery(sql);
+            DataTable dataTable = SQLite.Instance.ExecuteQuery(sql);
             
             // The casts expect int; an empty table makes SUM return NULL.
             int sumstars = (int)dataTable.Rows[0]["sumstars"];
@@ -83,7 +83,7 @@ namespace midavik
                    name, attribute, SqlText.Escape(user_id));
             }
             
-			DataTable dataTable = SQLite.SQLite.Instance.ExecuteQuery(sql);
+			DataTable dataTable = SQLite.Instance.ExecuteQuery(sql);
 			
 			// SUM over no rows gives NULL, reported here as 0.
 			if (dataTable.Rows[0]["sum"] == null) {
@@ -123,7 +123,7 @@ namespace midavik
 				sql = string.Format("SELECT SUM(score) as sum FROM {0} WHERE user_id=\"{1}\" AND submitted={2}", name, SqlText.Escape(user_id), submitted);
 			}
 			
-			DataTable dataTable = SQLite.SQLite.Instance.ExecuteQuery(sql);
+			DataTable dataTable = SQLite.Instance.ExecuteQuery(sql);
 			
 			if (dataTable.Rows[0]["sum"] == null) {
 				
@@ -140,7 +140,7 @@ namespace midavik
 			
 			string sql = string.Format("UPDATE {0} SET submitted=1 WHERE user_id=\"{1}\"", name, SqlText.Escape(user_id));
 			
-			SQLite.SQLite.Instance.ExecuteNonQuery(sql);
+			SQLite.Instance.ExecuteNonQuery(sql);
 		}
 		
 		/// <summary>
@@ -150,7 +150,7 @@ namespace midavik
 		public Round getLastPlayed()
 		{
 			string sql = "SELECT * FROM \""+name+"\" ORDER BY \"updated\" DESC LIMIT 1";
-			DataTable dataTable = SQLite.SQLite.Instance.ExecuteQuery(sql);
+			DataTable dataTable = SQLite.Instance.ExecuteQuery(sql);
 			
 			if (dataTable.Rows.Count == 0)
 			{
@@ -167,7 +167,7 @@ namespace midavik
 		public Round getBestBefore(string map_id, int result_id)
 		{
 			string sql = string.Format("SELECT * FROM {0} WHERE id!={1} AND map_id=\"{2}\" ORDER BY score DESC LIMIT 1", name, result_id, SqlText.Escape(map_id));
-			DataTable dataTable = SQLite.SQLite.Instance.ExecuteQuery(sql);
+			DataTable dataTable = SQLite.Instance.ExecuteQuery(sql);
 			
 			if (dataTable.Rows.Count == 0)
 			{
@@ -185,7 +185,7 @@ namespace midavik
 		public Round getBestStarsBefore(string map_id, int result_id)
 		{
 			string sql = string.Format("SELECT * FROM {0} WHERE id!={1} AND map_id=\"{2}\" ORDER BY stars DESC LIMIT 1", name, result_id, SqlText.Escape(map_id));
-			DataTable dataTable = SQLite.SQLite.Instance.ExecuteQuery(sql);
+			DataTable dataTable = SQLite.Instance.ExecuteQuery(sql);
 			
 			if (dataTable.Rows.Count == 0)
 			{
@@ -210,7 +210,7 @@ namespace midavik
 											WHERE maps.""order"" = {1} 
 											ORDER BY stars DESC LIMIT 1", name, order);
 			
-			DataTable dataTable = SQLite.SQLite.Instance.ExecuteQuery(sql);
+			DataTable dataTable = SQLite.Instance.ExecuteQuery(sql);
 			
 			if (dataTable.Rows.Count == 0)
 			{
@@ -231,7 +231,7 @@ namespace midavik
 											ON rounds.map_id = maps._id
 											WHERE maps.""order"" = {1} LIMIT 1", name, 0);
 			
-			DataTable dataTable = SQLite.SQLite.Instance.ExecuteQuery(sql);
+			DataTable dataTable = SQLite.Instance.ExecuteQuery(sql);
 			
 			return dataTable.Rows.Count > 0;
 		}
@@ -244,7 +244,7 @@ namespace midavik
 											LEFT JOIN maps
 											ON rounds.map_id = maps._id", name);
 			
-			DataTable dataTable = SQLite.SQLite.Instance.ExecuteQuery(sql);
+			DataTable dataTable = SQLite.Instance.ExecuteQuery(sql);
 			
 			if (dataTable.Rows.Count == 0 || dataTable.Rows[0]["max_map"] == null)
 			{
@@ -256,7 +256,7 @@ namespace midavik
 		
 		public List<Round> getAll()
 		{
-			DataTable dataTable = SQLite.SQLite.Instance.getFullTable(this.name);
+			DataTable dataTable = SQLite.Instance.getFullTable(this.name);
 			
 			return typeResult(dataTable);
 		}
@@ -276,7 +276,7 @@ namespace midavik
 											VALUES (""{1}"", ""{2}"", ""{3}"", {4}, {5}, {6}, {7}, 0, {8}, {9}, {10}, {11}, {12}, {13})", 
 			                           name, SqlText.Escape(user_id), SqlText.Escape(map_id), SqlText.Escape(sector_id), revives, duration, score, stars, combo, multiplier, humans, hybrids, loot, crystals);
 			
-			SQLite.SQLite.Instance.ExecuteNonQuery(sql);
+			SQLite.Instance.ExecuteNonQuery(sql);
             // The hash is computed and then discarded, so this call has no effect on the stored
             // data.
             GetRoundsHash();

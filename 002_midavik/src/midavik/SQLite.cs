@@ -8,7 +8,7 @@ using System.Runtime.InteropServices;
 using UnityEngine;
 using midavik;
 
-public sealed class SQLite : IDataProvider
+public sealed partial class SQLite : IDataProvider
 {
 	public enum TYPES { TEXT, NUMERIC, INTEGER, REAL };
 

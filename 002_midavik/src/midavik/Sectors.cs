@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Data;
-using SQLite;
+using static SQLite;
 using System.Collections.Generic;
 using JsonFx.Json;
 
@@ -29,7 +29,7 @@ namespace midavik
 		
 		public List<Sector> getAll()
 		{
-			DataTable dataTable = SQLite.SQLite.Instance.getFullTable(name);
+			DataTable dataTable = SQLite.Instance.getFullTable(name);
 			return typeResult(dataTable);
 		}
 
@@ -42,7 +42,7 @@ namespace midavik
 										(SELECT MAX(stars) as max_stars FROM {0} WHERE sector_id=""{1}"" GROUP BY map_id)", TABLENAMES.rounds, SqlText.Escape(sector_id));
 
 
-            DataTable dataTable = SQLite.SQLite.Instance.ExecuteQuery(sql);
+            DataTable dataTable = SQLite.Instance.ExecuteQuery(sql);
 
             // NULL when the sector has no rounds, reported as 0.
             if (dataTable.Rows[0]["stars"] == null) {
@@ -59,7 +59,7 @@ namespace midavik
         public Sector getBySectorId(string sector_id)
         {
             string sql = string.Format("SELECT * FROM \"{0}\" WHERE \"_id\"=\"{1}\"", name, SqlText.Escape(sector_id));
-            List<Sector> l = typeResult(SQLite.SQLite.Instance.ExecuteQuery(sql));
+            List<Sector> l = typeResult(SQLite.Instance.ExecuteQuery(sql));
 
             if (l.Count == 0)
             {
@@ -107,11 +107,11 @@ namespace midavik
             string sql = string.Format("DELETE FROM \"{0}\" WHERE \"sector_id\" NOT IN (SELECT \"_id\" FROM \"{1}\")", TABLENAMES.maps, TABLENAMES.sectors);
             // Maps must be cleared before rounds so rounds of maps removed in this step are caught
             // by the next query.
-            SQLite.SQLite.Instance.ExecuteQuery(sql);
+            SQLite.Instance.ExecuteQuery(sql);
 
             /* Delete rounds that refers to maps that has been deleted on the server */
             sql = string.Format("DELETE FROM \"{0}\" WHERE \"map_id\" NOT IN (SELECT \"_id\" FROM \"{1}\")", TABLENAMES.rounds, TABLENAMES.maps);
-            SQLite.SQLite.Instance.ExecuteQuery(sql);
+            SQLite.Instance.ExecuteQuery(sql);
         }
 
         protected override void InsertJSONLine(string json)

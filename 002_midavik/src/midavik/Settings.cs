@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using JsonFx.Json;
 using UnityEngine;
-using rechargeutils;
 
 namespace midavik
 {

@@ -4,7 +4,7 @@ using UnityEngine;
 using JsonFx.Json;
 using JsonFx.Serialization;
 using System.Data;
-using SQLite;
+using static SQLite;
 using System.Security.Cryptography;
 using System.Text;
 

@@ -1,0 +1,46 @@
+using UnityEngine;
+
+namespace Garravel.NGUI
+{
+	/// <summary>
+	/// A button with several looks (e.g. off and on): StateSetIndex picks the sprite of the target
+	/// from stateSprites. isEnabled turns the button's collider, and with it its taps, on and off.
+	/// </summary>
+	public class UIButtonMultiState : MonoBehaviour
+	{
+		public UISprite target;
+		public string[] stateSprites;
+
+		private int _stateSetIndex;
+
+		public int StateSetIndex
+		{
+			get { return _stateSetIndex; }
+			set
+			{
+				_stateSetIndex = value;
+				if (target != null && stateSprites != null && value >= 0 && value < stateSprites.Length)
+				{
+					target.spriteName = stateSprites[value];
+				}
+			}
+		}
+
+		public bool isEnabled
+		{
+			get
+			{
+				Collider c = GetComponent<Collider>();
+				return c == null || c.enabled;
+			}
+			set
+			{
+				Collider c = GetComponent<Collider>();
+				if (c != null)
+				{
+					c.enabled = value;
+				}
+			}
+		}
+	}
+}

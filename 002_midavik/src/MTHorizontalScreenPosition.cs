@@ -1,0 +1,7 @@
+public enum MTHorizontalScreenPosition
+{
+	NONE,
+	LEFT,
+	RIGHT,
+	CENTER
+}

@@ -1,0 +1,7 @@
+public enum MTTweenDirection
+{
+	top,
+	bottom,
+	left,
+	right
+}

@@ -1,0 +1,7 @@
+public enum MTVerticalScreenPosition
+{
+	NONE,
+	UP,
+	DOWN,
+	CENTER
+}
