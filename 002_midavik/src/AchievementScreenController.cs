@@ -86,13 +86,13 @@ public class AchievementScreenController : SimpleScreen
 			// Rows are stacked 205 units apart, going down from the top of the grid.
 			obj.gameObject.transform.Translate (0f, i * -205f  + _grid.transform.position.y, 0f);
 			//data setup
-			AchievementGridRowData data = obj.GetComponent<AchievementGridRowData>();
+			AchievementGridRowData rowData = obj.GetComponent<AchievementGridRowData>();
 
-			EventDelegate.Add(data.ButtonCollect.onClick, onClickReward);
+			EventDelegate.Add(rowData.ButtonCollect.onClick, onClickReward);
 
-			data.Configure(_data, achievement);		
+			rowData.Configure(_data, achievement);		
 			
-			data.Flasher.gameObject.SetActive(false);
+			rowData.Flasher.gameObject.SetActive(false);
 		}
 		
 		

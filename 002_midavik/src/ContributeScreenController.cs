@@ -57,7 +57,7 @@ public class ContributeScreenController : SimpleScreen
             // Only rounds summed for this user are sent; the sum is narrowed to int for the
             // request.
             long _energy_sum = _data.dataProvider.Rounds.resultInSum(_user._id);
-            new remote.api.Contribute().contributeEnergy(_user, (int)_energy_sum, onEnergyContributed, onEnergyContributedFailed);
+            new Contribute().contributeEnergy(_user, (int)_energy_sum, onEnergyContributed, onEnergyContributedFailed);
         }
     }
     private void onEnergyContributed(remote.api.Contribute response){

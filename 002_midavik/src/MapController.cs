@@ -89,13 +89,13 @@ public class MapController : SimpleScreen {
         _btns.Add(buttonCont);
 
 
-        List<Map> maps = _data.dataProvider.Maps.getBySectorId(_currentSector._id);
+        List<midavik.Map> maps = _data.dataProvider.Maps.getBySectorId(_currentSector._id);
         int mapOffset = (_currentSector.order - 1) * 5;
 
         int nextToPlay = getNextToPlay(maps, mapOffset);
 
         for (int i = 1; i <= 5; i++) {
-            Map thisMap = maps.Find((Map m) => m.order - mapOffset == i);
+            midavik.Map thisMap = maps.Find((midavik.Map m) => m.order - mapOffset == i);
 
             if (thisMap == null) {
                 createLockedMap(view, null, i, false);
@@ -130,7 +130,7 @@ public class MapController : SimpleScreen {
         _locked = false;
     }
 
-    private void createLockedMap(GameObject view, Map data, int i, bool assignBtn = true) {
+    private void createLockedMap(GameObject view, midavik.Map data, int i, bool assignBtn = true) {
         int tIndex = _currentSector.order <= 10 ? _currentSector.order - 1 : 0;
         float x = POSITIONS[tIndex, (i - 1) * 2];
         float y = POSITIONS[tIndex, ((i - 1) * 2) + 1];
@@ -155,7 +155,7 @@ public class MapController : SimpleScreen {
         _btns.Add(btn);
     }
 
-    private void createMap(GameObject view, Map data, int i, bool nextToPlay) {
+    private void createMap(GameObject view, midavik.Map data, int i, bool nextToPlay) {
         int tIndex = _currentSector.order <= 10 ? _currentSector.order - 1 : 0;
         float x = POSITIONS[tIndex, (i - 1) * 2];
         float y = POSITIONS[tIndex, ((i - 1) * 2) + 1];
@@ -230,11 +230,11 @@ public class MapController : SimpleScreen {
         Facade.PlaySound(new PlaySoundDescription("Locked", new FPlaySoundDescription("main.sfx", 1)));
     }
 
-    private int getNextToPlay(List<Map> maps, int mapOffset) {
+    private int getNextToPlay(List<midavik.Map> maps, int mapOffset) {
         int nextToPlay = 1;
 
         for (int i = 1; i <= 5; i++) {
-            Map m = maps.Find((Map map) => map.order - mapOffset == i);
+            midavik.Map m = maps.Find((midavik.Map map) => map.order - mapOffset == i);
 
             if (m != null) {
                 if (_data.dataProvider.Rounds.getBestStarsBefore(m._id).stars > 0) {

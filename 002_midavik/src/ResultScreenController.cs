@@ -26,7 +26,7 @@ public class ResultScreenController : SimpleScreen
     private ResultScreen          _elm;
     private Round                 _result, _bestScore, _bestStars;
     private int                   _baseStars;
-    private Map                   _map;
+    private midavik.Map                 _map;
     private int                   _collectedStars;
     private List<Achievement>     _achievements;
     private UIButton              _btnOk;
@@ -240,7 +240,7 @@ public class ResultScreenController : SimpleScreen
                 yield return new WaitForSeconds(0.3f);
             }
 
-            UITweener tween;
+            TweenScale tween;
 
             // Six objective icons pop in one by one, 0.2 s apart unless skipped.
             for (int i = 0; i < 6; i++)
@@ -493,7 +493,7 @@ public class ResultScreenController : SimpleScreen
 
                 if (GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED)
                 {
-                    SA_Singleton<Garravel.GooglePlayManager>.instance.IncrementAchievement("achievement_starseeker", 1);
+                    SA_Singleton<GooglePlayManager>.instance.IncrementAchievement("achievement_starseeker", 1);
                 }
             }
 
