@@ -37,7 +37,15 @@ namespace Host
         public void Run(TextReader input)
         {
             string line;
-            while ((line = input.ReadLine()) != null) Execute(line);
+            while ((line = input.ReadLine()) != null)
+            {
+                Execute(line);
+                if (Engine.QuitRequested)
+                {
+                    m_Out.WriteLine("(the game quit)");
+                    return;
+                }
+            }
             ReleaseHeld();
         }
 
