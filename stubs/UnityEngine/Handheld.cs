@@ -49,6 +49,7 @@ namespace UnityEngine
             Debug.Log("Handheld.PlayFullScreenMovie: " + path);
             Engine.SendToAll("OnApplicationPause", true);
             GameObject player = new GameObject("FullScreenMovie");
+            Object.DontDestroyOnLoad(player);
             player.AddComponent<MoviePlayer>().m_StartFrame = Time.frameCount;
             return true;
         }
