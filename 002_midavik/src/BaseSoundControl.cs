@@ -30,7 +30,7 @@ public class BaseSoundControl : ISoundControl
     /// <param name="pAddToFxSounds">If set to <c>true</c> add to fx sounds.</param>
     public BaseSoundControl (GameObject pGameObject,
                             Dictionary<string, string[]> pSoundsConfigDict,
-                            string pResourcesPath, bool pAddToFxSounds = true)
+                            string pResourcesPath = "Sounds/InteractiveObjects/", bool pAddToFxSounds = true)
     {        
         // initialize manager reference, which handled all shared sound operation
         _soundControllerInstance = SoundControllerAlt.getInstance();

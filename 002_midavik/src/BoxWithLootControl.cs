@@ -39,7 +39,7 @@ public class BoxWithLootControl : GameElement
         maxHealth = GamePlay.GameElements.ONFIRE_OBJECTS_HEALTH;
 
         // class common attributes initialization
-        this.initBase(isCheckTile: false, pIsValidateAltitude: false);
+        this.initBase(pControlMaterials: false, pHealthBarShow: false);
 
         this.initBaseActions();
     }
@@ -64,7 +64,7 @@ public class BoxWithLootControl : GameElement
         if (myID == 297 || myID == 298)
         {
             _soundControl.playSound("GetEnergyNode", -1, true);
-            GFTools.ResizeColliderOfGameObject(gameObject, widthMutliplier:1.5f, heightMutliplier: 0.5f);
+            GFTools.ResizeColliderOfGameObject(gameObject, pStretchHeightFactor:1.5f, pSaveYPosFactor: 0.5f);
         }
         else
         {

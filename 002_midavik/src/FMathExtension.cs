@@ -35,9 +35,9 @@ public static class FMathExtension
     /// <summary>
     /// The vector with every component made positive.
     /// </summary>
-    public static Vector3 Abs(this Vector3 pVector)
+    public static Vector2 Abs(this Vector2 pVector)
     {
-        return new Vector3(Mathf.Abs(pVector.x), Mathf.Abs(pVector.y), Mathf.Abs(pVector.z));
+        return new Vector2(Mathf.Abs(pVector.x), Mathf.Abs(pVector.y));
     }
 
     /// <summary>

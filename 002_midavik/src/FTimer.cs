@@ -249,7 +249,7 @@ public class FTimer : FMonoBehaviour {
 		_timerPooler.addElement(pTimer);
 	}
 
-	public static FTimer createTimer(float pSeconds, Pointer<FTimer> pRefToVariable, bool isReapetFuncPurpose = false, 
+	public static FTimer createTimer(float pSeconds, Pointer<FTimer> pRefToVariable = null, bool isReapetFuncPurpose = false, 
 		float pDestroyAfterSeconds = -1, CustomEvent pEventOnComplete = null, bool pAttachPauseListener = false) {
 
 		if (_timerPooler == null) {

@@ -27,6 +27,11 @@ public struct Int3 : IEquatable<Int3>
         z = Mathf.RoundToInt(pVector.z);
     }
 
+    public static Int3 operator +(Int3 pA, Int3 pB)
+    {
+        return new Int3(pA.x + pB.x, pA.y + pB.y, pA.z + pB.z);
+    }
+
     public bool Equals(Int3 pOther)
     {
         return x == pOther.x && y == pOther.y && z == pOther.z;

@@ -1788,7 +1788,7 @@ public class LevelGridControl : FMonoBehaviour {
 	}
 	
 	//deprecated, use Int3 instead for all coordinates
-	public int[][] determinateGridAreaOfThisObject(int xLocal, int zLocal, int idObject, int rotate) {
+	public int[][] determinateGridAreaOfThisObject(int xLocal, int zLocal, int idObject, int rotate = 0) {
 		Int3[] lDetermintedGrid = BasicIntersection.determineGrid(idObject, rotate);
 		
 		List<int[]> lGridList = new List<int[]>();

@@ -7,7 +7,7 @@ using UnityEngine;
 public class PrefabRetriever {
 	private static Hashtable map = new Hashtable();
 	
-	public static Object GetPrefab(string path, bool preinstantiate) {
+	public static Object GetPrefab(string path, bool preinstantiate = false) {
 		// A path that failed to load is cached as null and is never retried until Clean.
 		if (map.ContainsKey(path))
 			return map[path] as Object;

@@ -64,7 +64,7 @@ public class WeaponSkillController {
 		_weaponSkills[(int)tempMode].shoot (pTarget);
     }
 
-    public void shoot(Vector3 pTarget, bool pForceDrain)
+    public void shoot(Vector3 pTarget, bool pForceDrain = false)
     {
         if (_blockShootingWhenWeaponIsUsed){
 			return;
