@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class TweenAlpha : UITweener
 {
-	public float from = 1f;
+	public new float from = 1f;
 	public float to = 1f;
 
 	bool mCached = false;

@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class TweenColor : UITweener
 {
-	public Color from = Color.white;
+	public new Color from = Color.white;
 	public Color to = Color.white;
 
 	bool mCached = false;

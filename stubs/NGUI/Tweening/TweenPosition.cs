@@ -4,9 +4,15 @@ using UnityEngine;
 
 public class TweenPosition : UITweener
 {
-	public Vector3 from;
+	public new Vector3 from;
 	public Vector3 to;
 	public bool worldSpace = false;
+
+	protected override Vector3 vectorFrom
+	{
+		get { return from; }
+		set { from = value; }
+	}
 
 	public Vector3 value
 	{

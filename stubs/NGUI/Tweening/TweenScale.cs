@@ -4,8 +4,14 @@ using UnityEngine;
 
 public class TweenScale : UITweener
 {
-	public Vector3 from = Vector3.one;
+	public new Vector3 from = Vector3.one;
 	public Vector3 to = Vector3.one;
+
+	protected override Vector3 vectorFrom
+	{
+		get { return from; }
+		set { from = value; }
+	}
 
 	public Vector3 value
 	{

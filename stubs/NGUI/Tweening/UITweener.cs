@@ -144,6 +144,26 @@ public abstract class UITweener : MonoBehaviour
 		if (mTemp != null) mTemp.Remove(del);
 	}
 
+	public void RemoveOnFinished (EventDelegate.Callback del)
+	{
+		EventDelegate.Remove(onFinished, del);
+		EventDelegate.Remove(mTemp, del);
+	}
+
+	/// <summary>The start value of a position or scale tween, for callers holding a UITweener.</summary>
+	public Vector3 from
+	{
+		get { return vectorFrom; }
+		set { vectorFrom = value; }
+	}
+
+	/// <summary>The subclass's own start value when it is a vector; nothing for other tweens.</summary>
+	protected virtual Vector3 vectorFrom
+	{
+		get { return Vector3.zero; }
+		set { }
+	}
+
 	void OnDisable () { mStarted = false; }
 
 	/// <summary>Applies the eased factor (through the method and the curve) to the tweened value.</summary>
