@@ -176,12 +176,6 @@ namespace UnityEngine
             m_StartClock = Clock;
         }
 
-        public void PlayDelayed(float delay)
-        {
-            Play();
-            m_StartClock += delay;
-        }
-
         public void PlayOneShot(AudioClip clip)
         {
             PlayOneShot(clip, 1f);

@@ -28,12 +28,9 @@ namespace UnityEngine
         public LightType type = LightType.Point;
         public Color color = Color.white;
         public float intensity = 1f;
-        public float range = 10f;
-        public float spotAngle = 30f;
         public LightShadows shadows = LightShadows.None;
         public float shadowStrength = 1f;
         public float shadowBias = 0.05f;
         public LightRenderMode renderMode = LightRenderMode.Auto;
-        public int cullingMask = -1;
     }
 }

@@ -34,16 +34,12 @@ namespace UnityEngine
         public float playbackSpeed = 1f;
         public bool enableEmission = true;
         public float emissionRate = 10f;
-        public float startDelay;
         public float startSpeed = 5f;
         public float startSize = 1f;
         public float startLifetime = 5f;
         public float startRotation;
         public Color startColor = Color.white;
-        public float gravityModifier;
         public int maxParticles = 1000;
-        public int randomSeed;
-
         public bool isPlaying
         {
             get { Sync(); return m_Playing && !m_Paused; }
@@ -57,12 +53,6 @@ namespace UnityEngine
         public bool isStopped
         {
             get { Sync(); return !m_Playing && !m_Paused && m_Particles.Count == 0; }
-        }
-
-        public bool isAlive()
-        {
-            Sync();
-            return m_Playing || m_Particles.Count > 0;
         }
 
         public int particleCount
@@ -182,15 +172,6 @@ namespace UnityEngine
             int n = System.Math.Min(particles.Length, m_Particles.Count);
             for (int i = 0; i < n; i++) particles[i] = m_Particles[i];
             return n;
-        }
-
-        public void Simulate(float t)
-        {
-            Sync();
-            m_Playing = true;
-            m_Started = true;
-            Advance(t);
-            m_Paused = true;
         }
 
         private List<ParticleSystem> Systems(bool withChildren)

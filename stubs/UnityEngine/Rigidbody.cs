@@ -28,18 +28,6 @@ namespace UnityEngine
         public bool freezeRotation;
         public bool detectCollisions = true;
 
-        public Vector3 position
-        {
-            get { return transform.position; }
-            set { transform.position = value; }
-        }
-
-        public Quaternion rotation
-        {
-            get { return transform.rotation; }
-            set { transform.rotation = value; }
-        }
-
         public void AddForce(Vector3 force)
         {
             AddForce(force, ForceMode.Force);
@@ -54,17 +42,6 @@ namespace UnityEngine
         {
             if (isKinematic) return;
             velocity += VelocityChange(force, mode);
-        }
-
-        public void AddTorque(Vector3 torque)
-        {
-            AddTorque(torque, ForceMode.Force);
-        }
-
-        public void AddTorque(Vector3 torque, ForceMode mode)
-        {
-            if (isKinematic || freezeRotation) return;
-            angularVelocity += VelocityChange(torque, mode);
         }
 
         public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius)
@@ -87,26 +64,6 @@ namespace UnityEngine
             float scale = explosionRadius > 0f ? 1f - dist / explosionRadius : 1f;
             Vector3 n = dir.magnitude > 0f ? dir.normalized : Vector3.up;
             AddForce(n * (explosionForce * scale), mode);
-        }
-
-        public void MovePosition(Vector3 position)
-        {
-            transform.position = position;
-        }
-
-        public void MoveRotation(Quaternion rot)
-        {
-            transform.rotation = rot;
-        }
-
-        public void Sleep()
-        {
-            velocity = Vector3.zero;
-            angularVelocity = Vector3.zero;
-        }
-
-        public void WakeUp()
-        {
         }
 
         private Vector3 VelocityChange(Vector3 v, ForceMode mode)

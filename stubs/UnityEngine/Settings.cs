@@ -50,14 +50,6 @@ namespace UnityEngine
         private static int s_Level = 3;
 
         public static int vSyncCount = s_VSync[3];
-        public static int antiAliasing;
-        public static int pixelLightCount = 2;
-
-        public static string[] names
-        {
-            get { return (string[])s_Names.Clone(); }
-        }
-
         public static int GetQualityLevel()
         {
             return s_Level;
@@ -74,16 +66,6 @@ namespace UnityEngine
             s_Level = index;
             vSyncCount = s_VSync[index];
         }
-
-        public static void IncreaseLevel()
-        {
-            SetQualityLevel(Math.Min(s_Level + 1, s_Names.Length - 1));
-        }
-
-        public static void DecreaseLevel()
-        {
-            SetQualityLevel(Math.Max(s_Level - 1, 0));
-        }
     }
 
     public sealed partial class RenderSettings : Object
@@ -95,7 +77,6 @@ namespace UnityEngine
         public static float fogStartDistance;
         public static float fogEndDistance = 300f;
         public static Color ambientLight = new Color(0.2f, 0.2f, 0.2f, 1f);
-        public static Material skybox;
     }
 
     public sealed partial class SystemInfo
@@ -120,38 +101,19 @@ namespace UnityEngine
                 return s_Id;
             }
         }
-
-        public static string operatingSystem
-        {
-            get { return Environment.OSVersion.ToString(); }
-        }
-
-        public static int processorCount
-        {
-            get { return Environment.ProcessorCount; }
-        }
     }
 
     public sealed partial class Profiler
     {
-        public static bool enabled;
-
         /// <summary>The memory the process holds (its working set), in bytes.</summary>
         public static uint GetTotalReservedMemory()
         {
             return (uint)Math.Min(Environment.WorkingSet, uint.MaxValue);
         }
-
-        public static uint GetTotalAllocatedMemory()
-        {
-            return (uint)Math.Min(GC.GetTotalMemory(false), uint.MaxValue);
-        }
     }
 
     public struct LayerMask
     {
-        private static readonly string[] s_Names = BuiltinLayers();
-
         private int m_Mask;
 
         public int value
@@ -170,27 +132,6 @@ namespace UnityEngine
             LayerMask m;
             m.m_Mask = intVal;
             return m;
-        }
-
-        public static string LayerToName(int layer)
-        {
-            return layer >= 0 && layer < 32 ? s_Names[layer] : "";
-        }
-
-        public static int NameToLayer(string layerName)
-        {
-            return Array.IndexOf(s_Names, layerName);
-        }
-
-        private static string[] BuiltinLayers()
-        {
-            string[] n = new string[32];
-            for (int i = 0; i < 32; i++) n[i] = "";
-            n[0] = "Default";
-            n[1] = "TransparentFX";
-            n[2] = "Ignore Raycast";
-            n[4] = "Water";
-            return n;
         }
     }
 

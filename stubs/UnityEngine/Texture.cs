@@ -81,11 +81,6 @@ namespace UnityEngine
 
         public TextureFormat format { get; private set; }
 
-        public int mipmapCount
-        {
-            get { return 1; }
-        }
-
         private void Allocate(int w, int h)
         {
             m_Width = Math.Max(w, 1);
@@ -125,22 +120,6 @@ namespace UnityEngine
         {
             if (x < 0 || y < 0 || x >= m_Width || y >= m_Height) return;
             m_Pixels[y * m_Width + x] = Stored(color);
-        }
-
-        public Color GetPixelBilinear(float u, float v)
-        {
-            return GetPixel(Mathf.FloorToInt(u * m_Width), Mathf.FloorToInt(v * m_Height));
-        }
-
-        public Color[] GetPixels()
-        {
-            return (Color[])m_Pixels.Clone();
-        }
-
-        public void SetPixels(Color[] colors)
-        {
-            if (colors == null || colors.Length != m_Pixels.Length) throw new ArgumentException("SetPixels: the array's size does not match the texture's");
-            for (int i = 0; i < colors.Length; i++) m_Pixels[i] = Stored(colors[i]);
         }
 
         public bool Resize(int width, int height)

@@ -103,11 +103,6 @@ namespace UnityEngine
             get { return isDone ? 1f : 0f; }
         }
 
-        public float uploadProgress
-        {
-            get { return isDone ? 1f : 0f; }
-        }
-
         /// <summary>Null on success; otherwise what went wrong (e.g. "404 Not Found").</summary>
         public string error
         {
