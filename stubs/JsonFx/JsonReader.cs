@@ -17,6 +17,10 @@ namespace JsonFx.Json
 			{
 				DateParseHandling = Newtonsoft.Json.DateParseHandling.None,
 				FloatParseHandling = Newtonsoft.Json.FloatParseHandling.Double,
+				// As JsonFx: a null leaves a member at its default, and a member's list or dictionary is
+				// replaced, not added to.
+				NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore,
+				ObjectCreationHandling = Newtonsoft.Json.ObjectCreationHandling.Replace,
 				Converters = { new ShapeConverter() }
 			});
 

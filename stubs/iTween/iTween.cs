@@ -210,7 +210,6 @@ public class iTween : MonoBehaviour
 		{
 			return;
 		}
-		CallBack("onstart");
 		switch (type + method)
 		{
 			case "moveto":
