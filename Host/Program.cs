@@ -86,7 +86,11 @@ commands: frames N | seconds S | click PATH | tap X Y | key NAME | print [PATH] 
             return runner.Errors == 0 ? 0 : 1;
         }
 
-        /// <summary>Resets the engine, sets the folders, screen and clock, and loads the first scene.</summary>
+        /// <summary>The game server's stand-in, started with the first start (and again after a Stop).</summary>
+        public static GameServer.Server Server;
+
+        /// <summary>Resets the engine, sets the folders, screen and clock, points the game at the server's
+        /// stand-in, and loads the first scene.</summary>
         public static void Start(HostOptions options)
         {
             Engine.Reset();
@@ -105,6 +109,9 @@ commands: frames N | seconds S | click PATH | tap X Y | key NAME | print [PATH] 
             if (resources != null) Engine.ResourceRoots.Add(Path.GetFullPath(resources));
             Engine.FrameSeconds = 1f / options.FramesPerSecond;
             Screen.SetResolution(options.ScreenWidth, options.ScreenHeight, true);
+            if (Server == null || Server.Stopped) Server = GameServer.Server.Start();
+            Encryptor.PublicKey = Server.Modulus;
+            Encryptor.REMOTE_DOMAIN = Server.Domain;
             Scenes.Install();
             string first = options.FirstScene ?? Engine.SceneNames[0];
             if (!Engine.SceneNames.Contains(first)) throw new ArgumentException("no scene " + first + " (Host/Scenes.cs)");

@@ -24,7 +24,7 @@ public class Encryptor
     private static byte[] aes_key = new byte[0];
     private static byte[] aes_iv = new byte[0];
 
-    private static byte[] PublicKey
+    public static byte[] PublicKey
     {
         set { public_key = value; }
         get {return public_key; }
