@@ -1,5 +1,5 @@
 // Stand-in for NGUI 3.x (Tasharen Entertainment): UICamera, the event system of NGUI. A tap of
-// the start's script on an object of an NGUI tree reaches it as NGUI sends it: OnPress(true),
+// the start's script on an object of an NGUI tree reaches it as NGUI sends a touch: OnPress(true),
 // OnPress(false), then OnClick, by message to the object and a copy to genericEventHandler.
 // Written from the game's calls; not the NGUI source.
 using System.Collections.Generic;
@@ -27,7 +27,7 @@ public class UICamera : MonoBehaviour
 	/// <summary>Touch id of the current event: -1 for the left mouse button.</summary>
 	static public int currentTouchID = -1;
 
-	/// <summary>The object last under the pointer.</summary>
+	/// <summary>The object under the touch while it is pressed (a touch hovers nothing once released).</summary>
 	static public GameObject hoveredObject;
 
 	/// <summary>Receives a copy of every event sent to any object.</summary>
@@ -81,6 +81,7 @@ public class UICamera : MonoBehaviour
 		hoveredObject = go;
 
 		Notify(go, "OnPress", true);
+		hoveredObject = null;
 		Notify(go, "OnPress", false);
 		Notify(go, "OnClick", null);
 
