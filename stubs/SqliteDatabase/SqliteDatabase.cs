@@ -5,6 +5,7 @@
 // The plug-in's SQLite read double-quoted words that name no column as text (SQLite's legacy rule, which the
 // game's SQL relies on); the bundled SQLite has that rule off, so each connection turns it back on.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using Microsoft.Data.Sqlite;
 using UnityEngine;
@@ -26,10 +27,17 @@ public class SqliteDatabase
 	/// </summary>
 	public void ExecuteNonQuery(string query)
 	{
+		ExecuteNonQuery(query, null);
+	}
+
+	/// <summary>
+	/// The same, with values given as parameters (named "@name" in the statement) rather than written into it.
+	/// </summary>
+	public void ExecuteNonQuery(string query, Dictionary<string, object> parameters)
+	{
 		using (SqliteConnection connection = Open())
-		using (SqliteCommand command = connection.CreateCommand())
+		using (SqliteCommand command = Command(connection, query, parameters))
 		{
-			command.CommandText = query;
 			try
 			{
 				command.ExecuteNonQuery();
@@ -46,11 +54,18 @@ public class SqliteDatabase
 	/// </summary>
 	public DataTable ExecuteQuery(string query)
 	{
+		return ExecuteQuery(query, null);
+	}
+
+	/// <summary>
+	/// The same, with values given as parameters (named "@name" in the statement) rather than written into it.
+	/// </summary>
+	public DataTable ExecuteQuery(string query, Dictionary<string, object> parameters)
+	{
 		DataTable dataTable = new DataTable();
 		using (SqliteConnection connection = Open())
-		using (SqliteCommand command = connection.CreateCommand())
+		using (SqliteCommand command = Command(connection, query, parameters))
 		{
-			command.CommandText = query;
 			try
 			{
 				using (SqliteDataReader reader = command.ExecuteReader())
@@ -72,6 +87,20 @@ public class SqliteDatabase
 			}
 		}
 		return dataTable;
+	}
+
+	private static SqliteCommand Command(SqliteConnection connection, string query, Dictionary<string, object> parameters)
+	{
+		SqliteCommand command = connection.CreateCommand();
+		command.CommandText = query;
+		if (parameters != null)
+		{
+			foreach (KeyValuePair<string, object> parameter in parameters)
+			{
+				command.Parameters.AddWithValue(parameter.Key, parameter.Value ?? DBNull.Value);
+			}
+		}
+		return command;
 	}
 
 	private SqliteConnection Open()

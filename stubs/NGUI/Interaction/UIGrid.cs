@@ -26,6 +26,9 @@ public class UIGrid : MonoBehaviour
 	public float cellHeight = 200f;
 	public bool hideInactive = false;
 
+	/// <summary>In NGUI the children glide to their cells; here they are placed at once.</summary>
+	public bool animateSmoothly = false;
+
 	/// <summary>Set to true to lay the children out again on the next update.</summary>
 	public bool repositionNow { set { if (value) enabled = true; } }
 

@@ -34,6 +34,11 @@ public class UILabel : UIWidget
 		set { mAlignment = value; }
 	}
 
+	/// <summary>Whether the text is shaded from gradientTop down to gradientBottom.</summary>
+	public bool applyGradient = false;
+	public Color gradientTop = Color.white;
+	public Color gradientBottom = new Color(0.7f, 0.7f, 0.7f);
+
 	/// <summary>For the start's printed tree: the text, quoted, with its line breaks as \n.</summary>
 	public override string DescribeForHost ()
 	{
