@@ -45,25 +45,9 @@ namespace UnityEngine
             get { Sync(); return m_Playing && !m_Paused; }
         }
 
-        public bool isPaused
-        {
-            get { return m_Paused; }
-        }
-
-        public bool isStopped
-        {
-            get { Sync(); return !m_Playing && !m_Paused && m_Particles.Count == 0; }
-        }
-
         public int particleCount
         {
             get { Sync(); return m_Particles.Count; }
-        }
-
-        public float time
-        {
-            get { Sync(); return m_Time; }
-            set { Sync(); m_Time = value; }
         }
 
         public void Play()
@@ -145,20 +129,6 @@ namespace UnityEngine
             }
         }
 
-        public void Emit(Vector3 position, Vector3 velocity, float size, float lifetime, Color32 color)
-        {
-            Sync();
-            if (m_Particles.Count >= maxParticles) return;
-            Particle p = new Particle();
-            p.position = position;
-            p.velocity = velocity;
-            p.size = size;
-            p.lifetime = lifetime;
-            p.startLifetime = lifetime;
-            p.color = color;
-            m_Particles.Add(p);
-        }
-
         public void SetParticles(Particle[] particles, int size)
         {
             Sync();
@@ -191,6 +161,12 @@ namespace UnityEngine
             m_Time = 0f;
             m_EmitDebt = 0f;
             m_LastSync = float.NaN;
+        }
+
+        /// <summary>For the start's printed trees: whether it plays and how many particles live.</summary>
+        public override string DescribeForHost()
+        {
+            return (isPlaying ? "playing, " : m_Paused ? "paused, " : "stopped, ") + particleCount + " particles";
         }
 
         internal override void EngineUpdate()
