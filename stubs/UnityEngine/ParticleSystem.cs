@@ -34,46 +34,20 @@ namespace UnityEngine
         public float playbackSpeed = 1f;
         public bool enableEmission = true;
         public float emissionRate = 10f;
-        public float startDelay;
         public float startSpeed = 5f;
         public float startSize = 1f;
         public float startLifetime = 5f;
         public float startRotation;
         public Color startColor = Color.white;
-        public float gravityModifier;
         public int maxParticles = 1000;
-        public int randomSeed;
-
         public bool isPlaying
         {
             get { Sync(); return m_Playing && !m_Paused; }
         }
 
-        public bool isPaused
-        {
-            get { return m_Paused; }
-        }
-
-        public bool isStopped
-        {
-            get { Sync(); return !m_Playing && !m_Paused && m_Particles.Count == 0; }
-        }
-
-        public bool isAlive()
-        {
-            Sync();
-            return m_Playing || m_Particles.Count > 0;
-        }
-
         public int particleCount
         {
             get { Sync(); return m_Particles.Count; }
-        }
-
-        public float time
-        {
-            get { Sync(); return m_Time; }
-            set { Sync(); m_Time = value; }
         }
 
         public void Play()
@@ -155,20 +129,6 @@ namespace UnityEngine
             }
         }
 
-        public void Emit(Vector3 position, Vector3 velocity, float size, float lifetime, Color32 color)
-        {
-            Sync();
-            if (m_Particles.Count >= maxParticles) return;
-            Particle p = new Particle();
-            p.position = position;
-            p.velocity = velocity;
-            p.size = size;
-            p.lifetime = lifetime;
-            p.startLifetime = lifetime;
-            p.color = color;
-            m_Particles.Add(p);
-        }
-
         public void SetParticles(Particle[] particles, int size)
         {
             Sync();
@@ -182,15 +142,6 @@ namespace UnityEngine
             int n = System.Math.Min(particles.Length, m_Particles.Count);
             for (int i = 0; i < n; i++) particles[i] = m_Particles[i];
             return n;
-        }
-
-        public void Simulate(float t)
-        {
-            Sync();
-            m_Playing = true;
-            m_Started = true;
-            Advance(t);
-            m_Paused = true;
         }
 
         private List<ParticleSystem> Systems(bool withChildren)
@@ -210,6 +161,12 @@ namespace UnityEngine
             m_Time = 0f;
             m_EmitDebt = 0f;
             m_LastSync = float.NaN;
+        }
+
+        /// <summary>For the start's printed trees: whether it plays and how many particles live.</summary>
+        public override string DescribeForHost()
+        {
+            return (isPlaying ? "playing, " : m_Paused ? "paused, " : "stopped, ") + particleCount + " particles";
         }
 
         internal override void EngineUpdate()
