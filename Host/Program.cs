@@ -32,7 +32,7 @@ namespace Host
   --scene NAME        first scene (default: the first in Host/Scenes.cs)
   --fps N             simulated frames per second (default 30)
   --screen WxH        screen size in pixels (default 1280x720)
-commands: frames N | seconds S | click PATH | tap X Y | key NAME | print [PATH] | gui | spawn NAME [Component…]
+commands: frames N | seconds S | wait S | click PATH | tap X Y | key NAME | print [PATH] | gui | spawn NAME [Component…]
           | set PATH Component.field VALUE | load SCENE | view RESOURCE | pause on|off | time | # comment";
 
         public static int Main(string[] args)

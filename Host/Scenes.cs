@@ -15,6 +15,7 @@ namespace Host
         public static readonly List<KeyValuePair<string, Action>> Table = new List<KeyValuePair<string, Action>>
         {
             new KeyValuePair<string, Action>("Empty", () => { }),
+            new KeyValuePair<string, Action>(global::Scenes.SCENE_WELRIRIX_MAIN, View(global::Scenes.SCENE_WELRIRIX_MAIN)),
         };
 
         /// <summary>A scene made from the view file 002_midavik/Scenes/&lt;name&gt;.view.</summary>

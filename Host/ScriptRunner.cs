@@ -1,6 +1,8 @@
 // Runs the start's input script, a command a line:
 //   frames N                      run N frames
 //   seconds S                     run frames for S simulated seconds
+//   wait S                        run frames for S seconds at the wall clock's pace, so that answers of the
+//                                 server's stand-in come in as they would on a device
 //   click PATH                    a tap on the object (an NGUI widget, a collider)
 //   tap X Y                       a tap at screen pixels X, Y counted from the top-left corner (runs 2 frames)
 //   key NAME                      a key press, e.g. escape, space (runs 2 frames)
@@ -65,6 +67,7 @@ namespace Host
                 {
                     case "frames": Engine.RunFrames(int.Parse(Arg(words, 1))); break;
                     case "seconds": Engine.RunSeconds(Float(Arg(words, 1))); break;
+                    case "wait": Wait(Float(Arg(words, 1))); break;
                     case "click": Click(Rest(text, 1)); break;
                     case "tap":
                         Engine.Tap(Float(Arg(words, 1)), Screen.height - Float(Arg(words, 2)));
@@ -163,6 +166,17 @@ namespace Host
         {
             foreach (GameObject go in m_Held) Engine.Release(go);
             m_Held.Clear();
+        }
+
+        static void Wait(float seconds)
+        {
+            System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+            for (int frame = 1; frame * Engine.FrameSeconds <= seconds + 1e-4f; frame++)
+            {
+                Engine.RunFrames(1);
+                int ahead = (int)(frame * Engine.FrameSeconds * 1000f - clock.ElapsedMilliseconds);
+                if (ahead > 0) System.Threading.Thread.Sleep(ahead);
+            }
         }
 
         void Click(string path)

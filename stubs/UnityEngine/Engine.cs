@@ -326,7 +326,8 @@ namespace UnityEngine
             s_Components.Remove(c);
         }
 
-        static void EndComponent(Component c)
+        // A whole object's components stay reachable (GetComponent) until each has had its OnDestroy.
+        static void EndComponent(Component c, bool markDestroyed = true)
         {
             MonoBehaviour mb = c as MonoBehaviour;
             if (mb != null)
@@ -341,7 +342,7 @@ namespace UnityEngine
                 c.m_EngineLive = false;
                 c.EngineLive(false);
             }
-            c.m_Destroyed = true;
+            if (markDestroyed) c.m_Destroyed = true;
         }
 
         static void DestroyGameObject(GameObject go)
@@ -357,7 +358,7 @@ namespace UnityEngine
                     }
                 foreach (Transform t in tree)
                     foreach (Component c in t.m_GameObject.m_Components.ToArray())
-                        if (!(c is Transform)) EndComponent(c);
+                        if (!(c is Transform)) EndComponent(c, false);
             }
             Transform parent = go.m_Transform.m_Parent;
             if ((object)parent != null) parent.m_Children.Remove(go.m_Transform);
