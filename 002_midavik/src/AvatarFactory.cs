@@ -14,8 +14,16 @@ public static class AvatarFactory
 		User user = Facade.InstanceFacade.data.User;
 
 		GameObject prototype = Facade.prefabFactory.GetPrototype(AVATAR_PATH + user.gender) as GameObject;
-		GameObject avatar = prototype != null ? NGUITools.AddChild(container, prototype) : new GameObject("Avatar-" + user.gender);
-		avatar.transform.parent = container.transform;
+		GameObject avatar;
+		if (prototype != null)
+		{
+			avatar = NGUITools.AddChild(container, prototype);
+		}
+		else
+		{
+			avatar = new GameObject("Avatar-" + user.gender);
+			avatar.transform.parent = container.transform;
+		}
 
 		AvatarMeshSelector selector = avatar.GetComponent<AvatarMeshSelector>();
 		if (selector == null)

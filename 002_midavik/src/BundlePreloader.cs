@@ -1,12 +1,10 @@
 /// <summary>
 /// Asset-bundle preloading of the menus; StopPreload ends it before gameplay loads. Nothing in the
-/// menus starts a preload, so stopping leaves it idle.
+/// menus starts a preload, so there is never one to stop.
 /// </summary>
 public class BundlePreloader
 {
 	private static BundlePreloader instance;
-
-	private bool _preloading;
 
 	public static BundlePreloader GetInstance()
 	{
@@ -19,6 +17,5 @@ public class BundlePreloader
 
 	public void StopPreload()
 	{
-		_preloading = false;
 	}
 }

@@ -1,14 +1,16 @@
 using UnityEngine;
 
 /// <summary>
-/// Drags an armory item: a press starts the drag (of a copy when cloneOnDrag, so the slot keeps
-/// its item), a drag moves it, and the release hands it to the drop target under the pointer
-/// (an ArmoryDropTarget), then tells the armory where it was released.
+/// Drags an armory item: the first drag movement while pressed starts the drag (of a copy when
+/// cloneOnDrag, so the slot keeps its item), later movements move it, and the release hands it to
+/// the drop target under the pointer (an ArmoryDropTarget), then tells the armory where it was
+/// released. A press released without movement is a tap and drags nothing.
 /// </summary>
 public class ItemDragDrop : MonoBehaviour
 {
 	public bool cloneOnDrag = true;
 
+	private bool _pressed;
 	private GameObject _dragged;
 
 	/// <summary>
@@ -16,35 +18,51 @@ public class ItemDragDrop : MonoBehaviour
 	/// </summary>
 	public void OnItemPress(bool pressed)
 	{
-		ArmoryScreenController armory = findArmory();
-		if (armory == null)
+		_pressed = pressed;
+		if (pressed || _dragged == null)
 		{
 			return;
 		}
 
-		if (pressed)
+		ArmoryScreenController armory = findArmory();
+		GameObject surface = UICamera.hoveredObject;
+		GameObject dropped = _dragged;
+		_dragged = null;
+
+		ArmoryDropTarget target = surface != null ? surface.GetComponent<ArmoryDropTarget>() : null;
+		if (target != null)
 		{
+			target.Drop(dropped);
+		}
+		else if (dropped != gameObject)
+		{
+			NGUITools.Destroy(dropped);
+		}
+		if (armory != null)
+		{
+			armory.onDragRelease(this, surface);
+		}
+	}
+
+	void OnDrag(Vector2 delta)
+	{
+		if (!_pressed || !enabled)
+		{
+			return;
+		}
+
+		if (_dragged == null)
+		{
+			ArmoryScreenController armory = findArmory();
+			if (armory == null)
+			{
+				return;
+			}
 			_dragged = cloneOnDrag ? NGUITools.AddChild(transform.parent.gameObject, gameObject) : gameObject;
 			_dragged.transform.localPosition = transform.localPosition;
 			armory.onDragStart(this);
 		}
-		else if (_dragged != null)
-		{
-			GameObject surface = UICamera.hoveredObject;
-			GameObject dropped = _dragged;
-			_dragged = null;
-
-			ArmoryDropTarget target = surface != null ? surface.GetComponent<ArmoryDropTarget>() : null;
-			if (target != null)
-			{
-				target.Drop(dropped);
-			}
-			else if (dropped != gameObject)
-			{
-				NGUITools.Destroy(dropped);
-			}
-			armory.onDragRelease(this, surface);
-		}
+		_dragged.transform.localPosition += new Vector3(delta.x, delta.y, 0f);
 	}
 
 	private ArmoryScreenController findArmory()
@@ -58,13 +76,5 @@ public class ItemDragDrop : MonoBehaviour
 			}
 		}
 		return null;
-	}
-
-	void OnDrag(Vector2 delta)
-	{
-		if (_dragged != null)
-		{
-			_dragged.transform.localPosition += new Vector3(delta.x, delta.y, 0f);
-		}
 	}
 }
