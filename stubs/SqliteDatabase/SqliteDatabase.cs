@@ -1,9 +1,10 @@
-// Stand-in for the SqliteDatabase plug-in (SQLiteUnityKit style), handing the work on to Microsoft.Data.Sqlite:
-// the database is the file of that name under Application.persistentDataPath, opened for each statement and
-// closed after it, as the plug-in does, so the game can copy and hash the file between statements. Values come
-// back as the plug-in gives them: INTEGER as int, REAL as double, TEXT as string, BLOB as byte[], NULL as null.
-// The plug-in's SQLite read double-quoted words that name no column as text (SQLite's legacy rule, which the
-// game's SQL relies on); the bundled SQLite has that rule off, so each connection turns it back on.
+// Stand-in for the SqliteDatabase plug-in (with its own DataTable/DataRow), handing the work on to
+// Microsoft.Data.Sqlite: the database is the file of that name under Application.persistentDataPath, opened for
+// each statement and closed after it, so the game can copy and hash the file between statements. Values come
+// back in the types the game reads them as: INTEGER as int (it unboxes them as int), REAL as float (it fills
+// float fields such as Setting.value from rows by reflection), TEXT as string, BLOB as byte[], NULL as null.
+// The game's SQL writes text values in double quotes, which SQLite reads as text where they name no column
+// (its legacy rule); the bundled SQLite has that rule off, so each connection turns it back on.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -126,6 +127,10 @@ public class SqliteDatabase
 		if (value is long)
 		{
 			return unchecked((int)(long)value);
+		}
+		if (value is double)
+		{
+			return (float)(double)value;
 		}
 		if (value is DBNull)
 		{
