@@ -33,7 +33,8 @@ namespace Host
   --fps N             simulated frames per second (default 30)
   --screen WxH        screen size in pixels (default 1280x720)
 commands: frames N | seconds S | wait S | click PATH | tap X Y | key NAME | print [PATH] | gui | spawn NAME [Component…]
-          | set PATH Component.field VALUE | load SCENE | view RESOURCE | pause on|off | time | # comment";
+          | set PATH Component.field VALUE | load SCENE | view RESOURCE | pause on|off | time
+          | server [stop|bad-signature] | files | # comment";
 
         public static int Main(string[] args)
         {
@@ -83,6 +84,8 @@ commands: frames N | seconds S | wait S | click PATH | tap X Y | key NAME | prin
             }
             ScriptRunner runner = new ScriptRunner(Console.Out);
             runner.Run(input);
+            // The script's end is the player closing the application: Unity tells the game as it quits.
+            if (!Engine.QuitRequested) Engine.SendToAll("OnApplicationQuit", null);
             return runner.Errors == 0 ? 0 : 1;
         }
 

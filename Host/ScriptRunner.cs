@@ -15,6 +15,10 @@
 //   view RESOURCE                 put a view (a prefab under Resources) into the scene
 //   pause on|off                  the app goes to the background and back (OnApplicationPause)
 //   time                          the simulated clock
+//   server [stop|bad-signature]   the calls the game server's stand-in took (method, path, status, the
+//                                 request's decrypted parameters); stop: it stops listening (unreachable);
+//                                 bad-signature: it signs its answers with another key from now on
+//   files                         the files under Application.persistentDataPath, with their sizes
 //   # …                           a comment
 // A name or path with spaces may be given in double quotes ("Main Camera").
 // A spawned object comes alive (Awake, OnEnable) when the next command that is not spawn or set runs.
@@ -87,6 +91,11 @@ namespace Host
                     case "view": View(Rest(text, 1)); break;
                     case "pause":
                         Engine.SendToAll("OnApplicationPause", Arg(words, 1) != "off");
+                        break;
+                    case "server": Server(words.Length > 1 ? words[1] : null); break;
+                    case "files":
+                        foreach (string f in Directory.GetFiles(Application.persistentDataPath, "*", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal))
+                            m_Out.WriteLine(Path.GetRelativePath(Application.persistentDataPath, f) + " " + new FileInfo(f).Length + " bytes");
                         break;
                     case "time":
                         m_Out.WriteLine(string.Format(CultureInfo.InvariantCulture, "time {0:0.###} s, frame {1}", Time.time, Time.frameCount));
@@ -166,6 +175,22 @@ namespace Host
         {
             foreach (GameObject go in m_Held) Engine.Release(go);
             m_Held.Clear();
+        }
+
+        void Server(string what)
+        {
+            GameServer.Server server = Program.Server;
+            if (server == null) throw new ArgumentException("no game server stand-in");
+            switch (what)
+            {
+                case null:
+                    foreach (GameServer.Request r in server.Requests)
+                        m_Out.WriteLine(r.Method + " " + r.Path + " -> " + r.Status + (r.Params != null ? " " + r.Params : ""));
+                    break;
+                case "stop": server.Stop(); break;
+                case "bad-signature": server.SignWithWrongKey = true; break;
+                default: throw new ArgumentException("server: stop or bad-signature");
+            }
         }
 
         static void Wait(float seconds)

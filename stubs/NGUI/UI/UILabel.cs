@@ -11,7 +11,7 @@ public class UILabel : UIWidget
 		Outline,
 	}
 
-	string mText = "";
+	[SerializeField] string mText = "";
 	Effect mEffectStyle = Effect.None;
 	NGUIText.Alignment mAlignment = NGUIText.Alignment.Automatic;
 
