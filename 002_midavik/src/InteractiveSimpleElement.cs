@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// A plain object of the level (crate, wall, machine, energy knot…): it blocks its cells and hands
-/// its ID to the components LevelGridControl gave it.
+/// its ID (and rotation) to the components LevelGridControl gave it.
 /// </summary>
 public class InteractiveSimpleElement : IInteractiveObject
 {
@@ -18,6 +18,9 @@ public class InteractiveSimpleElement : IInteractiveObject
         fillRefID(pData);
         assingRefId(pData);
 
+        foreach (GameElement lGameElement in _gameObject.GetComponents<GameElement>())
+            lGameElement.myID = _id;
+
         IDestroyObjectControl lDestroyObjectControl = _gameObject.GetComponent<IDestroyObjectControl>();
         if (lDestroyObjectControl != null)
         {
@@ -31,9 +34,14 @@ public class InteractiveSimpleElement : IInteractiveObject
 
         OnFireDestroyControl lOnFireDestroyControl = _gameObject.GetComponent<OnFireDestroyControl>();
         if (lOnFireDestroyControl != null)
-        {
-            lOnFireDestroyControl.myID = _id;
             lOnFireDestroyControl.setTheHealthAndScoreAdd();
+
+        // Objects the wind can push get the "Sounds" child (once), as cells and NPCs do.
+        if (LevelGridControl.cheackIfMayReciveWindReact(_id) && _gameObject.transform.Find("Sounds") == null)
+        {
+            GameObject lSounds = GameObjectFactory.InstantiateWithDebug(LevelGridControl.soundsPrefab, _gameObject.transform.position, _gameObject.transform.rotation) as GameObject;
+            lSounds.name = "Sounds";
+            lSounds.transform.parent = _gameObject.transform;
         }
     }
 }

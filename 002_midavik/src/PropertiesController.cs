@@ -55,7 +55,7 @@ public static class PropertiesController
     public static readonly int[] IDS_DOORS_ONLY_FOR_LAYERS = { 50, 51 };
     public static readonly int[] MIRRORS = { 55 };
     public static readonly int[] IDS_EXPLOSIVES_ONLY_FOR_LAYERS = { 60 };
-    public static readonly int[] IDS_DROPS_ONLY_FOR_LAYERS = { 65 };
+    public static readonly int[] IDS_DROPS_ONLY_FOR_LAYERS = { 65, 297, 298 };
     public static readonly int[] IDS_NPCS_MACHINES_ONLY_FOR_LAYERS_01 = { 70 };
     public static readonly int[] IDS_NPCS_MACHINES_ONLY_FOR_LAYERS_02 = { 71 };
     public static readonly int[] IDS_NPCS_MACHINES_ONLY_FOR_LAYERS_ALL = { 70, 71 };
