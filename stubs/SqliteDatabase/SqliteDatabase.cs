@@ -1,10 +1,12 @@
-// Stand-in for the SqliteDatabase plug-in (SQLiteUnityKit style), handing the work on to Microsoft.Data.Sqlite:
-// the database is the file of that name under Application.persistentDataPath, opened for each statement and
-// closed after it, as the plug-in does, so the game can copy and hash the file between statements. Values come
-// back as the plug-in gives them: INTEGER as int, REAL as double, TEXT as string, BLOB as byte[], NULL as null.
-// The plug-in's SQLite read double-quoted words that name no column as text (SQLite's legacy rule, which the
-// game's SQL relies on); the bundled SQLite has that rule off, so each connection turns it back on.
+// Stand-in for the SqliteDatabase plug-in (with its own DataTable/DataRow), handing the work on to
+// Microsoft.Data.Sqlite: the database is the file of that name under Application.persistentDataPath, opened for
+// each statement and closed after it, so the game can copy and hash the file between statements. Values come
+// back in the types the game reads them as: INTEGER as int (it unboxes them as int), REAL as float (it fills
+// float fields such as Setting.value from rows by reflection), TEXT as string, BLOB as byte[], NULL as null.
+// The game's SQL writes text values in double quotes, which SQLite reads as text where they name no column
+// (its legacy rule); the bundled SQLite has that rule off, so each connection turns it back on.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using Microsoft.Data.Sqlite;
 using UnityEngine;
@@ -26,10 +28,17 @@ public class SqliteDatabase
 	/// </summary>
 	public void ExecuteNonQuery(string query)
 	{
+		ExecuteNonQuery(query, null);
+	}
+
+	/// <summary>
+	/// The same, with values given as parameters (named "@name" in the statement) rather than written into it.
+	/// </summary>
+	public void ExecuteNonQuery(string query, Dictionary<string, object> parameters)
+	{
 		using (SqliteConnection connection = Open())
-		using (SqliteCommand command = connection.CreateCommand())
+		using (SqliteCommand command = Command(connection, query, parameters))
 		{
-			command.CommandText = query;
 			try
 			{
 				command.ExecuteNonQuery();
@@ -46,11 +55,18 @@ public class SqliteDatabase
 	/// </summary>
 	public DataTable ExecuteQuery(string query)
 	{
+		return ExecuteQuery(query, null);
+	}
+
+	/// <summary>
+	/// The same, with values given as parameters (named "@name" in the statement) rather than written into it.
+	/// </summary>
+	public DataTable ExecuteQuery(string query, Dictionary<string, object> parameters)
+	{
 		DataTable dataTable = new DataTable();
 		using (SqliteConnection connection = Open())
-		using (SqliteCommand command = connection.CreateCommand())
+		using (SqliteCommand command = Command(connection, query, parameters))
 		{
-			command.CommandText = query;
 			try
 			{
 				using (SqliteDataReader reader = command.ExecuteReader())
@@ -72,6 +88,20 @@ public class SqliteDatabase
 			}
 		}
 		return dataTable;
+	}
+
+	private static SqliteCommand Command(SqliteConnection connection, string query, Dictionary<string, object> parameters)
+	{
+		SqliteCommand command = connection.CreateCommand();
+		command.CommandText = query;
+		if (parameters != null)
+		{
+			foreach (KeyValuePair<string, object> parameter in parameters)
+			{
+				command.Parameters.AddWithValue(parameter.Key, parameter.Value ?? DBNull.Value);
+			}
+		}
+		return command;
 	}
 
 	private SqliteConnection Open()
@@ -97,6 +127,10 @@ public class SqliteDatabase
 		if (value is long)
 		{
 			return unchecked((int)(long)value);
+		}
+		if (value is double)
+		{
+			return (float)(double)value;
 		}
 		if (value is DBNull)
 		{
