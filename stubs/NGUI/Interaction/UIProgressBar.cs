@@ -13,7 +13,7 @@ public class UIProgressBar : MonoBehaviour
 
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
-	protected float mValue = 1f;
+	[SerializeField] protected float mValue = 1f;
 
 	/// <summary>
 	/// The value, from 0 to 1 (snapped to the steps). A change runs onChange while the bar is

@@ -11,9 +11,9 @@ public class UILabel : UIWidget
 		Outline,
 	}
 
-	string mText = "";
-	Effect mEffectStyle = Effect.None;
-	NGUIText.Alignment mAlignment = NGUIText.Alignment.Automatic;
+	[SerializeField] string mText = "";
+	[SerializeField] Effect mEffectStyle = Effect.None;
+	[SerializeField] NGUIText.Alignment mAlignment = NGUIText.Alignment.Automatic;
 
 	/// <summary>The label's text; null is kept as an empty string, as in NGUI.</summary>
 	public string text

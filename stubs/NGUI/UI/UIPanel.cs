@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class UIPanel : UIRect
 {
-	float mAlpha = 1f;
+	[SerializeField] float mAlpha = 1f;
 
 	/// <summary>The panel's alpha, from 0 to 1; it fades every widget below the panel.</summary>
 	public override float alpha

@@ -5,8 +5,8 @@ using UnityEngine;
 
 public class UISprite : UIWidget
 {
-	string mSpriteName = "";
-	float mFillAmount = 1f;
+	[SerializeField] string mSpriteName = "";
+	[SerializeField] float mFillAmount = 1f;
 
 	/// <summary>The sprite's name in its atlas; null is kept as an empty string.</summary>
 	public string spriteName

@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class UITexture : UIWidget
 {
-	Texture mTexture;
+	[SerializeField] Texture mTexture;
 	Rect mRect = new Rect(0f, 0f, 1f, 1f);
 
 	public Texture mainTexture

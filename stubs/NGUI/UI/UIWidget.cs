@@ -4,10 +4,10 @@ using UnityEngine;
 
 public class UIWidget : UIRect
 {
-	protected Color mColor = Color.white;
-	protected int mWidth = 100;
-	protected int mHeight = 100;
-	protected int mDepth = 0;
+	[SerializeField] protected Color mColor = Color.white;
+	[SerializeField] protected int mWidth = 100;
+	[SerializeField] protected int mHeight = 100;
+	[SerializeField] protected int mDepth = 0;
 
 	public Color color
 	{
