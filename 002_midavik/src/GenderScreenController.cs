@@ -1,5 +1,4 @@
 using UnityEngine;
-using ComponentAce.Compression.Libs.zlib;
 using JsonFx.Json;
 using remote;
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using MiniJSON;
 
 /// <summary>
 /// Popup that offers the full version; only its fields are shown here.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using MiniJSON;
 
 public class PopupContributeController : SimpleScreen, IPopupTransitionHelper
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using MiniJSON;
 
 /// <summary>
 /// Full-screen help image; a tap anywhere on the view closes it.

@@ -4,7 +4,6 @@ using System.Collections;
 using System.Collections.Generic;
 
 using midavik;
-using LuaInterface;
 
 /// <summary>
 /// Loot container: the player drags the top or bottom icon to open it, item options spin, then a

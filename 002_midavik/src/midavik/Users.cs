@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using JsonFx.Json;
-using JsonFx.Serialization;
 using System.Data;
 using static SQLite;
 using System.Security.Cryptography;
