@@ -13,6 +13,15 @@ public struct Float2 : IEquatable<Float2>
     public float x;
     public float y;
 
+    /// <summary>
+    /// A Float2 made without coordinates is the empty one (float2Nulled), so its x is negative.
+    /// </summary>
+    public Float2()
+    {
+        x = float2NullValue;
+        y = float2NullValue;
+    }
+
     public Float2(float pX, float pY)
     {
         x = pX;
