@@ -42,5 +42,13 @@ namespace Garravel.NGUI
 				}
 			}
 		}
+
+		/// <summary>
+		/// For the start's printed tree: the state set shown, and "disabled" when taps are off.
+		/// </summary>
+		public override string DescribeForHost()
+		{
+			return "state " + _stateSetIndex + (isEnabled ? "" : " disabled");
+		}
 	}
 }
