@@ -116,7 +116,8 @@ namespace midavik
 
 		/// <summary>
 		/// Completes every goal of the task that the user's statistic now reaches. The statistic is
-		/// read as the achievement screen shows it: per map, or over all maps ("NULL").
+		/// read as the achievement screen shows it: per map, or over all maps ("NULL"); the value
+		/// just recorded is already part of it.
 		/// </summary>
 		public void CheckAchievement(TASKTYPES task, string user_id, int value)
 		{
