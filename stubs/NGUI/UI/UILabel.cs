@@ -12,8 +12,8 @@ public class UILabel : UIWidget
 	}
 
 	[SerializeField] string mText = "";
-	Effect mEffectStyle = Effect.None;
-	NGUIText.Alignment mAlignment = NGUIText.Alignment.Automatic;
+	[SerializeField] Effect mEffectStyle = Effect.None;
+	[SerializeField] NGUIText.Alignment mAlignment = NGUIText.Alignment.Automatic;
 
 	/// <summary>The label's text; null is kept as an empty string, as in NGUI.</summary>
 	public string text
