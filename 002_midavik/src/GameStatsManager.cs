@@ -28,6 +28,16 @@ public class GameStatsManager : MonoBehaviour
 		return _instance;
 	}
 
+	// Sounds come from the player's sound object, which exists only once the player does.
+	private static void play(string soundName, bool stop = false)
+	{
+		SoundControl sound = SoundControl.getInstance();
+		if (sound != null)
+		{
+			sound.playSound(soundName, stop);
+		}
+	}
+
 	void OnDestroy()
 	{
 		if (_instance == this)
@@ -84,7 +94,7 @@ public class GameStatsManager : MonoBehaviour
 	public void AddEnergy(float amount)
 	{
 		GameGlobalVariables.LevelStats.ENERGY = Mathf.Min(GameGlobalVariables.LevelStats.MAX_ENERGY, GameGlobalVariables.LevelStats.ENERGY + amount);
-		SoundControl.getInstance().playSound("energyPickUp");
+		play("energyPickUp");
 	}
 
 	/// <summary>
@@ -94,7 +104,7 @@ public class GameStatsManager : MonoBehaviour
 	{
 		if (_hasShield)
 		{
-			SoundControl.getInstance().playSound("hitShield");
+			play("hitShield");
 		}
 	}
 
@@ -114,7 +124,7 @@ public class GameStatsManager : MonoBehaviour
 		if (low != _isEnergyLowAlarmOn)
 		{
 			_isEnergyLowAlarmOn = low;
-			SoundControl.getInstance().playSound("energyLow", !low);
+			play("energyLow", !low);
 		}
 	}
 
@@ -129,7 +139,7 @@ public class GameStatsManager : MonoBehaviour
 
 		if (playSound && changed)
 		{
-			SoundControl.getInstance().playSound(hasShield ? SoundNames.SOUND_SHIELD_ACTIVE : SoundNames.SOUND_SHIELD_DEACTIVE);
+			play(hasShield ? SoundNames.SOUND_SHIELD_ACTIVE : SoundNames.SOUND_SHIELD_DEACTIVE);
 		}
 		if (checkEnergyAlarm)
 		{
@@ -144,11 +154,11 @@ public class GameStatsManager : MonoBehaviour
 	public void actionOnRevive(bool hadShieldBefore)
 	{
 		_isEnergyLowAlarmOn = false;
-		SoundControl.getInstance().playSound("energyLow", true);
-		SoundControl.getInstance().playSound("revive");
+		play("energyLow", true);
+		play("revive");
 		if (!hadShieldBefore)
 		{
-			SoundControl.getInstance().playSound(SoundNames.SOUND_SHIELD_ACTIVE);
+			play(SoundNames.SOUND_SHIELD_ACTIVE);
 		}
 	}
 }
