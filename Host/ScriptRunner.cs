@@ -184,6 +184,7 @@ namespace Host
             switch (what)
             {
                 case null:
+                    if (server.Requests.Length == 0) m_Out.WriteLine("(no calls)");
                     foreach (GameServer.Request r in server.Requests)
                         m_Out.WriteLine(r.Method + " " + r.Path + " -> " + r.Status + (r.Params != null ? " " + r.Params : ""));
                     break;
