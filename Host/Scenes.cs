@@ -14,8 +14,9 @@ namespace Host
     {
         public static readonly List<KeyValuePair<string, Action>> Table = new List<KeyValuePair<string, Action>>
         {
-            new KeyValuePair<string, Action>("Empty", () => { }),
             new KeyValuePair<string, Action>(global::Scenes.SCENE_WELRIRIX_MAIN, View(global::Scenes.SCENE_WELRIRIX_MAIN)),
+            // Not a scene of the game: an empty one for scripts that spawn their own objects (the 001 examples).
+            new KeyValuePair<string, Action>("Empty", () => { }),
         };
 
         /// <summary>A scene made from the view file 002_midavik/Scenes/&lt;name&gt;.view.</summary>

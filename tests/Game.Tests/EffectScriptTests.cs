@@ -20,7 +20,7 @@ namespace Game.Tests
         public EffectScriptTests()
         {
             PlayServiceConnection.ServiceSignsIn = false;
-            Program.Start(new HostOptions { DataFolder = Path.Combine(Path.GetTempPath(), "midavik-tests") });
+            Program.Start(new HostOptions { DataFolder = Path.Combine(Path.GetTempPath(), "midavik-tests"), FirstScene = "Empty" });
         }
 
         [Fact]
