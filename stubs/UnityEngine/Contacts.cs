@@ -3,6 +3,8 @@
 // bounds; a pair that starts touching gets OnTriggerEnter(Collider) (one of them a trigger; any body) or
 // OnCollisionEnter(Collision) (no trigger; a body that is not kinematic), and OnTriggerExit/OnCollisionExit
 // when it parts, on both objects, as PhysX reports them to Unity. Without a Rigidbody nothing is reported.
+// A moving body that is not kinematic stops at the solid (non-trigger) colliders it meets, axis by axis,
+// touching them (no bounce, no friction): it comes to rest on a floor instead of falling through it.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -11,6 +13,9 @@ namespace UnityEngine
     {
         private static int s_Frame = -1;
         private static Dictionary<long, KeyValuePair<Collider, Collider>> s_Touching = new Dictionary<long, KeyValuePair<Collider, Collider>>();
+        private static List<Collider> s_All = new List<Collider>();
+        private static List<Bounds> s_Bounds = new List<Bounds>();
+        private static List<Rigidbody> s_Bodies = new List<Rigidbody>();
 
         internal static void Step()
         {
@@ -28,6 +33,9 @@ namespace UnityEngine
                 bounds.Add(c.bounds);
                 bodies.Add(c.GetComponentInParent<Rigidbody>());
             }
+            s_All = all;
+            s_Bounds = bounds;
+            s_Bodies = bodies;
 
             Dictionary<long, KeyValuePair<Collider, Collider>> now = new Dictionary<long, KeyValuePair<Collider, Collider>>();
             for (int i = 0; i < all.Count; i++)
@@ -55,6 +63,51 @@ namespace UnityEngine
             {
                 if (!now.ContainsKey(p.Key)) Report(p.Value.Key, p.Value.Value, false);
             }
+        }
+
+        /// <summary>The part of the move the body can make before its solid colliders meet another solid
+        /// collider (of the frame's start); the velocity along a blocked axis becomes 0.</summary>
+        internal static Vector3 Move(Rigidbody body, Vector3 move, ref Vector3 velocity)
+        {
+            List<Bounds> mine = new List<Bounds>();
+            for (int i = 0; i < s_All.Count; i++)
+            {
+                if (s_Bodies[i] == body && s_All[i] != null && !s_All[i].isTrigger) mine.Add(s_All[i].bounds);
+            }
+            if (mine.Count == 0) return move;
+            Vector3 done = Vector3.zero;
+            for (int axis = 0; axis < 3; axis++)
+            {
+                float m = move[axis];
+                if (m == 0f) continue;
+                foreach (Bounds own in mine)
+                {
+                    Bounds at = new Bounds(own.center + done, own.size);
+                    for (int j = 0; j < s_All.Count; j++)
+                    {
+                        if (s_Bodies[j] == body || s_All[j] == null || s_All[j].isTrigger) continue;
+                        Bounds other = s_Bounds[j];
+                        if (!Overlap(at, other, axis)) continue;
+                        float gap = m > 0f ? other.min[axis] - at.max[axis] : other.max[axis] - at.min[axis];
+                        if (m > 0f ? gap < -1e-4f || gap >= m : gap > 1e-4f || gap <= m) continue;
+                        m = m > 0f ? Mathf.Max(gap, 0f) : Mathf.Min(gap, 0f);
+                        velocity[axis] = 0f;
+                    }
+                }
+                done[axis] = m;
+            }
+            return done;
+        }
+
+        /// <summary>Whether the boxes overlap on the two axes other than this one (touching is not overlap).</summary>
+        private static bool Overlap(Bounds a, Bounds b, int axis)
+        {
+            for (int k = 0; k < 3; k++)
+            {
+                if (k == axis) continue;
+                if (a.min[k] >= b.max[k] - 1e-4f || a.max[k] <= b.min[k] + 1e-4f) return false;
+            }
+            return true;
         }
 
         private static long Key(Collider a, Collider b)

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine (4.x API): the Rigidbody. Forces change the velocity as PhysX would
 // (Force/Acceleration over one physics step, Impulse/VelocityChange at once); each frame a body that
-// is not kinematic moves by its velocity (gravity, drag). Contacts are reported (Contacts.cs) but not
-// solved: bodies pass through each other.
+// is not kinematic moves by its velocity (gravity, drag) and stops at the solid colliders in its way;
+// contacts are reported (Contacts.cs).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -104,7 +104,7 @@ namespace UnityEngine
             if (useGravity) velocity += Physics.gravity * dt;
             if (drag > 0f) velocity *= Mathf.Clamp01(1f - drag * dt);
             if (angularDrag > 0f) angularVelocity *= Mathf.Clamp01(1f - angularDrag * dt);
-            transform.position += velocity * dt;
+            transform.position += detectCollisions ? Contacts.Move(this, velocity * dt, ref velocity) : velocity * dt;
             if (!freezeRotation && angularVelocity != Vector3.zero)
             {
                 transform.rotation = Quaternion.AngleAxis(angularVelocity.magnitude * dt * Mathf.Rad2Deg, angularVelocity.normalized) * transform.rotation;
