@@ -31,20 +31,7 @@ namespace IxdaRen.System.Net {
 			try {
 				return ReflectionCache.Methods[methodIndex].Invoke(this.wrappedResponse, arguments);
 			} catch (TargetInvocationException e) {
-				Exception inner = e.InnerException;
-				if (inner.GetType() == ReflectionCache.Types[8]) {
-					SocketException socketException = new SocketException((int)ReflectionCache.Methods[216].Invoke(inner, null));
-					ExceptionExtensions.SetInnerException(socketException, inner);
-					throw socketException;
-				}
-				if (inner.GetType() == ReflectionCache.Types[26]) {
-					WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(inner, null) };
-					WebExceptionStatus status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(inner, null);
-					WebException webException = new WebException(inner.Message, null, status, response);
-					ExceptionExtensions.SetInnerException(webException, inner);
-					throw webException;
-				}
-				throw inner;
+				throw global::IxdaRen.System.Net.Sockets.NetworkStream.TranslateException(e);
 			}
 		}
 	}

@@ -15,7 +15,7 @@ namespace IxdaRen.System.Net {
 			try {
 				this.NativeObject = Activator.CreateInstance(ReflectionCache.Types[16], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { address }, null);
 			} catch (TargetInvocationException e) {
-				throw TranslateException(e);
+				throw global::IxdaRen.System.Net.Sockets.NetworkStream.TranslateException(e);
 			}
 		}
 
@@ -76,7 +76,7 @@ namespace IxdaRen.System.Net {
 			try {
 				return ReflectionCache.Methods[methodIndex].Invoke(this.NativeObject, arguments);
 			} catch (TargetInvocationException e) {
-				throw TranslateException(e);
+				throw global::IxdaRen.System.Net.Sockets.NetworkStream.TranslateException(e);
 			}
 		}
 
@@ -84,29 +84,9 @@ namespace IxdaRen.System.Net {
 			try {
 				return ReflectionCache.Methods[methodIndex].Invoke(null, arguments);
 			} catch (TargetInvocationException e) {
-				throw TranslateException(e);
+				throw global::IxdaRen.System.Net.Sockets.NetworkStream.TranslateException(e);
 			}
 		}
 
-		/// <summary>
-		/// Same mapping as the other wrappers: the exact framework socket and web exception types
-		/// become this library's, with the framework exception attached as inner exception.
-		/// </summary>
-		private static Exception TranslateException(TargetInvocationException wrapper) {
-			Exception inner = wrapper.InnerException;
-			if (inner.GetType() == ReflectionCache.Types[8]) {
-				SocketException socketException = new SocketException((int)ReflectionCache.Methods[216].Invoke(inner, null));
-				ExceptionExtensions.SetInnerException(socketException, inner);
-				return socketException;
-			}
-			if (inner.GetType() == ReflectionCache.Types[26]) {
-				WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(inner, null) };
-				WebExceptionStatus status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(inner, null);
-				WebException webException = new WebException(inner.Message, null, status, response);
-				ExceptionExtensions.SetInnerException(webException, inner);
-				return webException;
-			}
-			return inner;
-		}
 	}
 }

@@ -228,7 +228,7 @@ namespace IxdaRen.System.Net.Sockets
             }
         }
 
-        private static Exception TranslateException(TargetInvocationException wrapper)
+        internal static Exception TranslateException(TargetInvocationException wrapper)
         {
             Exception inner = wrapper.InnerException;
             // Compared by reference, so only that exact type is translated into a SocketException.

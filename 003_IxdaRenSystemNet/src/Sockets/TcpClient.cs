@@ -19,7 +19,7 @@ namespace IxdaRen.System.Net.Sockets {
 			try {
 				this.innerClient = Activator.CreateInstance(ReflectionCache.Types[11], BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public, null, new object[] { hostname, port }, null);
 			} catch (TargetInvocationException e) {
-				throw TranslateException(e);
+				throw NetworkStream.TranslateException(e);
 			}
 		}
 
@@ -56,25 +56,9 @@ namespace IxdaRen.System.Net.Sockets {
 			try {
 				return ReflectionCache.Methods[methodIndex].Invoke(this.innerClient, arguments);
 			} catch (TargetInvocationException e) {
-				throw TranslateException(e);
+				throw NetworkStream.TranslateException(e);
 			}
 		}
 
-		private static Exception TranslateException(TargetInvocationException wrapper) {
-			Exception inner = wrapper.InnerException;
-			if (inner.GetType() == ReflectionCache.Types[8]) {
-				SocketException socketException = new SocketException((int)ReflectionCache.Methods[216].Invoke(inner, null));
-				ExceptionExtensions.SetInnerException(socketException, inner);
-				return socketException;
-			}
-			if (inner.GetType() == ReflectionCache.Types[26]) {
-				WebResponse response = new WebResponse() { wrappedResponse = ReflectionCache.Methods[595].Invoke(inner, null) };
-				WebExceptionStatus status = (WebExceptionStatus)ReflectionCache.Methods[596].Invoke(inner, null);
-				WebException webException = new WebException(inner.Message, null, status, response);
-				ExceptionExtensions.SetInnerException(webException, inner);
-				return webException;
-			}
-			return inner;
-		}
 	}
 }
