@@ -21,24 +21,8 @@ public static class GamePlay {
 	public static float ENERGY_COLLECTOR_HP = 500f;
 	public static float VALVE_SCORE = 50f;
 
-	private static float[] fill(float pValue) {
-		float[] lTable = new float[VARIANTS];
-		for (int i = 0; i < lTable.Length; i++) {
-			lTable[i] = pValue;
-		}
-		return lTable;
-	}
-
-	private static int[] fill(int pValue) {
-		int[] lTable = new int[VARIANTS];
-		for (int i = 0; i < lTable.Length; i++) {
-			lTable[i] = pValue;
-		}
-		return lTable;
-	}
-
-	private static sFloat[] fillS(float pValue) {
-		sFloat[] lTable = new sFloat[VARIANTS];
+	private static T[] fill<T>(T pValue) {
+		T[] lTable = new T[VARIANTS];
 		for (int i = 0; i < lTable.Length; i++) {
 			lTable[i] = pValue;
 		}
@@ -318,7 +302,7 @@ public static class GamePlay {
 		public static float[] ROBOT_01_ATTACK_POWER_FOR_GET_HIT = fill(1f);
 		public static float[] ROBOT01_START_SHOOTING_DISTANCE = fill(6f);
 		public static float[] ROBOT01_ATTACK_INTERVAL = fill(1.5f);
-		public static sFloat[] ROBOT01_ENERGY_DROP = fillS(30f);
+		public static sFloat[] ROBOT01_ENERGY_DROP = fill<sFloat>(30f);
 		public static float[] ROBOT_01_SHIELD_ENERGY = fill(0f);
 		public static float[] ROBOT_01_SHIELD_MAX_ENERGY = fill(0f);
 		public static float[] ROBOT_01_SUPPORT_RADIUS = fill(5f);
@@ -334,7 +318,7 @@ public static class GamePlay {
 		public static float[] ROBOT_01_SPRING_ATTACK_POWER_FOR_GET_HIT = fill(1f);
 		public static float[] ROBOT01_SPRING_START_SHOOTING_DISTANCE = fill(5f);
 		public static float[] ROBOT01_SPRING_ATTACK_INTERVAL = fill(2f);
-		public static sFloat[] ROBOT01_SPRING_ENERGY_DROP = fillS(30f);
+		public static sFloat[] ROBOT01_SPRING_ENERGY_DROP = fill<sFloat>(30f);
 		public static float[] ROBOT_01_SPRING_SHIELD_ENERGY = fill(0f);
 		public static float[] ROBOT_01_SPRING_SHIELD_MAX_ENERGY = fill(0f);
 		public static float[] ROBOT_01_SPRING_SUPPORT_RADIUS = fill(5f);
@@ -353,7 +337,7 @@ public static class GamePlay {
 		public static float[] ROBOT_02_SPEED_UP_FACTOR = fill(0.35f);
 		public static float[] ROBOT02_ATTACK_INTERVAL = fill(1.5f);
 		public static float[] ROBOT02_ATTACK_SPEED = fill(1f);
-		public static sFloat[] ROBOT02_ENERGY_DROP = fillS(40f);
+		public static sFloat[] ROBOT02_ENERGY_DROP = fill<sFloat>(40f);
 		public static float[] ROBOT_02_SHIELD_ENERGY = fill(0f);
 		public static float[] ROBOT_02_SHIELD_MAX_ENERGY = fill(0f);
 		public static float[] ROBOT_02_SUPPORT_RADIUS = fill(5f);
@@ -377,7 +361,7 @@ public static class GamePlay {
 		public static float[] ROBOT_03_MELEE_ATTACK_POWER_FOR_GET_HIT = fill(1f);
 		public static float[] ROBOT03_MELEE_ATTACK_INTERVAL = fill(1.5f);
 		public static float[] ROBOT03_MELEE_ATTACK_SPEED = fill(1f);
-		public static sFloat[] ROBOT03_ENERGY_DROP = fillS(60f);
+		public static sFloat[] ROBOT03_ENERGY_DROP = fill<sFloat>(60f);
 		public static float[] ROBOT_03_SHIELD_ENERGY = fill(0f);
 		public static float[] ROBOT_03_SHIELD_MAX_ENERGY = fill(0f);
 		public static float[] ROBOT_03_SUPPORT_RADIUS = fill(5f);
@@ -394,7 +378,7 @@ public static class GamePlay {
 		public static float[] ROBOT_04_SPEED_UP_FACTOR = fill(0.3f);
 		public static float[] ROBOT04_ATTACK_INTERVAL = fill(1.2f);
 		public static float[] ROBOT04_ATTACK_SPEED = fill(1f);
-		public static sFloat[] ROBOT04_ENERGY_DROP = fillS(30f);
+		public static sFloat[] ROBOT04_ENERGY_DROP = fill<sFloat>(30f);
 		public static float[] ROBOT_04_SHIELD_ENERGY = fill(0f);
 		public static float[] ROBOT_04_SHIELD_MAX_ENERGY = fill(0f);
 		public static float[] ROBOT_04_SUPPORT_RADIUS = fill(5f);
@@ -410,7 +394,7 @@ public static class GamePlay {
 		public static float[] ROBOT_05_SPEED_UP_FACTOR = fill(0.35f);
 		public static float[] ROBOT05_ATTACK_INTERVAL = fill(1.5f);
 		public static float[] ROBOT05_ATTACK_SPEED = fill(1f);
-		public static sFloat[] ROBOT05_ENERGY_DROP = fillS(50f);
+		public static sFloat[] ROBOT05_ENERGY_DROP = fill<sFloat>(50f);
 		public static float[] ROBOT_05_SHIELD_ENERGY = fill(0f);
 		public static float[] ROBOT_05_SHIELD_MAX_ENERGY = fill(0f);
 		public static float[] ROBOT_05_SUPPORT_RADIUS = fill(5f);
@@ -442,7 +426,7 @@ public static class GamePlay {
 		public static float[] ROBOT07_ATTACK_SPEED = fill(1f);
 		public static float[] ROBOT07_PROJECTILE_POWER = fill(100f);
 		public static float[] ROBOT07_START_SHOOTING_DISTANCE = fill(6f);
-		public static sFloat[] ROBOT07_ENERGY_DROP = fillS(50f);
+		public static sFloat[] ROBOT07_ENERGY_DROP = fill<sFloat>(50f);
 		public static float[] ROBOT_07_SHIELD_ENERGY = fill(0f);
 		public static float[] ROBOT_07_SHIELD_MAX_ENERGY = fill(0f);
 		public static float[] ROBOT_07_SHIELD_REGENERATION_SPEED = fill(5f);
@@ -467,7 +451,7 @@ public static class GamePlay {
 		public static float[] ROBOT08_ATTACK_SPEED = fill(1f);
 		public static float[] ROBOT08_PROJECTILE_POWER = fill(100f);
 		public static float[] ROBOT08_START_SHOOTING_DISTANCE = fill(6f);
-		public static sFloat[] ROBOT08_ENERGY_DROP = fillS(60f);
+		public static sFloat[] ROBOT08_ENERGY_DROP = fill<sFloat>(60f);
 		public static float[] ROBOT_08_SHIELD_ENERGY = fill(0f);
 		public static float[] ROBOT_08_SHIELD_MAX_ENERGY = fill(0f);
 		public static float[] ROBOT_08_RESTORE_OTHERS_SHIELD_SPEED = fill(5f);
@@ -487,7 +471,7 @@ public static class GamePlay {
 		public static float[] ROBOT09_ATTACK_INTERVAL = fill(2f);
 		public static float[] ROBOT09_ATTACK_SPEED = fill(1f);
 		public static float[] ROBOT09_START_SHOOTING_DISTANCE = fill(5f);
-		public static sFloat[] ROBOT09_ENERGY_DROP = fillS(60f);
+		public static sFloat[] ROBOT09_ENERGY_DROP = fill<sFloat>(60f);
 		public static float[] ROBOT_09_SHIELD_ENERGY = fill(0f);
 		public static float[] ROBOT_09_SHIELD_MAX_ENERGY = fill(0f);
 		public static float[] ROBOT_09_SUPPORT_RADIUS = fill(5f);
@@ -509,7 +493,7 @@ public static class GamePlay {
 		public static float[] ROBOT10_MELEE_FIREPOWER = fill(20f);
 		public static float[] ROBOT10_MELEE_ATTACK_INTERVAL = fill(1.5f);
 		public static float[] ROBOT10_MELEE_ATTACK_SPEED = fill(1f);
-		public static sFloat[] ROBOT10_ENERGY_DROP = fillS(60f);
+		public static sFloat[] ROBOT10_ENERGY_DROP = fill<sFloat>(60f);
 		public static float[] ROBOT_10_SHIELD_ENERGY = fill(0f);
 		public static float[] ROBOT_10_SHIELD_MAX_ENERGY = fill(0f);
 		public static float[] ROBOT_10_SUPPORT_RADIUS = fill(5f);
