@@ -1,9 +1,12 @@
 // Stand-in for the Unity engine (UnityEngine.Resources, TextAsset): loads from the folders in
 // Engine.ResourceRoots. "<path>.view" is a view (a prefab, see Views.cs); "<path>.txt/.xml/.json/.csv/
-// .bytes/.html/.htm/.yaml/.fnt" a TextAsset. Art with no file (Texture2D, AudioClip, Material, Font, …)
-// loads as a blank object of the asked type named after the path; a missing view or text asset is null.
+// .bytes/.html/.htm/.yaml/.fnt" a TextAsset; "<path>.art" art that the code loads by path or folder (its kind
+// and what the code reads from it, see Views.cs). Other art (Texture2D, AudioClip, Material, Font, …) with no
+// file loads, when its type is asked, as a blank object of that type named after the path; a missing view or
+// text asset, and art with no file asked with no type, are null.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -14,11 +17,13 @@ namespace UnityEngine
     public sealed partial class Resources
     {
         internal const string ViewExtension = ".view";
+        internal const string ArtExtension = ".art";
         internal static readonly string[] TextExtensions = { ".txt", ".xml", ".json", ".csv", ".bytes", ".html", ".htm", ".yaml", ".fnt" };
 
         static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
+        static readonly Dictionary<string, List<string>> s_Frames = new Dictionary<string, List<string>>(StringComparer.OrdinalIgnoreCase);
 
-        internal static void ClearCache() { s_Cache.Clear(); }
+        internal static void ClearCache() { s_Cache.Clear(); s_Frames.Clear(); }
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
 
@@ -44,6 +49,8 @@ namespace UnityEngine
                 TextAsset text = LoadText(path);
                 if (text != null || !any) return text;
             }
+            Object art = LoadArt(path);
+            if (art != null && type.IsInstanceOfType(art)) return art;
             if (any || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type) || type == typeof(TextAsset)
                 || !typeof(Object).IsAssignableFrom(type) || type.IsAbstract)
                 return null;
@@ -54,11 +61,15 @@ namespace UnityEngine
 
         public static T[] LoadAll<T>(string path) where T : Object { return LoadAll(path, typeof(T)).Cast<T>().ToArray(); }
 
-        /// <summary>Every view or text asset in the folder and below it that fits the type.</summary>
+        /// <summary>The frames of the folder's own art file, then every view, text asset or art file in the
+        /// folder and below it that fits the type.</summary>
         public static Object[] LoadAll(string path, Type systemTypeInstance)
         {
             List<Object> found = new List<Object>();
             string folder = (path ?? "").Replace('\\', '/').Trim('/');
+            Object kind = LoadArt(folder);
+            if (kind != null && systemTypeInstance.IsInstanceOfType(kind))
+                foreach (string frame in s_Frames[folder]) found.Add(Placeholder(folder + "/" + frame, kind.GetType()));
             HashSet<string> seen = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
             foreach (string root in Engine.ResourceRoots)
             {
@@ -68,7 +79,7 @@ namespace UnityEngine
                 {
                     string rel = Path.GetRelativePath(root, file).Replace('\\', '/');
                     string ext = Path.GetExtension(rel).ToLowerInvariant();
-                    if (ext != ViewExtension && !TextExtensions.Contains(ext)) continue;
+                    if (ext != ViewExtension && ext != ArtExtension && !TextExtensions.Contains(ext)) continue;
                     string asset = rel.Substring(0, rel.Length - ext.Length);
                     if (!seen.Add(asset)) continue;
                     Object o = Load(asset, systemTypeInstance);
@@ -141,6 +152,59 @@ namespace UnityEngine
             TextAsset t = new TextAsset(File.ReadAllBytes(file)) { m_Name = Path.GetFileName(path) };
             s_Cache[key] = t;
             return t;
+        }
+
+        /// <summary>The art that "<path>.art" declares: its first line names the kind (a type), then "member =
+        /// value" lines as in views, "event = time, function[, argument]" for a clip, "frames = [a, b, …]" for a
+        /// folder. Null if there is no such file.</summary>
+        static Object LoadArt(string path)
+        {
+            Object cached;
+            string key = "art:" + path;
+            if (s_Cache.TryGetValue(key, out cached) && cached != null) return cached;
+            string file = FindFile(path, new[] { ArtExtension });
+            if (file == null) return null;
+            Object o = null;
+            List<string> frames = new List<string>();
+            foreach (string raw in File.ReadAllLines(file))
+            {
+                string line = raw.Trim();
+                if (line.Length == 0 || line.StartsWith("#")) continue;
+                int eq = line.IndexOf('=');
+                try
+                {
+                    if (o == null)
+                    {
+                        Type kind = Engine.FindType(line);
+                        if (kind == null || kind.IsAbstract) throw new ArgumentException("no kind of art " + line);
+                        o = Placeholder(path, kind);
+                    }
+                    else if (eq < 0) throw new ArgumentException("no \"member = value\" in " + line);
+                    else if (line.Substring(0, eq).Trim() == "frames")
+                        frames.AddRange((string[])Engine.ParseValue(line.Substring(eq + 1), typeof(string[]), null));
+                    else if (line.Substring(0, eq).Trim() == "event")
+                    {
+                        string[] e = (string[])Engine.ParseValue(line.Substring(eq + 1), typeof(string[]), null);
+                        AnimationEvent evt = new AnimationEvent { time = float.Parse(e[0], CultureInfo.InvariantCulture), functionName = e[1] };
+                        if (e.Length > 2)
+                        {
+                            evt.stringParameter = e[2];
+                            float.TryParse(e[2], NumberStyles.Float, CultureInfo.InvariantCulture, out evt.floatParameter);
+                            evt.intParameter = (int)evt.floatParameter;
+                        }
+                        ((AnimationClip)o).AddEvent(evt);
+                    }
+                    else Engine.SetMember(o, line.Substring(0, eq).Trim(), line.Substring(eq + 1), null);
+                }
+                catch (Exception e)
+                {
+                    Debug.LogError(path + ArtExtension + ": " + e.Message);
+                    if (o == null) return null;
+                }
+            }
+            s_Cache[key] = o;
+            s_Frames[path] = frames;
+            return o;
         }
 
         static Object Placeholder(string path, Type type)

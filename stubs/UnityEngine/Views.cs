@@ -28,6 +28,17 @@
 // @path (an object in the view, path from the view's top object; "@" alone is the top object itself; the
 // component of the field's type on it, or of the type named after a colon: @path:Type), @/path (an object
 // already in the scene), res:path (Resources.Load of that path as the field's type).
+//
+// Art that the code loads by path with no type, or by folder (Resources.LoadAll), is a placeholder file
+// "<path>.art" in the same Resources folders: its first line names its kind, then "member = value" lines (values
+// as above) hold only what the code reads; pixels and sound stay blank. A clip may list its events (time in
+// seconds, the function called on the object's scripts, an optional argument handed as string, float or int,
+// whichever the function takes); a texture folder's file, at the folder's path, lists its frames:
+//
+//   AnimationClip                  AudioClip           Texture2D
+//   length = 1.2                   length = 95         frames = [buy_01, buy_02, buy_03]
+//   wrapMode = Loop
+//   event = 0.6, shootStarts, 1
 using System;
 using System.Collections;
 using System.Collections.Generic;
