@@ -27,7 +27,9 @@
 // as comma-separated numbers (a colour may be #RRGGBB[AA]), [x, y, …] for arrays and lists, null,
 // @path (an object in the view, path from the view's top object; "@" alone is the top object itself; the
 // component of the field's type on it, or of the type named after a colon: @path:Type), @/path (an object
-// already in the scene), res:path (Resources.Load of that path as the field's type).
+// already in the scene), res:path (Resources.Load of that path as the field's type). A method of a component,
+// @path:Type.Method, fills a field whose type is made from a component and a method name (an NGUI event list
+// entry), e.g. onClick = [@Panel:PopupController.OnOk]; in a prefab it points into each copy, as in Unity.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -201,6 +203,15 @@ namespace UnityEngine
                 if (colon >= 0) { typeName = path.Substring(colon + 1).Trim(); path = path.Substring(0, colon); }
                 GameObject go = (resolve ?? (x => FindGameObject(x.TrimStart('/'), true)))(path.Trim());
                 if (go == null) throw new ArgumentException("no object at @" + path);
+                int dot = typeName == null ? -1 : typeName.LastIndexOf('.');
+                if (dot > 0 && type != typeof(object) && !typeof(Object).IsAssignableFrom(type))
+                {
+                    Component target = go.GetComponent(typeName.Substring(0, dot));
+                    if (target == null) throw new ArgumentException("no " + typeName.Substring(0, dot) + " on @" + path);
+                    ConstructorInfo make = type.GetConstructor(new[] { target.GetType(), typeof(string) });
+                    if (make == null) throw new ArgumentException("a " + type.Name + " is not made from a component and a method");
+                    return make.Invoke(new object[] { target, typeName.Substring(dot + 1) });
+                }
                 if (typeName != null)
                 {
                     Component c = go.GetComponent(typeName);

@@ -15,8 +15,8 @@ public class EventDelegate
 {
 	public delegate void Callback();
 
-	MonoBehaviour mTarget;
-	string mMethodName;
+	[SerializeField] MonoBehaviour mTarget;
+	[SerializeField] string mMethodName;
 
 	/// <summary>Removed from its list after it has run once.</summary>
 	public bool oneShot = false;
