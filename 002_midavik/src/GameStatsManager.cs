@@ -110,7 +110,8 @@ public class GameStatsManager : MonoBehaviour
 
 	/// <summary>
 	/// Energy or shield changed: the low-energy alarm starts when energy drops under the alarm
-	/// level with no shield, and stops once that is no longer so.
+	/// level with no shield, and stops once that is no longer so. Energy at 0 kills the player
+	/// (the revive popup follows).
 	/// </summary>
 	public void updateInGameResources(bool hasShield, bool checkEnergyAlarm)
 	{
@@ -118,6 +119,11 @@ public class GameStatsManager : MonoBehaviour
 		if (!checkEnergyAlarm)
 		{
 			return;
+		}
+
+		if (GameGlobalVariables.LevelStats.playerHas0Energy() && !GameGlobalVariables.GAME_OVER)
+		{
+			PlayerAnimationControl.getInstance().kill();
 		}
 
 		bool low = !hasShield && GameGlobalVariables.LevelStats.ENERGY < GameGlobalVariables.LevelStats.ENERGY_LOW_LEVEL_ALARM && !GameGlobalVariables.LevelStats.playerHas0Energy();

@@ -588,9 +588,11 @@ public class Main : FMonoBehaviour
         GameGlobalVariables.LOADINGLEVEL = false;
         PlayerAnimationControl.getInstance().isRunning = false;
         GameGlobalVariables.LAST_LOADED_LEVELNAME = VersionAndLevel.TO_BE_LOADED_LEVELNAME;
+        GameGlobalVariables.TIME_FROM_APPLICATION_START_TO_GAME_BEGIN = Time.time;
 
         this.StopAllCoroutines();
         this.StartCoroutine("fillFieldByUnwakableRecursivly");
+        this.InvokeRepeating("checkIfWinByLossingTheTimeIsTrue", 1f, 1f);
 
         this._cameraPrepareControl.startCameraPrepare(_cameraMovementData);
 
@@ -928,6 +930,9 @@ public class Main : FMonoBehaviour
 
         NewGuiZoom.getInstance().blockZoom = true;
 
+        GameGlobalVariables.TIME_FROM_BEGIN_TO_THE_END_OF_GAME = Time.time - GameGlobalVariables.TIME_FROM_APPLICATION_START_TO_GAME_BEGIN;
+        GameGlobalVariables.NUMBER_OF_STARS = GameGlobalVariables.LevelStats.ACHIVED_STARS;
+        GameGlobalVariables.LevelStats.MAX_ROBOT_NUMBER = getMaxRobotNumber();
         JSCallControl.statistics.roundStatistics.timebous = GameGlobalVariables.LevelStats.BONUS_SCORE;
         JSCallControl.statistics.energyStatistics.remaining = GameGlobalVariables.LevelStats.ENERGY;
         JSCallControl.statistics.levelRelatedStatistics.stars = GameGlobalVariables.NUMBER_OF_STARS;
@@ -958,6 +963,8 @@ public class Main : FMonoBehaviour
 		}
         
         JSCallControl.statistics.roundStatistics.deaths++;
+        GameGlobalVariables.TIME_FROM_BEGIN_TO_THE_END_OF_GAME = Time.time - GameGlobalVariables.TIME_FROM_APPLICATION_START_TO_GAME_BEGIN;
+        GameGlobalVariables.NUMBER_OF_STARS = GameGlobalVariables.LevelStats.ACHIVED_STARS;
         JSCallControl.statistics.roundStatistics.timebous = GameGlobalVariables.LevelStats.BONUS_SCORE;
         JSCallControl.statistics.energyStatistics.remaining = GameGlobalVariables.LevelStats.ENERGY;
         JSCallControl.statistics.levelRelatedStatistics.stars = GameGlobalVariables.NUMBER_OF_STARS;

@@ -44,6 +44,14 @@ namespace Garravel.NGUI
 		}
 
 		/// <summary>
+		/// The message form of isEnabled (FailureAndReviveController sends it to its revive button).
+		/// </summary>
+		public void SetIsEnabled(bool value)
+		{
+			isEnabled = value;
+		}
+
+		/// <summary>
 		/// For the start's printed tree: the state set shown, and "disabled" when taps are off.
 		/// </summary>
 		public override string DescribeForHost()
