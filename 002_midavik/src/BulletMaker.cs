@@ -816,6 +816,7 @@ public class BulletMaker : FMonoBehaviour
 	/// <param name="target">Target.</param>
 	public void setTheTargetForFire (Transform target) 
 	{
+		lightnigBolt.target = target;
 	}
 	#endregion
 

@@ -35,6 +35,7 @@ public class InteractiveShieldGenerator : IInteractiveObject, IShieldDeviceGette
             return;
 
         _isPowered = true;
+        Main.getInstance().increaseAmountOfShieldGenerators();
         _soundControl.playSound(SoundNames.SHIELD_GENERATOR_STATE, SOUND_RUNNING, true);
     }
 
@@ -44,6 +45,7 @@ public class InteractiveShieldGenerator : IInteractiveObject, IShieldDeviceGette
             return;
 
         _isPowered = false;
+        Main.getInstance().decreaseAmountOfShieldGenerators();
         _soundControl.playSound(SoundNames.SHIELD_GENERATOR_STATE, SOUND_STOPS);
     }
 }

@@ -112,6 +112,7 @@ public class TriggerController: FMonoBehaviour
             _briefing.isVisible(false);
         }
         lockTriggerChecking = false;
+        GameGlobalVariables.AFTER_PREPARE_POPUP = true;
         Vector3 pos = PlayerAnimationControl.getInstance().transform.position;
         // Triggers under the starting field were blocked during the briefing, so they are checked
         // now.
