@@ -206,6 +206,14 @@ public class LevelGridControl : FMonoBehaviour {
 		
 		Briefing.BRIEFING_IS_ENABLED = lShouldCreateBriefing;
 		
+		// Rows (-3, y) hold the triggers, one a row, with the fields GameObjectDecoder names for
+		// category 10; their avatars are queued with the textures below.
+		List<Dictionary<string, string>> lTriggers = new List<Dictionary<string, string>>();
+		for (Int2 lTriggerRow = new Int2(-3, 0); data.ContainsKey(lTriggerRow); lTriggerRow.y++) {
+			lTriggers.Add(data[lTriggerRow]);
+		}
+		TriggerController.getInstance().initTriggerController(lTriggers, lMultilevelingIsEnabled);
+		
 		// Try To Preload Model
 		int objectID;
 		List<int> assetIdsToLoad = new List<int>();
@@ -792,6 +800,7 @@ public class LevelGridControl : FMonoBehaviour {
 		Dictionary<string, string> triggerFields = LevelFileDBControl.loadedLevel[new Int2(-4, 0)];
 		Dictionary<int, List<ScriptableTriggerEntity>> scripts = ScriptableTriggerParser.decode(triggerFields["iKeyScriptTrigger"]);
 		ScriptableTriggerController.getInstance().setEntities(scripts);
+		TriggerController.getInstance().bindObjectsToAction(_groundLevels);
 
 		// reinit grid properties
 		GridControl.getInstance().initGrid(_groundLevels.Count);
