@@ -14,7 +14,11 @@ namespace Host
     {
         public static readonly List<KeyValuePair<string, Action>> Table = new List<KeyValuePair<string, Action>>
         {
-            new KeyValuePair<string, Action>(global::Scenes.SCENE_WELRIRIX_MAIN, View(global::Scenes.SCENE_WELRIRIX_MAIN)),
+            // The menu scene; the game's kept root (Facade and its managers) is made with its first load only,
+            // as Unity keeps it (DontDestroyOnLoad) from a scene that is loaded once.
+            new KeyValuePair<string, Action>(global::Scenes.SCENE_WELRIRIX_MAIN, Once("Facade") + View(global::Scenes.SCENE_WELRIRIX_MAIN)),
+            new KeyValuePair<string, Action>(global::Scenes.SCENE_GAMEPLAY_LOADER, View(global::Scenes.SCENE_GAMEPLAY_LOADER)),
+            new KeyValuePair<string, Action>(global::Scenes.SCENE_GAMEPLAY_WEB, View(global::Scenes.SCENE_GAMEPLAY_WEB)),
             // Not a scene of the game: an empty one for scripts that spawn their own objects (the 001 examples).
             new KeyValuePair<string, Action>("Empty", () => { }),
         };
@@ -30,8 +34,18 @@ namespace Host
             };
         }
 
+        static readonly HashSet<string> s_Made = new HashSet<string>();
+
+        /// <summary>A view's objects, made the first time a scene holding it loads in a run.</summary>
+        public static Action Once(string name)
+        {
+            Action view = View(name);
+            return () => { if (s_Made.Add(name)) view(); };
+        }
+
         internal static void Install()
         {
+            s_Made.Clear();
             Engine.SceneNames.Clear();
             foreach (KeyValuePair<string, Action> s in Table) Engine.SceneNames.Add(s.Key);
             Engine.SceneLoader = name =>

@@ -1,6 +1,7 @@
 /// <summary>
-/// Set when gameplay was started straight from a level scene (the level editor's bootstrapper)
-/// rather than through the menus; the menus never set it, so it stays false in a normal start.
+/// Set when the game started in its bootstrapper, the menu scene (Facade's Awake), so that a level
+/// is built from the map chosen in the menus; it stays false when a level scene is started on its
+/// own, which then loads its built-in sample level.
 /// </summary>
 public static class BootstrapperFlow
 {

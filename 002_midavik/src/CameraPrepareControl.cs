@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// The camera fly-over at the start of a level. Its data is { path, seconds }: the path a list
 /// "x,z,x,z,…" of the cells to pass, the seconds the flight takes. Without data there is no
-/// flight.
+/// flight. When the flight is over (or there is none) the level's briefing starts.
 /// </summary>
 public class CameraPrepareControl : MonoBehaviour
 {
@@ -13,7 +13,10 @@ public class CameraPrepareControl : MonoBehaviour
     public void startCameraPrepare(string[] pCameraMovementData)
     {
         if (pCameraMovementData == null || pCameraMovementData.Length == 0 || string.IsNullOrEmpty(pCameraMovementData[0]))
+        {
+            TriggerController.getInstance().startBriefing();
             return;
+        }
 
         string[] lValues = pCameraMovementData[0].Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries);
         List<Vector3> lPath = new List<Vector3>();
@@ -27,7 +30,10 @@ public class CameraPrepareControl : MonoBehaviour
         }
 
         if (lPath.Count == 0)
+        {
+            TriggerController.getInstance().startBriefing();
             return;
+        }
 
         Transform lCameraRoot = CameraSelection.getMainCameraRoot();
         lPath.Add(lCameraRoot.position);
@@ -51,5 +57,7 @@ public class CameraPrepareControl : MonoBehaviour
         CameraMovement lCameraMovement = lCameraRoot != null ? lCameraRoot.GetComponent<CameraMovement>() : null;
         if (lCameraMovement != null)
             lCameraMovement.enabled = true;
+
+        TriggerController.getInstance().startBriefing();
     }
 }

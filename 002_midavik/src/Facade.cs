@@ -71,6 +71,7 @@ public class Facade : MonoBehaviour
         mInstanceFacade = this;
         mInstanceFacadeGameObject = this.gameObject;
         DontDestroyOnLoad(this.gameObject);
+        BootstrapperFlow.hasGameStartedFromBootstrapper = true;
 		
 		textureManager = this.gameObject.AddComponent<TextureManager>();
 		

@@ -142,6 +142,8 @@ public class Main : FMonoBehaviour
         // Pause requests from the host page arrive as events; the first data item is the pause
         // flag.
         JSCallControl.getInstance().addEventListener("on_js_pause_event", this.handleFlashPause);
+        // LevelGridControl tells JSCallControl when the level is built; play begins then.
+        JSCallControl.getInstance().addEventListener(JSCallControl.START_GAME_FROM_FLASH, e => this.beginActionOnLoadedLevel());
 
         npcsOnLevel = new UnityEngine.GameObject[GamePlay.NPC.MAX_NPC_ON_LEVEL];
         enemiesOnLevel = new System.Collections.Generic.List<UnityEngine.GameObject>();
@@ -586,6 +588,7 @@ public class Main : FMonoBehaviour
     public void beginActionOnLoadedLevel()
     {
         GameGlobalVariables.LOADINGLEVEL = false;
+        Main.showLoading = false;
         PlayerAnimationControl.getInstance().isRunning = false;
         GameGlobalVariables.LAST_LOADED_LEVELNAME = VersionAndLevel.TO_BE_LOADED_LEVELNAME;
 
