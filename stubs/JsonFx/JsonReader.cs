@@ -3,7 +3,7 @@
 // all its items share one type (string[], int[], Dictionary<string, object>[], …) and object[] otherwise
 // (also when empty); whole numbers as int (long past int's range), other numbers as double; strings stay
 // strings (no date parsing). Deserialize<T> fills typed objects by public field and property name, and
-// members typed object inside them get the same shapes.
+// members typed object (and a Hashtable member's values) inside them get the same shapes.
 using System;
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
@@ -106,17 +106,23 @@ namespace JsonFx.Json
 			return typed;
 		}
 
-		// Members and values typed object get the shapes above instead of Newtonsoft's JToken.
+		// Members and values typed object, and the values of a Hashtable member, get the shapes above
+		// instead of Newtonsoft's JToken.
 		private sealed class ShapeConverter : Newtonsoft.Json.JsonConverter
 		{
 			public override bool CanConvert(Type objectType)
 			{
-				return objectType == typeof(object);
+				return objectType == typeof(object) || objectType == typeof(System.Collections.Hashtable);
 			}
 
 			public override object ReadJson(Newtonsoft.Json.JsonReader reader, Type objectType, object existingValue, Newtonsoft.Json.JsonSerializer serializer)
 			{
-				return ToShape(JToken.ReadFrom(reader));
+				object shape = ToShape(JToken.ReadFrom(reader));
+				if (objectType == typeof(object) || shape == null)
+				{
+					return shape;
+				}
+				return new System.Collections.Hashtable((Dictionary<string, object>)shape);
 			}
 
 			public override bool CanWrite
