@@ -34,7 +34,7 @@ namespace Host
   --screen WxH        screen size in pixels (default 1280x720)
 commands: frames N | seconds S | wait S | click PATH | tap X Y | key NAME | print [PATH] | gui | spawn NAME [Component…]
           | set PATH Component.field VALUE | load SCENE | view RESOURCE | pause on|off | time
-          | server [stop|bad-signature] | files | # comment";
+          | server [stop|bad-signature] | files | sign-in facebook ID|play-games | sign-out facebook|play-games | # comment";
 
         public static int Main(string[] args)
         {

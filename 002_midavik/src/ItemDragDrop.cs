@@ -29,6 +29,12 @@ public class ItemDragDrop : MonoBehaviour
 		GameObject dropped = _dragged;
 		_dragged = null;
 
+		// The armory hears of the release before the drop, whose handlers may rebuild the grid that
+		// holds this slot.
+		if (armory != null)
+		{
+			armory.onDragRelease(this, surface);
+		}
 		ArmoryDropTarget target = surface != null ? surface.GetComponent<ArmoryDropTarget>() : null;
 		if (target != null)
 		{
@@ -37,10 +43,6 @@ public class ItemDragDrop : MonoBehaviour
 		else if (dropped != gameObject)
 		{
 			NGUITools.Destroy(dropped);
-		}
-		if (armory != null)
-		{
-			armory.onDragRelease(this, surface);
 		}
 	}
 
@@ -59,6 +61,8 @@ public class ItemDragDrop : MonoBehaviour
 				return;
 			}
 			_dragged = cloneOnDrag ? NGUITools.AddChild(transform.parent.gameObject, gameObject) : gameObject;
+			// The copy does not carry the item (it is not serialized), so it is handed on.
+			_dragged.GetComponent<ItemElement>().item = GetComponent<ItemElement>().item;
 			_dragged.transform.localPosition = transform.localPosition;
 			armory.onDragStart(this);
 		}

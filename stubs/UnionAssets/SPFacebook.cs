@@ -36,11 +36,11 @@ public class SPFacebook : SA_Singleton<SPFacebook>
 	}
 
 	/// <summary>
-	/// For tests only: the next Login signs in as this user with this token.
+	/// For tests only: the next Login signs in as this user with this token (no user: it fails again).
 	/// </summary>
 	public static void SignInForTests(string userId, string accessToken)
 	{
-		userForTests = new FacebookUserInfo { id = userId };
+		userForTests = userId == null ? null : new FacebookUserInfo { id = userId };
 		tokenForTests = accessToken;
 	}
 
