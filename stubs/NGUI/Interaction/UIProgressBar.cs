@@ -40,4 +40,10 @@ public class UIProgressBar : MonoBehaviour
 			}
 		}
 	}
+
+	/// <summary>For the start's printed tree: the value.</summary>
+	public override string DescribeForHost ()
+	{
+		return "value " + value.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture);
+	}
 }
