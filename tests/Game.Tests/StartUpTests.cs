@@ -11,11 +11,11 @@ namespace Game.Tests
 {
     public class StartUpTests
     {
-        const string Panel = "\"UI Root (2D)/Camera/Anchor/Panel";
+        internal const string Panel = "\"UI Root (2D)/Camera/Anchor/Panel";
         // Up to the splash's last fade: the update is sent after 1 s and its answer comes in.
-        const string ToUpdateDone = "seconds 1.2\nwait 3\n";
+        internal const string ToUpdateDone = "seconds 1.2\nwait 3\n";
         const string ToGenderScreen = ToUpdateDone + "seconds 5\n";
-        const string TapSplash = "click " + Panel + "/SplashScreen(Clone)\"\nseconds 1\n";
+        internal const string TapSplash = "click " + Panel + "/SplashScreen(Clone)\"\nseconds 1\n";
         const string Show = "print " + Panel + "\"\n";
 
         static string NewFolder()
@@ -23,7 +23,7 @@ namespace Game.Tests
             return Path.Combine(Path.GetTempPath(), "midavik-startup-" + Guid.NewGuid().ToString("N"));
         }
 
-        static string Launch(string data, string script)
+        internal static string Launch(string data, string script)
         {
             ProcessStartInfo start = new ProcessStartInfo("dotnet")
             {
@@ -64,7 +64,7 @@ namespace Game.Tests
             return Tuple.Create(data, output);
         });
 
-        static string CopyOfCreated()
+        internal static string CopyOfCreated()
         {
             string copy = NewFolder();
             Directory.CreateDirectory(Path.Combine(copy, "persistent"));
