@@ -43,7 +43,7 @@ namespace Game.Tests
             }
         }
 
-        static long Count(string data, string sql)
+        internal static long Count(string data, string sql)
         {
             using (SqliteConnection db = new SqliteConnection("Data Source=" + Path.Combine(data, "persistent", "lp_recharge") + ";Pooling=false"))
             {
