@@ -41,7 +41,9 @@ namespace Game.Tests
             Assert.Contains("Glow", map);
             Assert.DoesNotContain("Glow (inactive)", map);
             Assert.Equal(4, map.Split("Map_locked(Clone)").Length - 1);
-            // The locked slot's tap: no screen change (the overlay stays off).
+            // The locked slot's tap: its sound, and no screen change (the overlay stays off).
+            Assert.DoesNotContain("\n! ", Output.Value);
+            Assert.Contains("+ AudioSource: playing Locked", After("print Sound_Locked"));
             Assert.Contains("Overlay (inactive)", After("print " + Panel + "\""));
             Assert.Contains("WorldMapScreen(Clone)", After("print " + Panel + "\"", 3));
             Assert.DoesNotContain("MapScreen(Clone)", After("print " + Panel + "\"", 3).Replace("WorldMapScreen(Clone)", ""));
@@ -53,7 +55,7 @@ namespace Game.Tests
             string opened = After("print " + Map + "\"");
             Assert.Contains("SectorBriefing", opened);
             Assert.Contains("+ UILabel: \"The first ", opened);
-            Assert.Contains("+ UISprite: narrator_m_", opened);
+            Assert.Contains("+ UISprite: narrator_m_talk_", opened);
             Assert.DoesNotContain("forest.\"", opened);
             Assert.Contains("+ UILabel: \"The first sector at the edge of the forest.\"", After("print " + Briefing));
             Assert.DoesNotContain("SectorBriefing", After("print " + Map + "\"", 2));
