@@ -25,6 +25,12 @@ public class SoundController : MonoBehaviour
         _audioSource = GetComponent<AudioSource>();
         _audioSource.clip = pClip;
         _baseVolume = pDescription.localTransform != null ? pDescription.localTransform.volume : 1f;
+        // Music plays at the music volume of the settings, and follows it when it changes.
+        if (pDescription.channel == "main.music")
+        {
+            _baseVolume *= Facade.InstanceFacade.data.MusicVolume;
+            GameGlobalEventDispatcher.Instance.addEventListener("musicVolumeWasChanged", OnMusicVolumeChange);
+        }
         _audioSource.loop = pDescription.loops != 1;
         _playTimeLeft = pDescription.loops == int.MaxValue ? float.MaxValue : Time * pDescription.loops;
 
@@ -42,6 +48,18 @@ public class SoundController : MonoBehaviour
         float lCurrentVolume = _baseVolume > 0f && _audioSource != null ? _audioSource.volume / _baseVolume : 0f;
         _fade = new FSoundFade(lCurrentVolume, 0f, pDuration, true);
         _fadeTime = 0f;
+    }
+
+    private void OnMusicVolumeChange(CustomEvent customEvent)
+    {
+        float lFactor = _baseVolume > 0f ? _audioSource.volume / _baseVolume : 1f;
+        _baseVolume = (float)customEvent.getDataAt(0);
+        _audioSource.volume = _baseVolume * lFactor;
+    }
+
+    private void OnDestroy()
+    {
+        GameGlobalEventDispatcher.Instance.removeEventListener("musicVolumeWasChanged", OnMusicVolumeChange);
     }
 
     public void StopSound()

@@ -133,10 +133,13 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>For the start's printed trees: the clip while it plays.</summary>
+        /// <summary>For the start's printed trees: the clip while it plays, and the volume heard (with the
+        /// listener's) when below full.</summary>
         public override string DescribeForHost()
         {
-            return isPlaying ? "playing " + (clip != null ? clip.name : "one shot") : null;
+            float heard = volume * AudioListener.volume;
+            if (!isPlaying) return null;
+            return "playing " + (clip != null ? clip.name : "one shot") + (heard < 1f ? " volume " + heard.ToString("0.##", System.Globalization.CultureInfo.InvariantCulture) : "");
         }
 
         /// <summary>A copy is not playing and has not yet come alive.</summary>

@@ -35,7 +35,8 @@ namespace Game.Tests
                 + "click " + Settings + "/Settings_Container/right\"\nprint " + Settings + "/Settings_Container\"\n"
                 + "click " + Settings + "/Settings_Container/right\"\nprint " + Settings + "/Settings_Container\"\n"
                 + "set " + Settings + "/Settings_Container/sfx_slider\" UISlider.value 0.25\n"
-                + "set " + Settings + "/Settings_Container/music_slider\" UISlider.value 0.5\n");
+                + "set " + Settings + "/Settings_Container/music_slider\" UISlider.value 0.4\n"
+                + "click " + Settings + "/Close\"\nprint\nseconds 1\nprint\nseconds 150\nprint\n");
             string second = Launch(data, ToUpdateDone + TapSplash + OpenSettings + "print " + Settings + "/Settings_Container\"\n");
             return Tuple.Create(data, first, second);
         });
@@ -55,8 +56,21 @@ namespace Game.Tests
             Assert.Equal(layouts[1].Substring(0, layouts[1].IndexOf("sfx_slider")), layouts[2].Substring(0, layouts[2].IndexOf("sfx_slider")));
             Assert.Contains("  right\n    + UISprite: Control-On\n    + UIButton\n    + BoxCollider\n    + UIButtonMultiState: state 1", second);
             Assert.Contains("  sfx_slider\n    + UISlider: value 0.25", second);
-            Assert.Contains("  music_slider\n    + UISlider: value 0.5", second);
+            Assert.Contains("  music_slider\n    + UISlider: value 0.4", second);
             Assert.Equal(1, Count(data, "SELECT COUNT(*) FROM configs WHERE key = 'settings.control_layout' AND value = 'RIGHT'"));
+        }
+
+        [Fact]
+        public void OneMusicTrackPlaysAtATimeTheNextAfterItsLengthAndATapSoundForItsLengthAtTheSettingsVolumes()
+        {
+            string first = SignedOut.Value.Item2;
+            string[] prints = first.Substring(first.LastIndexOf("/Close\"\n")).Split("> print\n");
+            Assert.Equal(4, prints.Length);
+            // Just after the tap on Close, a second later, and after the first track's 150 s (the next one).
+            for (int i = 1; i < 4; i++)
+                Assert.Single(System.Text.RegularExpressions.Regex.Matches(prints[i], "\nSound_Music-[^\n]*\n  \\+ AudioSource: playing Music-[^\n]* volume 0.1\n"));
+            Assert.Contains("\nSound_Button-Close\n  + AudioSource: playing Button-Close volume 0.25\n", prints[1]);
+            Assert.DoesNotContain("Sound_Button-Close", prints[2]);
         }
 
         [Fact]
