@@ -33,7 +33,7 @@ namespace Host
   --fps N             simulated frames per second (default 30)
   --screen WxH        screen size in pixels (default 1280x720)
 commands: frames N | seconds S | wait S | click PATH | tap X Y | key NAME | print [PATH] | gui | spawn NAME [Component…]
-          | set PATH Component.field VALUE | load SCENE | view RESOURCE | pause on|off | time
+          | set PATH Component.field VALUE | call PATH Component.Method [ARG…] | load SCENE | view RESOURCE | pause on|off | time
           | server [stop|bad-signature] | files | # comment";
 
         public static int Main(string[] args)

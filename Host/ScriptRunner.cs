@@ -11,6 +11,8 @@
 //   spawn NAME [Component…]       a new object (NAME may be a path under an existing object) with components
 //   set PATH Component.field VALUE   an inspector field, VALUE as in views (numbers, text, @path, res:path…);
 //                                 set PATH active|tag|layer VALUE for the object itself
+//   call PATH Component.Method [ARG…]   a public method of a component, as another script would call it (ARGs
+//                                 as set's VALUEs; a left-out optional one takes its default); prints what it returns
 //   load SCENE                    load a scene as Application.LoadLevel does
 //   view RESOURCE                 put a view (a prefab under Resources) into the scene
 //   pause on|off                  the app goes to the background and back (OnApplicationPause)
@@ -87,6 +89,7 @@ namespace Host
                         break;
                     case "spawn": Spawn(Arg(words, 1), words.Skip(2).ToArray()); break;
                     case "set": Set(Arg(words, 1), Arg(words, 2), Rest(text, 3)); break;
+                    case "call": Call(Arg(words, 1), Arg(words, 2), words.Skip(3).ToArray()); break;
                     case "load": Engine.LoadLevelNow(Rest(text, 1), false); break;
                     case "view": View(Rest(text, 1)); break;
                     case "pause":
@@ -252,6 +255,21 @@ namespace Host
             Component c = go.GetComponent(typeName);
             if (c == null) throw new ArgumentException("no " + typeName + " on " + path);
             Engine.SetMember(c, member.Substring(dot + 1), value, null);
+        }
+
+        void Call(string path, string member, string[] args)
+        {
+            int dot = member.IndexOf('.');
+            Component c = dot < 0 ? null : Find(path).GetComponent(member.Substring(0, dot));
+            if (c == null) throw new ArgumentException("no " + (dot < 0 ? member : member.Substring(0, dot)) + " on " + path);
+            System.Reflection.MethodInfo m = c.GetType().GetMethod(member.Substring(dot + 1));
+            if (m == null) throw new ArgumentException(c.GetType().Name + " has no public method " + member.Substring(dot + 1));
+            System.Reflection.ParameterInfo[] ps = m.GetParameters();
+            object[] values = new object[ps.Length];
+            for (int i = 0; i < ps.Length; i++)
+                values[i] = i < args.Length ? Engine.ParseValue(args[i], ps[i].ParameterType, null) : ps[i].DefaultValue;
+            object result = m.Invoke(c, values);
+            if (m.ReturnType != typeof(void)) m_Out.WriteLine(result == null ? "null" : result.ToString());
         }
 
         void View(string resource)

@@ -23,7 +23,9 @@ namespace Game.Tests
             return Path.Combine(Path.GetTempPath(), "midavik-startup-" + Guid.NewGuid().ToString("N"));
         }
 
-        static string Launch(string data, string script)
+        // With paused: the script up to its last command runs, paused is done (the app is then in the
+        // background), and the script resumed runs.
+        static string Launch(string data, string script, Action paused = null, string resumed = null)
         {
             ProcessStartInfo start = new ProcessStartInfo("dotnet")
             {
@@ -36,8 +38,15 @@ namespace Game.Tests
             using (Process host = Process.Start(start))
             {
                 host.StandardInput.Write(script);
+                string output = "", line, last = "> " + script.TrimEnd().Substring(script.TrimEnd().LastIndexOf('\n') + 1);
+                if (paused != null)
+                {
+                    while ((line = host.StandardOutput.ReadLine()) != null && line != last) output += line + "\n";
+                    paused();
+                    host.StandardInput.Write(resumed);
+                }
                 host.StandardInput.Close();
-                string output = host.StandardOutput.ReadToEnd();
+                output += host.StandardOutput.ReadToEnd();
                 Assert.True(host.WaitForExit(120000));
                 return output;
             }
@@ -120,6 +129,18 @@ namespace Game.Tests
             Assert.Contains("+ UILabel: \"OOPS!\"", output);
             Assert.Equal(size, new FileInfo(live).Length);
             Assert.Equal(1, Count(data, "SELECT COUNT(*) FROM users"));
+        }
+
+        [Fact]
+        public void ASaveChangedWhileTheAppIsInTheBackgroundIsRestoredOnResumeAndTheStartScreenSaysOops()
+        {
+            string data = CopyOfCreated();
+            string live = Path.Combine(data, "persistent", "lp_recharge");
+            long size = 0;
+            string output = Launch(data, ToUpdateDone + TapSplash + "pause on\nfiles\n", () => { size = new FileInfo(live).Length; File.AppendAllText(live, "x"); },
+                "pause off\nclick " + Panel + "/MainStartScreen(Clone)/start\"\nseconds 1\nkey Escape\nseconds 1\nprint " + Panel + "/PopupContainer\"\n");
+            Assert.Contains("+ UILabel: \"OOPS!\"", output);
+            Assert.Equal(size, new FileInfo(live).Length);
         }
 
         [Theory]
