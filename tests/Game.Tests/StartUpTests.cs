@@ -11,11 +11,11 @@ namespace Game.Tests
 {
     public class StartUpTests
     {
-        const string Panel = "\"UI Root (2D)/Camera/Anchor/Panel";
+        internal const string Panel = "\"UI Root (2D)/Camera/Anchor/Panel";
         // Up to the splash's last fade: the update is sent after 1 s and its answer comes in.
-        const string ToUpdateDone = "seconds 1.2\nwait 3\n";
+        internal const string ToUpdateDone = "seconds 1.2\nwait 3\n";
         const string ToGenderScreen = ToUpdateDone + "seconds 5\n";
-        const string TapSplash = "click " + Panel + "/SplashScreen(Clone)\"\nseconds 1\n";
+        internal const string TapSplash = "click " + Panel + "/SplashScreen(Clone)\"\nseconds 1\n";
         const string Show = "print " + Panel + "\"\n";
 
         static string NewFolder()
@@ -25,7 +25,7 @@ namespace Game.Tests
 
         // With paused: the script up to its last command runs, paused is done (the app is then in the
         // background), and the script resumed runs.
-        static string Launch(string data, string script, Action paused = null, string resumed = null)
+        internal static string Launch(string data, string script, Action paused = null, string resumed = null)
         {
             ProcessStartInfo start = new ProcessStartInfo("dotnet")
             {
@@ -52,7 +52,7 @@ namespace Game.Tests
             }
         }
 
-        static long Count(string data, string sql)
+        internal static long Count(string data, string sql)
         {
             using (SqliteConnection db = new SqliteConnection("Data Source=" + Path.Combine(data, "persistent", "lp_recharge") + ";Pooling=false"))
             {
@@ -73,7 +73,7 @@ namespace Game.Tests
             return Tuple.Create(data, output);
         });
 
-        static string CopyOfCreated()
+        internal static string CopyOfCreated()
         {
             string copy = NewFolder();
             Directory.CreateDirectory(Path.Combine(copy, "persistent"));
