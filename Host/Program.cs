@@ -32,9 +32,11 @@ namespace Host
   --scene NAME        first scene (default: the first in Host/Scenes.cs)
   --fps N             simulated frames per second (default 30)
   --screen WxH        screen size in pixels (default 1280x720)
-commands: frames N | seconds S | wait S | click PATH | tap X Y | key NAME | print [PATH] | gui | spawn NAME [Component…]
+commands: frames N | seconds S | wait S | click PATH | tap P | hold P S | swipe P1 P2 S | pinch P1 P2 P3 P4 S
+          | drag PATH TARGET [DX DY] | key NAME | print [PATH] | gui | spawn NAME [Component…]
           | set PATH Component.field VALUE | load SCENE | view RESOURCE | pause on|off | time
-          | server [stop|bad-signature] | files | # comment";
+          | server [stop|bad-signature] | files | # comment
+          (a point P is X Y, pixels from the top-left corner, or tile:X,Z, a level tile through the main camera)";
 
         public static int Main(string[] args)
         {

@@ -4,7 +4,16 @@
 //   wait S                        run frames for S seconds at the wall clock's pace, so that answers of the
 //                                 server's stand-in come in as they would on a device
 //   click PATH                    a tap on the object (an NGUI widget, a collider)
-//   tap X Y                       a tap at screen pixels X, Y counted from the top-left corner (runs 2 frames)
+//   tap P                         a tap at a screen point P (runs 2 frames); a point P is X Y, screen pixels
+//                                 counted from the top-left corner, or tile:X,Z, the level tile X,Z (its
+//                                 ground point, world X, 0, Z) as the level's main camera shows it
+//   hold P S                      a finger held on P for S seconds, then lifted
+//   swipe P1 P2 S                 a finger put on P1, moved evenly to P2 over S seconds, then lifted there
+//   pinch P1 P2 P3 P4 S           two fingers: one moves from P1 to P2, the other from P3 to P4 over S seconds
+//   drag PATH TARGET [DX DY]      an NGUI drag: OnPress(true) on PATH's object, OnDrag over 10 frames, then
+//                                 over TARGET (UICamera.hoveredObject) OnPress(false) and OnDrop on TARGET;
+//                                 the finger moves DX, DY pixels (right, down), by default from PATH's screen
+//                                 point to TARGET's. Paths with spaces go in double quotes
 //   key NAME                      a key press, e.g. escape, space (runs 2 frames)
 //   print [PATH]                  the object's subtree (or the whole scene)
 //   gui                           the GUI controls drawn in the last frame
@@ -74,9 +83,13 @@ namespace Host
                     case "wait": Wait(Float(Arg(words, 1))); break;
                     case "click": Click(Rest(text, 1)); break;
                     case "tap":
-                        Engine.Tap(Float(Arg(words, 1)), Screen.height - Float(Arg(words, 2)));
+                        int at = 1;
+                        Vector2 p = Point(words, ref at);
+                        Engine.Tap(p.x, p.y);
                         Engine.RunFrames(2);
                         break;
+                    case "hold": case "swipe": case "pinch": Fingers(words, command == "hold" ? 1 : command == "swipe" ? 2 : 4); break;
+                    case "drag": Drag(words); break;
                     case "key":
                         Engine.Key(Arg(words, 1));
                         Engine.RunFrames(2);
@@ -163,6 +176,47 @@ namespace Host
         }
 
         static float Float(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+        // A screen point of the script from words[i] on (X Y from the top-left, or tile:X,Z), in Unity's
+        // screen pixels (origin bottom-left); i moves past it.
+        static Vector2 Point(string[] words, ref int i)
+        {
+            string w = Arg(words, i);
+            if (w.StartsWith("tile:"))
+            {
+                i++;
+                string[] xz = w.Substring(5).Split(',');
+                if (xz.Length != 2) throw new ArgumentException("a tile is tile:X,Z, not " + w);
+                Camera cam = CameraSelection.getMainCamera();
+                if (cam == null) throw new ArgumentException("no main camera for " + w);
+                return cam.WorldToScreenPoint(new Vector3(Float(xz[0]), 0f, Float(xz[1])));
+            }
+            Vector2 p = new Vector2(Float(w), Screen.height - Float(Arg(words, i + 1)));
+            i += 2;
+            return p;
+        }
+
+        // hold (one point), swipe (from, to), pinch (from, to of each of two fingers), then seconds.
+        static void Fingers(string[] words, int points)
+        {
+            int at = 1;
+            Vector2[] p = new Vector2[points];
+            for (int k = 0; k < points; k++) p[k] = Point(words, ref at);
+            float seconds = Float(Arg(words, at));
+            Vector2[] from = points == 1 ? p : points == 2 ? new[] { p[0] } : new[] { p[0], p[2] };
+            Vector2[] to = points == 1 ? p : points == 2 ? new[] { p[1] } : new[] { p[1], p[3] };
+            Engine.RunFrames(Engine.Touch(from, to, seconds));
+        }
+
+        void Drag(string[] words)
+        {
+            GameObject go = Find(Arg(words, 1)), target = Find(Arg(words, 2));
+            Vector2? delta = null;
+            if (words.Length > 3) delta = new Vector2(Float(words[3]), -Float(Arg(words, 4)));
+            const int frames = 10;
+            if (!UICamera.Drag(go, target, delta, frames)) Error("nothing took the drag of " + words[1]);
+            else Engine.RunFrames(frames + 2);
+        }
 
         static GameObject Find(string path)
         {

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine (UnityEngine.Input): mouse, touch and keys as the start's script feeds
-// them (Engine.Tap, Engine.Key), one input state a frame.
+// Stand-in for the Unity engine (UnityEngine.Input): mouse, touches and keys as the start's script feeds
+// them (Engine.Tap, Engine.Touch, Engine.Key), one input state a frame.
 using System;
 using System.Collections.Generic;
 
@@ -20,8 +20,8 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return button >= 0 && button < 3 && Engine.s_Input.down[button]; }
         public static bool GetMouseButtonUp(int button) { return button >= 0 && button < 3 && Engine.s_Input.up[button]; }
 
-        /// <summary>Touches this frame (a tap from the start is one touch: Began, then Ended).</summary>
-        public static int touchCount { get { return Engine.s_Input.touchPhase < 0 ? 0 : 1; } }
+        /// <summary>Fingers on the screen this frame (a tap from the start is one touch: Began, then Ended).</summary>
+        public static int touchCount { get { return Engine.s_Input.touches.Count; } }
 
         public static bool GetKey(string name) { return Engine.s_Input.keys.Contains(KeyName(name)); }
         public static bool GetKeyDown(string name) { return Engine.s_Input.keysDown.Contains(KeyName(name)); }
@@ -99,17 +99,19 @@ namespace UnityEngine
             public List<string> keys = new List<string>();
             public List<string> keysDown = new List<string>();
             public List<string> keysUp = new List<string>();
-            public int touchPhase = -1;     // -1 no touch, else the TouchPhase value (0 Began, 3 Ended)
+            public List<Touch> touches = new List<Touch>();
             public Vector3 acceleration = new Vector3(0f, 0f, -1f);
             public bool guiClick;
 
-            // The state of the next frame with nothing new: held buttons and keys stay held.
+            // The state of the next frame with nothing new: held buttons, keys and fingers stay held.
             public InputFrame Idle()
             {
                 InputFrame f = new InputFrame { mouse = mouse, acceleration = acceleration };
                 for (int i = 0; i < 3; i++) f.held[i] = held[i];
                 f.keys.AddRange(keys);
-                if (held[0]) f.touchPhase = 2; // Stationary
+                foreach (Touch t in touches)
+                    if (t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled)
+                        f.touches.Add(new Touch(t.fingerId, t.position, TouchPhase.Stationary) { m_TimeDelta = FrameSeconds });
                 return f;
             }
         }
@@ -125,17 +127,38 @@ namespace UnityEngine
         /// </summary>
         public static void Tap(float x, float y)
         {
-            InputFrame press = Last().Idle();
-            press.mouse = new Vector3(x, y, 0f);
-            press.held[0] = press.down[0] = true;
-            press.touchPhase = 0;
-            InputFrame release = press.Idle();
-            release.held[0] = false;
-            release.up[0] = true;
-            release.touchPhase = 3;
-            release.guiClick = true;
-            s_InputQueue.Enqueue(press);
-            s_InputQueue.Enqueue(release);
+            Vector2[] at = { new Vector2(x, y) };
+            Touch(at, at, 0f);
+            Last().guiClick = true;
+        }
+
+        /// <summary>
+        /// Fingers on the screen (Unity's screen pixels): finger i goes down at from[i] in the next frame,
+        /// moves evenly to to[i] over the seconds (Moved, or Stationary while it stays) and is lifted there
+        /// in the frame after them. The mouse's left button follows finger 0. Returns the frames it takes.
+        /// </summary>
+        public static int Touch(Vector2[] from, Vector2[] to, float seconds)
+        {
+            int n = Math.Max(1, (int)Math.Round(seconds / FrameSeconds));
+            InputFrame f = Last();
+            for (int k = 0; k <= n; k++)
+            {
+                f = f.Idle();
+                f.touches.Clear();
+                for (int i = 0; i < from.Length; i++)
+                {
+                    Vector2 p = Vector2.Lerp(from[i], to[i], (float)k / n);
+                    Vector2 delta = k == 0 ? Vector2.zero : p - Vector2.Lerp(from[i], to[i], (float)(k - 1) / n);
+                    TouchPhase phase = k == 0 ? TouchPhase.Began : k == n ? TouchPhase.Ended : delta != Vector2.zero ? TouchPhase.Moved : TouchPhase.Stationary;
+                    f.touches.Add(new Touch(i, p, phase) { m_PositionDelta = delta, m_TimeDelta = k == 0 ? 0f : FrameSeconds });
+                }
+                f.mouse = from.Length > 0 ? (Vector3)f.touches[0].position : f.mouse;
+                f.held[0] = k < n;
+                f.down[0] = k == 0;
+                f.up[0] = k == n;
+                s_InputQueue.Enqueue(f);
+            }
+            return n + 1;
         }
 
         /// <summary>A key press by Unity key name or KeyCode name ("space", "Escape"): down in the next

@@ -209,21 +209,13 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) { return GetKeyDown(key.ToString()); }
         public static bool GetKeyUp(KeyCode key) { return GetKeyUp(key.ToString()); }
 
-        /// <summary>This frame's touches: the start's tap is one touch (finger 0) at the pointer.</summary>
-        public static Touch[] touches
-        {
-            get
-            {
-                if (touchCount == 0) return new Touch[0];
-                return new[] { GetTouch(0) };
-            }
-        }
+        /// <summary>This frame's touches: the start's fingers (finger 0 first).</summary>
+        public static Touch[] touches { get { return Engine.s_Input.touches.ToArray(); } }
 
         public static Touch GetTouch(int index)
         {
             if (index < 0 || index >= touchCount) throw new System.IndexOutOfRangeException("Index out of bounds.");
-            Vector3 m = mousePosition;
-            return new Touch(0, new Vector2(m.x, m.y), (TouchPhase)Engine.s_Input.touchPhase);
+            return Engine.s_Input.touches[index];
         }
     }
 }
