@@ -1,0 +1,62 @@
+// The 002 level-loading jobs (issue 10, jobs 3 and 4): a tap on PLAY in a sector's map screen leads
+// through the GameplayLoader scene to GameplayWeb, where the level is built from the map's data. Each
+// launch a process of the start on a copy of a created player's data folder (StartUpTests' helpers).
+using Xunit;
+using static Game.Tests.StartUpTests;
+
+namespace Game.Tests
+{
+    public class LevelTests
+    {
+        const string Map = Panel + "/MapScreen(Clone)";
+
+        // From the start screen to PLAY on the first map of a sector (its briefing confirmed first).
+        static string Play(string sector, string map)
+        {
+            return ToUpdateDone + TapSplash
+                + "click " + Panel + "/MainStartScreen(Clone)/start\"\nseconds 1\n"
+                + "click " + Panel + "/WorldMapScreen(Clone)/Sectors/" + sector + "\"\nseconds 1\n"
+                + "click " + Map + "/SectorBriefing/Confirm\"\nseconds 1\n"
+                + "click " + Map + "/" + map + "\"\n";
+        }
+
+        const string Level = "seconds 4\nprint Player/PlayerRoot\nprint \"400(Clone)\"\nprint SunRoot\n"
+            + "print \"UI Root (2D)/Camera/GameplayePopupContainer\"\n";
+
+        [Fact]
+        public void PlayLoadsTheChosenMapWithThePlayerOnItsCellAndItsLightOnTheSun()
+        {
+            string output = Launch(CopyOfCreated(), Play("5330a1003b4eb40010000001", "5330a2003b4eb40020000001")
+                + "seconds 0.5\nprint \"UI Root (Loader)\"\nseconds 0.8\nprint \"UI Root (2D)/Camera/GameplayePopupContainer\"\n"
+                + Level);
+            Assert.DoesNotContain("Exception", output);
+            Assert.Contains("SLUG: outskirts-1", output);
+            string loading = output.Substring(output.IndexOf("> print \"UI Root (Loader)\""));
+            Assert.Contains("GameplayLoader\n          + GameplayLoaderController\n          + LoaderScreen\n          Label\n            + UILabel: \"Loading", loading);
+            Assert.Contains("GameplayePopupContainer\n  GameplayLoader\n", loading);
+            string level = output.Substring(output.IndexOf("> print Player/PlayerRoot"));
+            Assert.Contains("PlayerRoot\n  + Transform: position (1, 0, 1)", level);
+            Assert.Contains("400(Clone)\n  + Transform: position (2, 0, 2)", level);
+            Assert.Contains("Sun\n    + Transform: position (0, 10, 0) rotation (50, 330, 0)", level);
+            Assert.EndsWith("GameplayePopupContainer\n  + GameplayePopupContainer\n", output);
+        }
+
+        [Fact]
+        public void TheSecondSectorsFirstMapLoadsTheSameWayAndARestartBuildsItAgainBehindTheOverlay()
+        {
+            const string Overlay = "print \"UI Root (2D)/Camera/GameplaySceneChangeOverlay\"\n";
+            string output = Launch(CopyOfCreated(), Play("5330a1003b4eb40010000002", "5330a2003b4eb40020000004") + Level
+                + "click " + Panel + "/HUD/Pause\"\nseconds 1\n"
+                + "click " + Panel + "/Popups/Settings/Restart\"\nseconds 0.6\n" + Overlay + "seconds 3\n" + Overlay + "print Player/PlayerRoot\n");
+            Assert.DoesNotContain("Exception", output);
+            Assert.Contains("PlayerRoot\n  + Transform: position (1, 0, 0)", output);
+            Assert.Contains("400(Clone)\n  + Transform: position (1, 0, 2) rotation (0, 90, 0)", output);
+            Assert.Contains("Sun\n    + Transform: position (0, 10, 0) rotation (35, 120, 0)", output);
+            string restart = output.Substring(output.IndexOf("Checkpoint: Restart mission"));
+            Assert.Contains("SLUG: dried-ocean-1", restart);
+            Assert.Contains("GameplaySceneChangeOverlay\n  + GameplaySceneChangeOverlay\n  BG\n    + UISprite\n", restart);
+            Assert.Contains("BG (inactive)\n    + UISprite:  alpha 0\n", restart);
+            Assert.Contains("PlayerRoot\n  + Transform: position (1, 0, 0)", restart.Substring(restart.IndexOf("> print Player")));
+        }
+    }
+}
