@@ -85,6 +85,114 @@ namespace Game.Tests
             Assert.Contains("+ UILabel: \"HQ OFFLINE\"", first);
         }
 
+        const string Armory = Panel + "/ArmoryScreen(Clone)";
+        const string OpenArmory = "click " + Panel + "/MainStartScreen(Clone)/rightgroup/armory\"\nseconds 2\n";
+
+        static string Drag(string item, string target)
+        {
+            return "drag " + Armory + "/" + item + "\" " + Armory + "/" + target + "\"\n";
+        }
+
+        // The armory's jobs in one launch: the help (first visit), the torso tab, a shop item refused on the
+        // sell slot, a purchase (which completes the goal "Outfitter"), one too dear, the jacket equipped
+        // again and the rare jacket sold; then the second visit, the achievements screen and its Collect.
+        static readonly Lazy<Tuple<string, string>> ArmoryLaunch = new Lazy<Tuple<string, string>>(() =>
+        {
+            string data = CopyOfCreated();
+            string help = "click " + Panel + "/PopupContainer/HelpPopup(Clone)\"\nseconds 2\n";
+            string achievements = Panel + "/AchievementScreen(Clone)";
+            string output = Launch(data, ToUpdateDone + TapSplash + OpenArmory + "print " + Popups + help + "print " + Popups + help
+                + "click " + Armory + "/Navigation/torso\"\nprint " + Armory + "\"\n"
+                + Drag("ShopPanel/Shop/0300560male-torso-rare-3", "SellDrop") + "print " + Armory + "/SellBtn\"\n"
+                + Drag("ShopPanel/Shop/0300560male-torso-rare-3", "ShopDrop") + "print " + Armory + "/ActionBtn\"\nprint " + Armory + "/Attributes/health\"\n"
+                + "click " + Armory + "/ActionBtn\"\nframes 2\nprint " + Armory + "/BuyEffect\"\nseconds 2\n"
+                + "print " + Armory + "/Crystals/Value\"\nprint " + Armory + "/EquippedItemName\"\nprint " + Popups
+                + "click " + Panel + "/PopupContainer/AchievementPopup(Clone)\"\nseconds 2\n"
+                + Drag("ShopPanel/Shop/0609000000male-torso-rare-4", "ShopDrop") + "print " + Armory + "/0609000000male-torso-rare-4/Background\"\n"
+                + "print " + Armory + "/ActionBtn\"\nclick " + Armory + "/ActionBtn\"\nseconds 1\nprint " + Armory + "/Crystals/Value\"\n"
+                + Drag("InventoryPanel/Inventory/0100000male-torso-common-1", "ShopDrop") + "print " + Armory + "/ActionBtn\"\n"
+                + "click " + Armory + "/ActionBtn\"\nseconds 1\nprint " + Armory + "/EquippedItemName\"\n"
+                + Drag("InventoryPanel/Inventory/0300560male-torso-rare-3", "SellDrop") + "print " + Armory + "/SellBtn\"\n"
+                + "click " + Armory + "/SellBtn\"\nseconds 2\nprint " + Armory + "/Crystals/Value\"\n"
+                + "click " + Armory + "/Back\"\nseconds 2\n" + OpenArmory + "print " + Popups + "click " + Armory + "/Back\"\nseconds 2\n"
+                + "print " + Panel + "/MainStartScreen(Clone)/rightgroup/achievements\"\n"
+                + "click " + Panel + "/MainStartScreen(Clone)/rightgroup/achievements/Button\"\nseconds 1\n"
+                + "click " + achievements + "/List/Grid/GoalGridRow_3/Collect/Button\"\nprint " + achievements + "/List/Grid/GoalGridRow_3/Checkmark\"\n"
+                + "seconds 6\nprint " + achievements + "/List/Grid/GoalGridRow_3/Icons\"\nprint " + achievements + "/Overlay/Crystals/Value\"\n"
+                + "click " + achievements + "/Overlay/achievements\"\nseconds 2\nprint " + Popups);
+            // Positions are left out of the trees read here.
+            return Tuple.Create(data, System.Text.RegularExpressions.Regex.Replace(output, "\n *\\+ Transform: [^\n]*", ""));
+        });
+
+        static string After(string output, string command)
+        {
+            return output.Substring(output.IndexOf("> " + command) + 2 + command.Length);
+        }
+
+        [Fact]
+        public void TheArmoryShowsItsHelpOnTheFirstVisitOnlyATabListsItsItemsAndTheSellSlotRefusesAShopItem()
+        {
+            string output = ArmoryLaunch.Value.Item2;
+            string[] popups = output.Split("/PopupContainer\"\nPopupContainer\n");
+            Assert.Contains("  HelpPopup(Clone)\n", popups[1]);
+            Assert.Contains("  HelpPopup(Clone)\n", popups[2]);
+            Assert.DoesNotContain("HelpPopup", popups[4]);
+            Assert.Contains("    torso\n      + UIButton\n      + BoxCollider\n      + UIButtonMultiState: state 1\n", output);
+            Assert.Contains("      0300560male-torso-rare-3\n", output);
+            Assert.DoesNotContain("female", output);
+            Assert.Contains("  EquippedItemName\n    + UILabel: \"JACKET\"", output);
+            Assert.StartsWith("\"\nSellBtn (inactive)\n", After(output, "print " + Armory + "/SellBtn"));
+            Assert.Equal(1, Count(ArmoryLaunch.Value.Item1, "SELECT COUNT(*) FROM configs WHERE key = 'shop_help_viewed' AND value = 'true'"));
+        }
+
+        [Fact]
+        public void BuyingTakesThePriceAddsAndEquipsTheItemAndAnItemDearerThanTheCrystalsIsRefused()
+        {
+            string data = ArmoryLaunch.Value.Item1, output = ArmoryLaunch.Value.Item2;
+            Assert.DoesNotContain("\n! ", output);
+            string buy = After(output, "print " + Armory + "/ActionBtn");
+            Assert.StartsWith("\"\nActionBtn\n  + UIButton\n  + BoxCollider\n  + UIButtonMultiState: state 0\n  Label\n    + UILabel: \"BUY\"\n  Crystal\n    + UISprite\n    Label\n      + UILabel: \"560\"", buy);
+            Assert.Contains("  offset\n    + UILabel: \"+20\"", buy);
+            Assert.StartsWith("\"\nBuyEffect\n  + UITexture\n  + FlashEffectAnimation", After(output, "print " + Armory + "/BuyEffect"));
+            Assert.Contains("\nEquippedItemName\n  + UILabel: \"RARE JACKET\"", output);
+            Assert.StartsWith("\"\nValue\n  + UILabel: \"7777217\"", After(output, "print " + Armory + "/Crystals/Value"));
+            string dear = After(output, "print " + Armory + "/0609000000male-torso-rare-4/Background");
+            Assert.StartsWith("\"\nBackground\n  + UISprite: Shop-Slot-Red", dear);
+            Assert.Contains("+ UIButtonMultiState: state 0 disabled", dear);
+            Assert.StartsWith("\"\nValue\n  + UILabel: \"7777217\"", After(dear, "print " + Armory + "/Crystals/Value"));
+            // The dearer item was not bought.
+            Assert.Equal(0, Count(data, "SELECT COUNT(*) FROM useritems WHERE _id = '5340a3003b4eb40031000006'"));
+        }
+
+        [Fact]
+        public void AnOwnedItemIsEquippedAndOneDroppedOnTheSellSlotIsSoldForItsResaleValue()
+        {
+            string data = ArmoryLaunch.Value.Item1, output = ArmoryLaunch.Value.Item2;
+            string equip = After(output, Drag("InventoryPanel/Inventory/0100000male-torso-common-1", "ShopDrop").TrimEnd('\n'));
+            Assert.Contains("    + UILabel: \"EQUIP\"", equip);
+            Assert.Contains("\nEquippedItemName\n  + UILabel: \"JACKET\"", equip);
+            Assert.Contains("SellBtn\n  + UIButton\n  + BoxCollider\n  Crystal\n    Label\n      + UILabel: \"280\"", equip);
+            Assert.StartsWith("\"\nValue\n  + UILabel: \"7777497\"", After(equip, "print " + Armory + "/Crystals/Value"));
+            Assert.Equal(0, Count(data, "SELECT COUNT(*) FROM useritems WHERE _id = '5340a3003b4eb40031000005'"));
+            Assert.Equal(1, Count(data, "SELECT active FROM useritems WHERE _id = '53452bf53b4eb462138b57aa'"));
+        }
+
+        [Fact]
+        public void AGoalCompletedInTheArmoryShowsItsPopupAndCollectPaysItsRewardAndPlayGamesSignedOutAsksToSignIn()
+        {
+            string data = ArmoryLaunch.Value.Item1, output = ArmoryLaunch.Value.Item2;
+            Assert.Contains("  AchievementPopup(Clone)\n", output);
+            Assert.Contains("    + UILabel: \"OUTFITTER\"", output);
+            Assert.Contains("  Value\n    + UILabel: \"1/6\"\n  Sign\n", output);
+            Assert.StartsWith("\"\nCheckmark\n", After(output, "print " + Panel + "/AchievementScreen(Clone)/List/Grid/GoalGridRow_3/Checkmark"));
+            string collected = After(output, "print " + Panel + "/AchievementScreen(Clone)/List/Grid/GoalGridRow_3/Icons");
+            Assert.StartsWith("\"\nIcons\n  Grey (inactive)\n    + UISprite\n  Silver (inactive)\n    + UISprite\n  Gold\n", collected);
+            Assert.Contains("+ UILabel: \"7777522\"", collected);
+            Assert.Contains("+ UILabel: \"Sign in to Google Play Games first.\"", collected);
+            Assert.Equal(7777522, Count(data, "SELECT crystals FROM users"));
+            Assert.Equal(1, Count(data, "SELECT collected FROM userachievements WHERE _id = '5350a4003b4eb40040000006'"));
+        }
+
         [Fact]
         public void CrystalPacksFailUnpaidAndOnceTheStoreIsOpenAPaidPackAddsItsCrystalsAndACancelledOneNothing()
         {
