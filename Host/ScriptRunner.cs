@@ -4,13 +4,24 @@
 //   wait S                        run frames for S seconds at the wall clock's pace, so that answers of the
 //                                 server's stand-in come in as they would on a device
 //   click PATH                    a tap on the object (an NGUI widget, a collider)
-//   tap X Y                       a tap at screen pixels X, Y counted from the top-left corner (runs 2 frames)
+//   tap P                         a tap at a screen point P (runs 2 frames); a point P is X Y, screen pixels
+//                                 counted from the top-left corner, or tile:X,Z, the level tile X,Z (its
+//                                 ground point, world X, 0, Z) as the level's main camera shows it
+//   hold P S                      a finger held on P for S seconds, then lifted
+//   swipe P1 P2 S                 a finger put on P1, moved evenly to P2 over S seconds, then lifted there
+//   pinch P1 P2 P3 P4 S           two fingers: one moves from P1 to P2, the other from P3 to P4 over S seconds
+//   drag PATH TARGET [DX DY]      an NGUI drag: OnPress(true) on PATH's object, OnDrag over 10 frames, then
+//                                 over TARGET (UICamera.hoveredObject) OnPress(false) and OnDrop on TARGET;
+//                                 the finger moves DX, DY pixels (right, down), by default from PATH's screen
+//                                 point to TARGET's. Paths with spaces go in double quotes
 //   key NAME                      a key press, e.g. escape, space (runs 2 frames)
 //   print [PATH]                  the object's subtree (or the whole scene)
 //   gui                           the GUI controls drawn in the last frame
 //   spawn NAME [Component…]       a new object (NAME may be a path under an existing object) with components
 //   set PATH Component.field VALUE   an inspector field, VALUE as in views (numbers, text, @path, res:path…);
 //                                 set PATH active|tag|layer VALUE for the object itself
+//   call PATH Component.Method [ARG…]   a public method of a component, as another script would call it (ARGs
+//                                 as set's VALUEs; a left-out optional one takes its default); prints what it returns
 //   load SCENE                    load a scene as Application.LoadLevel does
 //   view RESOURCE                 put a view (a prefab under Resources) into the scene
 //   pause on|off                  the app goes to the background and back (OnApplicationPause)
@@ -77,9 +88,13 @@ namespace Host
                     case "wait": Wait(Float(Arg(words, 1))); break;
                     case "click": Click(Rest(text, 1)); break;
                     case "tap":
-                        Engine.Tap(Float(Arg(words, 1)), Screen.height - Float(Arg(words, 2)));
+                        int at = 1;
+                        Vector2 p = Point(words, ref at);
+                        Engine.Tap(p.x, p.y);
                         Engine.RunFrames(2);
                         break;
+                    case "hold": case "swipe": case "pinch": Fingers(words, command == "hold" ? 1 : command == "swipe" ? 2 : 4); break;
+                    case "drag": Drag(words); break;
                     case "key":
                         Engine.Key(Arg(words, 1));
                         Engine.RunFrames(2);
@@ -90,6 +105,7 @@ namespace Host
                         break;
                     case "spawn": Spawn(Arg(words, 1), words.Skip(2).ToArray()); break;
                     case "set": Set(Arg(words, 1), Arg(words, 2), Rest(text, 3)); break;
+                    case "call": Call(Arg(words, 1), Arg(words, 2), words.Skip(3).ToArray()); break;
                     case "load": Engine.LoadLevelNow(Rest(text, 1), false); break;
                     case "view": View(Rest(text, 1)); break;
                     case "pause":
@@ -167,6 +183,47 @@ namespace Host
         }
 
         static float Float(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+        // A screen point of the script from words[i] on (X Y from the top-left, or tile:X,Z), in Unity's
+        // screen pixels (origin bottom-left); i moves past it.
+        static Vector2 Point(string[] words, ref int i)
+        {
+            string w = Arg(words, i);
+            if (w.StartsWith("tile:"))
+            {
+                i++;
+                string[] xz = w.Substring(5).Split(',');
+                if (xz.Length != 2) throw new ArgumentException("a tile is tile:X,Z, not " + w);
+                Camera cam = CameraSelection.getMainCamera();
+                if (cam == null) throw new ArgumentException("no main camera for " + w);
+                return cam.WorldToScreenPoint(new Vector3(Float(xz[0]), 0f, Float(xz[1])));
+            }
+            Vector2 p = new Vector2(Float(w), Screen.height - Float(Arg(words, i + 1)));
+            i += 2;
+            return p;
+        }
+
+        // hold (one point), swipe (from, to), pinch (from, to of each of two fingers), then seconds.
+        static void Fingers(string[] words, int points)
+        {
+            int at = 1;
+            Vector2[] p = new Vector2[points];
+            for (int k = 0; k < points; k++) p[k] = Point(words, ref at);
+            float seconds = Float(Arg(words, at));
+            Vector2[] from = points == 1 ? p : points == 2 ? new[] { p[0] } : new[] { p[0], p[2] };
+            Vector2[] to = points == 1 ? p : points == 2 ? new[] { p[1] } : new[] { p[1], p[3] };
+            Engine.RunFrames(Engine.Touch(from, to, seconds));
+        }
+
+        void Drag(string[] words)
+        {
+            GameObject go = Find(Arg(words, 1)), target = Find(Arg(words, 2));
+            Vector2? delta = null;
+            if (words.Length > 3) delta = new Vector2(Float(words[3]), -Float(Arg(words, 4)));
+            const int frames = 10;
+            if (!UICamera.Drag(go, target, delta, frames)) Error("nothing took the drag of " + words[1]);
+            else Engine.RunFrames(frames + 2);
+        }
 
         static GameObject Find(string path)
         {
@@ -272,6 +329,21 @@ namespace Host
             Component c = go.GetComponent(typeName);
             if (c == null) throw new ArgumentException("no " + typeName + " on " + path);
             Engine.SetMember(c, member.Substring(dot + 1), value, null);
+        }
+
+        void Call(string path, string member, string[] args)
+        {
+            int dot = member.IndexOf('.');
+            Component c = dot < 0 ? null : Find(path).GetComponent(member.Substring(0, dot));
+            if (c == null) throw new ArgumentException("no " + (dot < 0 ? member : member.Substring(0, dot)) + " on " + path);
+            System.Reflection.MethodInfo m = c.GetType().GetMethod(member.Substring(dot + 1));
+            if (m == null) throw new ArgumentException(c.GetType().Name + " has no public method " + member.Substring(dot + 1));
+            System.Reflection.ParameterInfo[] ps = m.GetParameters();
+            object[] values = new object[ps.Length];
+            for (int i = 0; i < ps.Length; i++)
+                values[i] = i < args.Length ? Engine.ParseValue(args[i], ps[i].ParameterType, null) : ps[i].DefaultValue;
+            object result = m.Invoke(c, values);
+            if (m.ReturnType != typeof(void)) m_Out.WriteLine(result == null ? "null" : result.ToString());
         }
 
         void View(string resource)
