@@ -20,7 +20,8 @@ namespace UnityEngine
     {
         const int DefaultLayers = -5;  // every layer but Ignore Raycast
 
-        /// <summary>Enabled colliders on active objects in the layer mask hit by the ray, nearest first.</summary>
+        /// <summary>Enabled colliders on active objects in the layer mask hit by the ray, nearest first; as in Unity,
+        /// a collider that the ray starts inside (entered at distance 0) is not hit.</summary>
         internal static List<KeyValuePair<Collider, float>> Hits(Ray ray, float distance, int layerMask)
         {
             List<KeyValuePair<Collider, float>> hits = new List<KeyValuePair<Collider, float>>();
@@ -29,7 +30,7 @@ namespace UnityEngine
                 Collider c = (Collider)o;
                 if (!c.enabled || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
                 float d;
-                if (c.bounds.IntersectRay(ray, out d) && d <= distance) hits.Add(new KeyValuePair<Collider, float>(c, d));
+                if (c.bounds.IntersectRay(ray, out d) && d > 0f && d <= distance) hits.Add(new KeyValuePair<Collider, float>(c, d));
             }
             hits.Sort((a, b) => a.Value.CompareTo(b.Value));
             return hits;
