@@ -10,21 +10,32 @@ namespace Game.Tests
 {
     public class LevelPlayTests
     {
-        // From the start screen to a Test Range map's level, its briefing closed by two taps on the player.
-        internal static string ToLevel(string map) => ToUpdateDone + TapSplash
+        const string Life = "print " + Panel + "/HUD/Bars/LifeNumber\"\n";
+        const string Bars = "print \"UI Root (2D)/Camera/Anchor/HealthBars\"\n";
+
+        // From the start screen to the level of a sector's first map, its briefing closed by two taps
+        // on the player's tile.
+        internal static string ToLevel(string sector, string map, string player) => ToUpdateDone + TapSplash
             + "click " + Panel + "/MainStartScreen(Clone)/start\"\nseconds 1\n"
-            + "click " + Panel + "/WorldMapScreen(Clone)/Sectors/5330a1003b4eb40010000003\"\nseconds 1\n"
+            + "click " + Panel + "/WorldMapScreen(Clone)/Sectors/" + sector + "\"\nseconds 1\n"
             + "click " + Panel + "/MapScreen(Clone)/SectorBriefing/Confirm\"\nseconds 1\n"
             + "click " + Panel + "/MapScreen(Clone)/" + map + "\"\nseconds 6\n"
-            + "tap tile:1,2\nseconds 0.5\ntap tile:1,2\nseconds 0.5\n";
+            + "tap tile:" + player + "\nseconds 0.5\ntap tile:" + player + "\nseconds 0.5\n";
 
-        static readonly Lazy<string> Walked = new Lazy<string>(() => Launch(CopyOfCreated(), ToLevel("5330a2003b4eb40020000011")
+        static readonly Lazy<string> Walked = new Lazy<string>(() => Launch(CopyOfCreated(), ToLevel("5330a1003b4eb40010000003", "5330a2003b4eb40020000011", "1,2")
             + "tap tile:3,2\nseconds 1\ntap tile:12,2\nseconds 1\nprint Camera\nprint Player/PlayerRoot\n"
             + "tap tile:5,2\n" + string.Concat(Array.ConvertAll(new int[14], i => "seconds 0.25\nprint Player/PlayerRoot/swapPart(Clone)\n"))
             + "print Camera\nkey CameraZoomOut\nseconds 1\nprint Camera\nprint " + Panel + "/HUD/Objectives\"\n"
             + "swipe 100 400 1200 400 0.3\nseconds 1\nprint Camera\n"
             + "key CameraZoomOut\nseconds 1\nprint Camera\nprint " + Panel + "/HUD/Objectives\"\n"
             + "pinch 400 300 600 300 900 300 700 300 0.3\nseconds 1\nprint Camera\n"));
+
+        // Hybrid Camp 1: the player on 1,4 walks to 3,4, two tiles from the turret on 5,4, shoots it down
+        // with five crystals, then steps to 5,2, the wall between him and the turret on 9,2.
+        static readonly Lazy<string> Fought = new Lazy<string>(() => Launch(CopyOfCreated(), ToLevel("5330a1003b4eb40010000004", "5330a2003b4eb40020000016", "1,4")
+            + Life + "tap tile:3,4\nseconds 4\n" + Life + "print\n"
+            + string.Concat(Array.ConvertAll(new int[5], i => "tap tile:5,4\nseconds 0.6\n" + Bars))
+            + "seconds 0.4\nprint\nseconds 2\ntap tile:5,2\nseconds 3\n" + Life + "seconds 5\n" + Life));
 
         // The positions (x, z) of the printed objects with the given name, in order.
         static (float x, float z)[] Positions(string name) => Regex.Matches(Walked.Value, "\n" + Regex.Escape(name) + "\n  \\+ Transform: position \\(([-\\d.]+), [-\\d.]+, ([-\\d.]+)\\)")
@@ -59,6 +70,45 @@ namespace Game.Tests
             string[] objectives = Walked.Value.Split("\nObjectives\n");
             Assert.StartsWith("  + ObjectivesControler", objectives[1]);
             Assert.StartsWith("  + Transform: position (0, 2000, 0)", objectives[2]);
+        }
+    
+
+        // What each run of the command printed, in order.
+        static string[] After(string command) => Fought.Value.Split("\n> " + command + "\n").Skip(1)
+            .Select(o => o.Split("\n> ")[0]).ToArray();
+
+        // The texts of the labels named so in what the command printed, in order.
+        static string[] Labels(string command, string name) => After(command).SelectMany(o => Regex.Matches(o, "(^|\n) *" + Regex.Escape(name) + "\n *\\+ UILabel: \"([^\"]*)\"")
+            .Select(m => m.Groups[2].Value)).ToArray();
+
+        [Fact]
+        public void ACrystalShotLowersTheEnemysHealthBarAndAnEnemyWithNoHealthLeftLeavesTheLevelWithItsDrop()
+        {
+            // The screen bars: the knot's, the far turret's, the near turret's.
+            string[] health = Labels(Bars.Substring(0, Bars.Length - 1), "Label_health");
+            // The near turret's screen bar, shown once it is hit (the others stay hidden).
+            Assert.Equal(new[] { "47", "34", "21", "8", "0" }, health);
+            string[] scenes = After("print");
+            Assert.Contains("Robot01(Clone)(5.0, 0.0, 4.0)", scenes[0]);
+            Assert.DoesNotContain("Robot01(Clone)(5.0, 0.0, 4.0)", scenes[1]);
+            Assert.Contains("Robot01(Clone)(9.0, 0.0, 2.0)", scenes[1]);
+            // The drop: an energy ball in play (the pooled ones wait inactive).
+            Assert.Matches("\nENERGY_BALL_[A-Z]+\\(Clone\\)\n", scenes[1]);
+        }
+
+        [Fact]
+        public void ATurretThatSeesThePlayerTurnsToHimAndFiresAndOneBehindAWallDoesNot()
+        {
+            string[] life = Labels(Life.Substring(0, Life.Length - 1), "LifeNumber");
+            Assert.Equal("110/110", life[0]);
+            Assert.True(int.Parse(life[1].Split('/')[0]) < 110);
+            // Behind the wall: the life does not fall any more.
+            Assert.Equal(life[2], life[3]);
+            // The near turret faces north (0); its gun has turned west, to the player.
+            string turret = After("print")[0].Split("\nRobot01(Clone)(5.0, 0.0, 4.0)")[1];
+            turret = turret.Substring(turret.IndexOf('\n'));
+            Assert.StartsWith("\n  + Transform: position (5, 0, 4) rotation (0, 0, 0)", turret);
+            Assert.Matches("^  GunRoot\n    \\+ Transform: position \\(5, 0, 4\\) rotation \\(0, 2[67]\\d", turret.Substring(turret.IndexOf("\n  GunRoot") + 1));
         }
     }
 }
