@@ -1,5 +1,6 @@
 // Stand-in for BestHTTP's HTTPRequest (the plug-in's enums in 002_midavik/src/BestHTTP are the real ones):
-// the request is sent for real through the framework's HttpClient, and its callback runs on the frame loop
+// the request is sent for real through the framework's HttpClient, to this machine only (any other address
+// fails before anything is sent, as on a device without a network), and its callback runs on the frame loop
 // (from HTTPUpdateDelegator.Update) with the response, or with null and Exception set when it failed.
 // Credentials go as basic auth; server certificates are not checked (the local server stand-in has a
 // self-made one); redirects are followed up to MaxRedirects, keeping method and fields.
@@ -20,6 +21,8 @@ namespace BestHTTP
 			UseCookies = false,
 			AutomaticDecompression = System.Net.DecompressionMethods.GZip | System.Net.DecompressionMethods.Deflate,
 			ConnectTimeout = TimeSpan.FromSeconds(20),
+			UseProxy = false,
+			ConnectCallback = UnityEngine.Engine.ConnectOnThisMachine,
 			SslOptions = { RemoteCertificateValidationCallback = delegate { return true; } }
 		}) { Timeout = TimeSpan.FromSeconds(60) };
 

@@ -1,10 +1,15 @@
 // Stand-in for the Unity engine (4.x API): WWW and WWWForm. Requests are real: http(s) goes through
-// the framework's HttpClient, file:// reads the file. A WWW is done when the answer has arrived; a
+// the framework's HttpClient to this machine only (any other address fails, as on a device without a
+// network, before anything is sent), file:// reads the file. A WWW is done when the answer has arrived; a
 // coroutine that yields it waits until then. Downloaded images give a blank texture of the image's size.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net;
 using System.Net.Http;
+using System.Net.NetworkInformation;
+using System.Net.Sockets;
+using System.Threading;
 using System.Text;
 using System.Threading.Tasks;
 
@@ -56,7 +61,7 @@ namespace UnityEngine
 
     public sealed partial class WWW : IDisposable
     {
-        private static readonly HttpClient s_Client = new HttpClient();
+        private static readonly HttpClient s_Client = new HttpClient(new SocketsHttpHandler { UseProxy = false, ConnectCallback = Engine.ConnectOnThisMachine });
         private static readonly Dictionary<string, byte[]> s_Cache = new Dictionary<string, byte[]>();
 
         private readonly Task m_Task;
@@ -321,6 +326,37 @@ namespace UnityEngine
             catch (Exception ex)
             {
                 m_Error = ex.Message;
+            }
+        }
+    }
+
+    public static partial class Engine
+    {
+        /// <summary>Opens a connection only to this machine (loopback or one of its own addresses); any other
+        /// host fails as it does on a device without a network, before anything is sent. For HTTP handlers'
+        /// ConnectCallback (WWW, the BestHTTP stand-in), so that redirects are held to it too.</summary>
+        public static async System.Threading.Tasks.ValueTask<Stream> ConnectOnThisMachine(SocketsHttpConnectionContext context, CancellationToken cancel)
+        {
+            string host = context.DnsEndPoint.Host.Trim('[', ']');
+            IPAddress ip;
+            bool here = string.Equals(host, "localhost", StringComparison.OrdinalIgnoreCase);
+            if (!here && IPAddress.TryParse(host, out ip))
+            {
+                here = IPAddress.IsLoopback(ip);
+                foreach (NetworkInterface n in NetworkInterface.GetAllNetworkInterfaces())
+                    foreach (UnicastIPAddressInformation a in n.GetIPProperties().UnicastAddresses) here |= a.Address.Equals(ip);
+            }
+            if (!here) throw new HttpRequestException("Could not resolve host: " + host + " (no network)");
+            Socket socket = new Socket(SocketType.Stream, ProtocolType.Tcp) { NoDelay = true };
+            try
+            {
+                await socket.ConnectAsync(context.DnsEndPoint, cancel).ConfigureAwait(false);
+                return new NetworkStream(socket, true);
+            }
+            catch
+            {
+                socket.Dispose();
+                throw;
             }
         }
     }
