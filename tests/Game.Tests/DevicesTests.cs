@@ -1,0 +1,47 @@
+// The traps, lifts and devices of a level (issue 11, jobs 8 to 10): each job plays its own small map
+// (a sector of its own) in one launch of the start from the saved player of StartUpTests.
+using System.Text.RegularExpressions;
+using Xunit;
+using static Game.Tests.StartUpTests;
+
+namespace Game.Tests
+{
+    public class DevicesTests
+    {
+        const string Life = "print \"UI Root (2D)/Camera/Anchor/Panel/HUD/Life\"\n";
+
+        // From the start screen to PLAY on the sector's first map; then the level's briefing is tapped
+        // through (its whole text, then closed).
+        static string Play(string sector, string map)
+        {
+            return ToUpdateDone + TapSplash
+                + "click " + Panel + "/MainStartScreen(Clone)/start\"\nseconds 1\n"
+                + "click " + Panel + "/WorldMapScreen(Clone)/Sectors/" + sector + "\"\nseconds 1\n"
+                + "click " + Panel + "/MapScreen(Clone)/SectorBriefing/Confirm\"\nseconds 1\n"
+                + "click " + Panel + "/MapScreen(Clone)/" + map + "\"\nseconds 3.5\ntap 5 5\nframes 2\ntap 5 5\nseconds 0.1\n";
+        }
+
+        // The HUD's life and shield together at each print of the life bar.
+        static int[] Lives(string output)
+        {
+            MatchCollection m = Regex.Matches(output, "LifeLabel\n    \\+ UILabel: \"(\\d+)/.*?ShieldLabel\n    \\+ UILabel: \"(\\d+)/", RegexOptions.Singleline);
+            int[] lives = new int[m.Count];
+            for (int i = 0; i < m.Count; i++) lives[i] = int.Parse(m[i].Groups[1].Value) + int.Parse(m[i].Groups[2].Value);
+            return lives;
+        }
+
+        [Fact]
+        public void ABeamTrapHurtsThePlayerBetweenItsTrapsWhileItsBeamIsOnAndNotWhileItIsOff()
+        {
+            string output = Launch(CopyOfCreated(), Play("5330a1003b4eb40010000008", "5330a2003b4eb40020000036")
+                + Life + "seconds 1\n" + Life + "seconds 2\n" + Life + "seconds 3\n" + Life);
+            Assert.DoesNotContain("Exception", output);
+            Assert.Contains("SLUG: trap-yard-1", output);
+            // On for 2 s from the start, then off for 8 s.
+            int[] lives = Lives(output);
+            Assert.Equal(4, lives.Length);
+            Assert.True(lives[0] > lives[1] && lives[1] > lives[2], string.Join(", ", lives));
+            Assert.Equal(lives[2], lives[3]);
+        }
+    }
+}
