@@ -30,8 +30,9 @@
 //                                 request's decrypted parameters); stop: it stops listening (unreachable);
 //                                 bad-signature: it signs its answers with another key from now on
 //   files                         the files under Application.persistentDataPath, with their sizes
-//   sign-in facebook ID | play-games   the player signs in on the device: Facebook's next login (as user
-//                                 ID) or Play Games' next connect succeeds, when the game asks
+//   sign-in facebook ID [FRIEND…] | play-games   the player signs in on the device: Facebook's next login
+//                                 (as user ID, with these friends who play) or Play Games' next connect
+//                                 succeeds, when the game asks
 //   sign-out facebook | play-games     the player signs out on the device
 //   # …                           a comment
 // A name or path with spaces may be given in double quotes ("Main Camera").
@@ -260,7 +261,7 @@ namespace Host
             switch (service)
             {
                 case "facebook":
-                    SPFacebook.SignInForTests(signIn ? Arg(words, 2) : null, signIn ? "token-" + words[2] : null);
+                    SPFacebook.SignInForTests(signIn ? Arg(words, 2) : null, signIn ? "token-" + words[2] : null, words.Skip(3).ToArray());
                     if (!signIn) SA_Singleton<SPFacebook>.instance.Logout();
                     break;
                 case "play-games":

@@ -1,5 +1,6 @@
 // Stand-in for the Facebook SDK for Unity (FB.API, FBResult, Facebook.HttpMethod). The Graph API is not
-// reached here: every call answers its callback with an error result.
+// reached here: every call answers its callback with an error result, but the signed-in user's friends query,
+// which SPFacebook answers with the friends a test (or the start's sign-in) named.
 using System.Collections.Generic;
 using Facebook;
 
@@ -36,7 +37,9 @@ public static class FB
 	{
 		if (callback != null)
 		{
-			callback(new FBResult("", "Facebook Graph API is not reachable"));
+			// Only the signed-in user's friends query is answered (SPFacebook holds them).
+			string friends = SA_Singleton<SPFacebook>.instance.FriendsAnswer(query);
+			callback(friends != null ? new FBResult(friends) : new FBResult("", "Facebook Graph API is not reachable"));
 		}
 	}
 }

@@ -1,6 +1,7 @@
 // Stand-in for Stan's Assets' SPFacebook (Mobile Social plug-in's Facebook wrapper). Facebook is not reached
 // here: Init completes, and logging in or loading the user's data fails, each answering on the next frame
-// through the events the game listens to. Only a test may sign a user in, through SignInForTests.
+// through the events the game listens to. Only a test (or the start's sign-in command) may sign a user in,
+// through SignInForTests, naming the user's friends who play.
 using System;
 using UnityEngine;
 
@@ -16,6 +17,7 @@ public class SPFacebook : SA_Singleton<SPFacebook>
 {
 	private static FacebookUserInfo userForTests;
 	private static string tokenForTests;
+	private static string[] friendsForTests = new string[0];
 
 	private bool loggedIn;
 	private FacebookUserInfo _userInfo;
@@ -32,16 +34,37 @@ public class SPFacebook : SA_Singleton<SPFacebook>
 		{
 			userForTests = null;
 			tokenForTests = null;
+			friendsForTests = new string[0];
 		};
 	}
 
 	/// <summary>
-	/// For tests only: the next Login signs in as this user with this token (no user: it fails again).
+	/// For tests only: the next Login signs in as this user with this token (no user: it fails again);
+	/// the user's friends who play are these.
 	/// </summary>
-	public static void SignInForTests(string userId, string accessToken)
+	public static void SignInForTests(string userId, string accessToken, params string[] friendIds)
 	{
 		userForTests = userId == null ? null : new FacebookUserInfo { id = userId };
 		tokenForTests = accessToken;
+		friendsForTests = friendIds;
+	}
+
+	/// <summary>
+	/// The Graph API's answer to the signed-in user's friends query (FB.API): the friends who play, or
+	/// null for any other query.
+	/// </summary>
+	internal string FriendsAnswer(string query)
+	{
+		if (!loggedIn || _userInfo == null || !query.StartsWith(_userInfo.id + "/friends"))
+		{
+			return null;
+		}
+		System.Collections.Generic.List<object> data = new System.Collections.Generic.List<object>();
+		foreach (string id in friendsForTests)
+		{
+			data.Add(new System.Collections.Generic.Dictionary<string, object> { { "id", id }, { "installed", true } });
+		}
+		return JsonFx.Json.JsonWriter.Serialize(new System.Collections.Generic.Dictionary<string, object> { { "data", data } });
 	}
 
 	public bool IsLoggedIn
