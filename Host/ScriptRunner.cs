@@ -229,6 +229,12 @@ namespace Host
         static GameObject Find(string path)
         {
             GameObject go = Engine.Find(path);
+            // A first part "Name*" is the object whose name begins with Name (the game adds a robot's
+            // start cell and its id to the robot's name).
+            string first = path.Split('/')[0];
+            if (go == null && first.EndsWith("*"))
+                foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+                    if (t.name.StartsWith(first.TrimEnd('*')) && (go = path == first ? t.gameObject : t.Find(path.Substring(first.Length + 1))?.gameObject) != null) break;
             if (go == null) throw new ArgumentException("no object " + path);
             return go;
         }
