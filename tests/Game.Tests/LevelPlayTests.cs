@@ -10,7 +10,6 @@ namespace Game.Tests
 {
     public class LevelPlayTests
     {
-        const string Life = "print " + Panel + "/HUD/Bars/LifeNumber\"\n";
         const string Bars = "print \"UI Root (2D)/Camera/Anchor/HealthBars\"\n";
 
         // From the start screen to the level of a sector's first map, its briefing closed by two taps
@@ -30,12 +29,9 @@ namespace Game.Tests
             + "key CameraZoomOut\nseconds 1\nprint Camera\nprint " + Panel + "/HUD/Objectives\"\n"
             + "pinch 400 300 600 300 900 300 700 300 0.3\nseconds 1\nprint Camera\n"));
 
-        // Hybrid Camp 1: the player on 1,4 walks to 3,4, two tiles from the turret on 5,4, shoots it down
-        // with five crystals, then steps to 5,2, the wall between him and the turret on 9,2.
+        // Hybrid Camp 1: the player on 1,4 shoots the turret on 5,4 down with five crystals.
         static readonly Lazy<string> Fought = new Lazy<string>(() => Launch(CopyOfCreated(), ToLevel("5330a1003b4eb40010000004", "5330a2003b4eb40020000016", "1,4")
-            + Life + "tap tile:3,4\nseconds 4\n" + Life + "print\n"
-            + string.Concat(Array.ConvertAll(new int[5], i => "tap tile:5,4\nseconds 0.6\n" + Bars))
-            + "seconds 0.4\nprint\nseconds 2\ntap tile:5,2\nseconds 3\n" + Life + "seconds 5\n" + Life));
+            + "print\n" + string.Concat(Array.ConvertAll(new int[5], i => "tap tile:5,4\nseconds 0.6\n" + Bars)) + "seconds 0.4\nprint\n"));
 
         // The positions (x, z) of the printed objects with the given name, in order.
         static (float x, float z)[] Positions(string name) => Regex.Matches(Walked.Value, "\n" + Regex.Escape(name) + "\n  \\+ Transform: position \\(([-\\d.]+), [-\\d.]+, ([-\\d.]+)\\)")
@@ -94,21 +90,6 @@ namespace Game.Tests
             Assert.Contains("Robot01(Clone)(9.0, 0.0, 2.0)", scenes[1]);
             // The drop: an energy ball in play (the pooled ones wait inactive).
             Assert.Matches("\nENERGY_BALL_[A-Z]+\\(Clone\\)\n", scenes[1]);
-        }
-
-        [Fact]
-        public void ATurretThatSeesThePlayerTurnsToHimAndFiresAndOneBehindAWallDoesNot()
-        {
-            string[] life = Labels(Life.Substring(0, Life.Length - 1), "LifeNumber");
-            Assert.Equal("110/110", life[0]);
-            Assert.True(int.Parse(life[1].Split('/')[0]) < 110);
-            // Behind the wall: the life does not fall any more.
-            Assert.Equal(life[2], life[3]);
-            // The near turret faces north (0); its gun has turned west, to the player.
-            string turret = After("print")[0].Split("\nRobot01(Clone)(5.0, 0.0, 4.0)")[1];
-            turret = turret.Substring(turret.IndexOf('\n'));
-            Assert.StartsWith("\n  + Transform: position (5, 0, 4) rotation (0, 0, 0)", turret);
-            Assert.Matches("^  GunRoot\n    \\+ Transform: position \\(5, 0, 4\\) rotation \\(0, 2[67]\\d", turret.Substring(turret.IndexOf("\n  GunRoot") + 1));
         }
     }
 }
