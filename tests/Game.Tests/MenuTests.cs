@@ -193,6 +193,57 @@ namespace Game.Tests
             Assert.Equal(1, Count(data, "SELECT collected FROM userachievements WHERE _id = '5350a4003b4eb40040000006'"));
         }
 
+        // Signed in to Play Games and to Facebook (with two friends on the board): the leaderboard button,
+        // the contribute screen, the hall of fame's boards, Back, and the hall of fame with no server.
+        static readonly Lazy<Tuple<string, string>> SignedIn = new Lazy<Tuple<string, string>>(() =>
+        {
+            string data = CopyOfCreated();
+            string contribute = Panel + "/ContributeScreen(Clone)", hof = Panel + "/HOFScreen(Clone)";
+            string output = Launch(data, "sign-in play-games\nsign-in facebook 100000000000009 100000000000002 100000000000004\n"
+                + ToUpdateDone + TapSplash + "click " + Panel + "/MainStartScreen(Clone)/leftgroup/leaderboard\"\nseconds 1\n"
+                + "click " + Panel + "/MainStartScreen(Clone)/leftgroup/contribute\"\nseconds 2\n"
+                + "click " + Panel + "/PopupContainer/ContributePopup(Clone)/Proceed\"\nwait 3\nseconds 4\nprint " + contribute + "\"\n"
+                + "click " + contribute + "/Overlay/rightgroup/HallOfFame\"\nwait 2\nserver\nprint " + hof + "\"\n"
+                + "click " + hof + "/Overlay/Friends\"\nprint " + hof + "/List/Grid\"\n"
+                + "click " + hof + "/Overlay/BackButton\"\nseconds 2\nprint " + contribute + "/Overlay/rightgroup\"\n"
+                + "server stop\nclick " + contribute + "/Overlay/rightgroup/HallOfFame\"\nwait 2\nseconds 2\nprint " + Popups
+                + "print " + contribute + "/Overlay/rightgroup\"\n");
+            return Tuple.Create(data, System.Text.RegularExpressions.Regex.Replace(output, "\n *\\+ Transform: [^\n]*", ""));
+        });
+
+        [Fact]
+        public void SignedInContributePostsTheEnergyAndShowsTheWorldsTheUsersRankAndMedal()
+        {
+            string data = SignedIn.Value.Item1, output = SignedIn.Value.Item2;
+            Assert.Contains("POST contributions/ -> 200 {\"friends\":[\"100000000000002\",\"100000000000004\"],\"energy\":0", output);
+            string screen = After(output, "print " + Panel + "/ContributeScreen(Clone)");
+            Assert.Contains("+ ContributeScreenController", screen);
+            Assert.Contains("+ UILabel: \"# 1\"", screen);
+            Assert.Contains("+ UILabel: \"#5\"", screen);
+            Assert.Contains("+ UILabel: \"0 kWh\"", screen);
+            Assert.Contains("+ UISprite: Contribute-Medal-00", screen);
+            Assert.Equal(1, Count(data, "SELECT COUNT(*) FROM configs WHERE key LIKE 'contributed_energy_%' AND value = '0'"));
+            Assert.Equal(1, Count(data, "SELECT COUNT(*) FROM users WHERE facebook_id = '100000000000009'"));
+        }
+
+        [Fact]
+        public void TheHallOfFameListsTheWorldAndTheFriendsBackLeadsToContributeAndWithNoServerItSaysSo()
+        {
+            string output = SignedIn.Value.Item2;
+            Assert.Contains("Google Play: leaderboards screen", output);
+            Assert.Contains("POST leaderboards/energy -> 200", output);
+            string world = After(output, "print " + Panel + "/HOFScreen(Clone)");
+            Assert.Contains("+ UILabel: \"Ava Stone\"", world);
+            Assert.Contains("+ UILabel: \"152,000 kWh\"", world);
+            Assert.Contains("+ UISprite: Contribute-Medal-", world);
+            string friends = After(output, "print " + Panel + "/HOFScreen(Clone)/List/Grid");
+            Assert.Contains("+ UILabel: \"Ben Hale\"", friends);
+            Assert.DoesNotContain("Ava Stone", friends.Substring(0, friends.IndexOf("\n> ")));
+            Assert.Contains("HallOfFame", After(output, "click " + Panel + "/HOFScreen(Clone)/Overlay/BackButton"));
+            Assert.Contains("+ UILabel: \"No network connection\"", output);
+            Assert.Contains("\nrightgroup\n  HallOfFame", output.Substring(output.LastIndexOf("> print")));
+        }
+
         [Fact]
         public void CrystalPacksFailUnpaidAndOnceTheStoreIsOpenAPaidPackAddsItsCrystalsAndACancelledOneNothing()
         {
