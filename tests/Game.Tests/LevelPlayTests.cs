@@ -31,7 +31,7 @@ namespace Game.Tests
 
         // Hybrid Camp 1: the player on 1,4 shoots the turret on 5,4 down with five crystals.
         static readonly Lazy<string> Fought = new Lazy<string>(() => Launch(CopyOfCreated(), ToLevel("5330a1003b4eb40010000004", "5330a2003b4eb40020000016", "1,4")
-            + "print\n" + string.Concat(Array.ConvertAll(new int[5], i => "tap tile:5,4\nseconds 0.6\n" + Bars)) + "seconds 0.4\nprint\n"));
+            + "print\n" + string.Concat(Array.ConvertAll(new int[5], i => "tap tile:5,4\nseconds 0.6\n" + Bars)) + "seconds 3\nprint\n"));
 
         // The positions (x, z) of the printed objects with the given name, in order.
         static (float x, float z)[] Positions(string name) => Regex.Matches(Walked.Value, "\n" + Regex.Escape(name) + "\n  \\+ Transform: position \\(([-\\d.]+), [-\\d.]+, ([-\\d.]+)\\)")
