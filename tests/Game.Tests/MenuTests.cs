@@ -58,6 +58,8 @@ namespace Game.Tests
             Assert.Contains("  sfx_slider\n    + UISlider: value 0.25", second);
             Assert.Contains("  music_slider\n    + UISlider: value 0.4", second);
             Assert.Equal(1, Count(data, "SELECT COUNT(*) FROM configs WHERE key = 'settings.control_layout' AND value = 'RIGHT'"));
+            // Google Play's button says SIGN IN signed out (SignedOut's leaderboard prompt), SIGN OUT signed in.
+            Assert.Contains("google\n  + UIButton\n  + BoxCollider\n  Label\n    + UILabel: \"SIGN OUT\"", SignedIn.Value.Item2);
         }
 
         [Fact]
@@ -194,13 +196,14 @@ namespace Game.Tests
         }
 
         // Signed in to Play Games and to Facebook (with two friends on the board): the leaderboard button,
-        // the contribute screen, the hall of fame's boards, Back, and the hall of fame with no server.
+        // the settings' Google Play button, the contribute screen, the hall of fame's boards, Back, and the hall of fame with no server.
         static readonly Lazy<Tuple<string, string>> SignedIn = new Lazy<Tuple<string, string>>(() =>
         {
             string data = CopyOfCreated();
             string contribute = Panel + "/ContributeScreen(Clone)", hof = Panel + "/HOFScreen(Clone)";
             string output = Launch(data, "sign-in play-games\nsign-in facebook 100000000000009 100000000000002 100000000000004\n"
                 + ToUpdateDone + TapSplash + "click " + Panel + "/MainStartScreen(Clone)/leftgroup/leaderboard\"\nseconds 1\n"
+                + OpenSettings + "print " + Settings + "/google\"\nclick " + Settings + "/Close\"\nseconds 2\n"
                 + "click " + Panel + "/MainStartScreen(Clone)/leftgroup/contribute\"\nseconds 2\n"
                 + "click " + Panel + "/PopupContainer/ContributePopup(Clone)/Proceed\"\nwait 3\nseconds 4\nprint " + contribute + "\"\n"
                 + "click " + contribute + "/Overlay/rightgroup/HallOfFame\"\nwait 2\nserver\nprint " + hof + "\"\n"
