@@ -8,6 +8,7 @@ public class SoundController : MonoBehaviour
 {
     private AudioSource _audioSource;
     private float _baseVolume = 1f;
+    private float _localVolume = 1f;
     private FSoundFade _fade;
     private float _fadeTime;
     private float _playTimeLeft;
@@ -24,7 +25,8 @@ public class SoundController : MonoBehaviour
     {
         _audioSource = GetComponent<AudioSource>();
         _audioSource.clip = pClip;
-        _baseVolume = pDescription.localTransform != null ? pDescription.localTransform.volume : 1f;
+        _localVolume = pDescription.localTransform != null ? pDescription.localTransform.volume : 1f;
+        _baseVolume = _localVolume;
         // Music plays at the music volume of the settings, and follows it when it changes.
         if (pDescription.channel == "main.music")
         {
@@ -53,7 +55,7 @@ public class SoundController : MonoBehaviour
     private void OnMusicVolumeChange(CustomEvent customEvent)
     {
         float lFactor = _baseVolume > 0f ? _audioSource.volume / _baseVolume : 1f;
-        _baseVolume = (float)customEvent.getDataAt(0);
+        _baseVolume = _localVolume * (float)customEvent.getDataAt(0);
         _audioSource.volume = _baseVolume * lFactor;
     }
 
