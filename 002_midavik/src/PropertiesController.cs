@@ -36,7 +36,7 @@ public static class PropertiesController
 
     #region Lifts, bridges and their cells
     public static readonly int[] IDS_LIFTS = { 943, 944, 1039, 1040, 1078, 1079 };
-    public static readonly int[] IDS_BRIDGE = { 947, 948 };
+    public static readonly int[] IDS_BRIDGE = { 994, 995, 996, 997, 998 };
     public static readonly int[] LIFT_ACTIVATORS = { 949 };
     public static readonly int[] CELL_SLOTS_ACTIVATORS = { 950 };
     public static readonly int[] LIFT_AND_BRIDGE_CELL_SLOTS = { 953 };
