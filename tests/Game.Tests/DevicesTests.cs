@@ -61,5 +61,16 @@ namespace Game.Tests
             Assert.Contains("+ Animation: playing lift_1_interactive01", output);
             Assert.EndsWith("\n(11, 1, 3)\n", output);
         }
+
+        [Fact]
+        public void AShieldOverchargerPowersTheGeneratorThroughItsNodeAndTheKnotsAreShielded()
+        {
+            string output = Launch(CopyOfCreated(), Play("5330a1003b4eb4001000000a", "5330a2003b4eb40020000046")
+                + "seconds 1\nprint \"962(Clone)\"\ncall _MainObject Main.energyKnotsHaveShield\n");
+            Assert.DoesNotContain("Exception", output);
+            string node = output.Substring(output.IndexOf("> print \"962(Clone)\""));
+            Assert.Equal(2, Regex.Matches(node, "overchargeBeaconEffect\\(Clone\\)\n.*\n    \\+ ParticleRenderer: no material\n").Count);
+            Assert.EndsWith("> call _MainObject Main.energyKnotsHaveShield\nTrue\n", output);
+        }
     }
 }
