@@ -54,11 +54,12 @@ public static class GameElements
     }
 
     /// <summary>
-    /// How high above its floor an object stands; every object of the level data stands on it.
+    /// How high above its floor an object stands: the player 0.52 (PlayerAnimationControl.updatePos
+    /// puts him there, his avatar 0.52 below him); every other object of the level data stands on it.
     /// </summary>
     public static float getAddYForThisObject(int pObjectID)
     {
-        return 0f;
+        return pObjectID == PropertiesController.ID_PLAYER ? 0.52f : 0f;
     }
 
     /// <summary>

@@ -130,7 +130,8 @@ namespace UnityEngine
 
     public sealed partial class LineRenderer : Renderer
     {
-        private List<Vector3> m_Positions = new List<Vector3>();
+        // A new line renderer has two positions, as the editor makes it.
+        private List<Vector3> m_Positions = new List<Vector3> { Vector3.zero, Vector3.zero };
 
         public bool useWorldSpace = true;
         public Color startColor = Color.white;

@@ -33,6 +33,15 @@ namespace Game.Tests
         static readonly Lazy<string> Fought = new Lazy<string>(() => Launch(CopyOfCreated(), ToLevel("5330a1003b4eb40010000004", "5330a2003b4eb40020000016", "1,4")
             + "print\n" + string.Concat(Array.ConvertAll(new int[5], i => "tap tile:5,4\nseconds 0.6\n" + Bars)) + "seconds 3\nprint\n"));
 
+        const string Weapons = "print " + Panel + "/HUD/Weapons";
+
+        // Hybrid Camp 1: the fire button tapped twice, then fire at the turret on 5,4 and its cooldown,
+        // then wind at the hybrid on 4,1.
+        static readonly Lazy<string> Armed = new Lazy<string>(() => Launch(CopyOfCreated(), ToLevel("5330a1003b4eb40010000004", "5330a2003b4eb40020000016", "1,4")
+            + Weapons + "\"\nclick " + Panel + "/HUD/Weapons/Fire\"\nseconds 0.2\n" + Weapons + "/Fire\"\nclick " + Panel + "/HUD/Weapons/Fire\"\nseconds 0.2\n" + Weapons + "/Fire\"\n"
+            + "click " + Panel + "/HUD/Weapons/Fire\"\nseconds 0.2\ntap tile:5,4\nseconds 1\n" + Bars + Weapons + "/Fire\"\nseconds 2\n" + Weapons + "/Fire\"\nseconds 3\n" + Weapons + "/Fire\"\n"
+            + "click " + Panel + "/HUD/Weapons/Wind\"\nseconds 0.2\ntap tile:4,1\nseconds 0.3\nprint Robot03*\nseconds 1.5\nprint Robot03*\n" + Bars));
+
         // The positions (x, z) of the printed objects with the given name, in order.
         static (float x, float z)[] Positions(string name) => Regex.Matches(Walked.Value, "\n" + Regex.Escape(name) + "\n  \\+ Transform: position \\(([-\\d.]+), [-\\d.]+, ([-\\d.]+)\\)")
             .Select(m => (float.Parse(m.Groups[1].Value), float.Parse(m.Groups[2].Value))).ToArray();
@@ -90,6 +99,28 @@ namespace Game.Tests
             Assert.Contains("Robot01(Clone)(9.0, 0.0, 2.0)", scenes[1]);
             // The drop: an energy ball in play (the pooled ones wait inactive).
             Assert.Matches("\nENERGY_BALL_[A-Z]+\\(Clone\\)\n", scenes[1]);
+        }
+
+        [Fact]
+        public void AWeaponButtonSelectsItsWeaponWhoseShotDamagesByItsPowerAndCoolsDownAndWindLiftsAndStomps()
+        {
+            string armed = Armed.Value;
+            Assert.DoesNotContain("\n! ", armed);
+            string[] weapons = armed.Split("\n> " + Weapons);
+            Assert.Contains("Earth\n    + UIButtonMultiState: state 0 disabled", weapons[1]);
+            Assert.StartsWith("/Fire\"\nFire\n  + UIButtonMultiState: state 1\n", weapons[2]);
+            Assert.StartsWith("/Fire\"\nFire\n  + UIButtonMultiState: state 0\n", weapons[3]);
+            // Fire's shot: the turret's bar falls by the fire's power; the button cools down.
+            Assert.Contains("+ UILabel: \"42\"", armed.Split("\n> " + Bars.TrimEnd())[1]);
+            Assert.Matches("^/Fire\"\nFire\n  \\+ UIButtonMultiState: state 0 disabled\n(.*\n)*    \\+ UILabel: \"4\"", weapons[4]);
+            Assert.Matches("^/Fire\"\nFire\n  \\+ UIButtonMultiState: state 0 disabled\n(.*\n)*    \\+ UILabel: \"2\"", weapons[5]);
+            Assert.StartsWith("/Fire\"\nFire\n  + UIButtonMultiState: state 0\n", weapons[6]);
+            Assert.Contains("Cooldown (inactive)", weapons[6]);
+            // Wind: the hybrid rises and comes down, the stomp takes 10 off its 600.
+            string[] hybrid = armed.Split("\n> print Robot03*\n");
+            Assert.Matches("^Robot03[^\n]*\n  \\+ Transform: position \\(4, 0\\.[1-9]", hybrid[1]);
+            Assert.Matches("^Robot03[^\n]*\n  \\+ Transform: position \\(4, 0, 1\\)", hybrid[2]);
+            Assert.Contains("+ UILabel: \"590\"", hybrid[2]);
         }
     }
 }
