@@ -1,5 +1,6 @@
 // The 002 end-of-round jobs 6 and 7 of issue 12 (drops and loot, triggers), each a launch of the start
 // on a copy of a created player's data folder (StartUpTests' launch helpers), on the sectors' own maps.
+using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 using static Game.Tests.StartUpTests;
@@ -32,6 +33,24 @@ namespace Game.Tests
             Assert.Equal(2, Drops(trees[1]));
             Assert.Equal(0, Drops(trees[2]));
             Assert.EndsWith("normal count\n    + Transform: position (0, -150, 0) rotation (0, 0, 0)\n    + UILabel: \"" + 2 * Drops(trees[1], "DROP_ITEM_CRYSTAL_POINT") + "\"\n", output);
+        }
+
+        [Fact]
+        public void SteppingOnTriggerCellsRunsTheirActionsAndStartsTheScriptedTrigger()
+        {
+            const string Message = "print " + Panel + "/HUD/Messages/MessageBox/TextContent/Label\"\n";
+            string output = Launch(CopyOfCreated(), ToLevel("5330a1003b4eb40010001211", "5330a2003b4eb40020001251", "1,2")
+                + "tap tile:2,2\nseconds 1.5\n" + Message + "seconds 3\n" + Message
+                + "tap tile:3,2\nseconds 1\nprint Camera\nseconds 3.5\nprint Camera\nseconds 1\n" + Message);
+            Assert.DoesNotContain("Exception", output);
+            // The guard cell started scripted trigger 1: its first message typed out letter by letter.
+            string[] labels = Regex.Matches(output, "TextContent/Label\"\nLabel[^\n]*\n  \\+ UILabel: \"([^\"]*)\"").Select(m => m.Groups[1].Value).ToArray();
+            Assert.StartsWith("THE HYBRID", labels[0]);
+            Assert.Equal("THE HYBRID BEHIND THE WALL GUARDS THE SIGNAL", labels[1]);
+            // The signal cell: the camera flew its path with play paused, came back and followed the player again; then the message.
+            Assert.Contains("  + CameraMovement (disabled)\n  + CameraPrepare\n", output);
+            Assert.EndsWith("\n  + CameraMovement", output.Substring(0, output.LastIndexOf("\n  _camInternal")));
+            Assert.StartsWith("THE SIGNAL REACHED", labels[2]);
         }
     }
 }
