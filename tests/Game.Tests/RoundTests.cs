@@ -1,5 +1,7 @@
 // The 002 end-of-round jobs (issue 12), each launch a process of the start on a copy of a created
-// player's data folder (StartUpTests' launch helpers).
+// player's data folder (StartUpTests' launch helpers); a launch runs the job's example script.
+using System;
+using System.IO;
 using Xunit;
 using static Game.Tests.StartUpTests;
 
@@ -7,20 +9,91 @@ namespace Game.Tests
 {
     public class RoundTests
     {
+        static string Example(string name)
+        {
+            string dir = AppContext.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(dir, "Host", "examples"))) dir = Path.GetDirectoryName(dir);
+            return File.ReadAllText(Path.Combine(dir, "Host", "examples", name));
+        }
+
+        // The output from the print of PATH on (to the next command).
+        static string After(string output, string print)
+        {
+            int at = output.IndexOf("> print " + print, StringComparison.Ordinal);
+            Assert.True(at >= 0, print);
+            int end = output.IndexOf("\n> ", at + 1, StringComparison.Ordinal);
+            return output.Substring(at, (end < 0 ? output.Length : end) - at);
+        }
+
         [Fact]
         public void CreditsOpenFromTheSettingsAndBackOrTheBackKeyLeadToTheStartScreen()
         {
-            string settings = "click " + Panel + "/MainStartScreen(Clone)/navgroup/navigation\"\nseconds 2\n"
-                + "click " + Panel + "/PopupContainer/SettingsPopup(Clone)/Credits\"\nseconds 2\n";
-            string output = Launch(CopyOfCreated(), ToUpdateDone + TapSplash
-                + settings + "print " + Panel + "/CreditsScreen(Clone)\"\n"
-                + "click " + Panel + "/CreditsScreen(Clone)/Back\"\nseconds 2\nprint " + Panel + "/MainStartScreen(Clone)/start\"\n"
-                + settings + "key Escape\nseconds 2\nprint " + Panel + "/MainStartScreen(Clone)/start\"\n");
+            string output = Launch(CopyOfCreated(), Example("002-12-9-credits.txt"));
             Assert.DoesNotContain("\n! ", output);
             Assert.Contains("+ CreditsScreenController", output);
             Assert.Contains("+ UILabel: \"CREDITS\\n", output);
             string[] starts = output.Split("/MainStartScreen(Clone)/start\"\nstart\n");
             Assert.Equal(3, starts.Length);
+        }
+
+        [Fact]
+        public void DeathOpensTheRevivePopupYesSpendsItsCostAndTheWonRoundCountsTheRevive()
+        {
+            string data = CopyOfCreated();
+            string output = Launch(data, Example("002-12-2-death-revive.txt"));
+            string popup = After(output, Panel + "/Popups/Revive\"");
+            Assert.Contains("+ UILabel: \"REVIVE FOR 5 CRYSTALS?\"", popup);
+            Assert.Contains("+ UILabel: \"YOU HAVE 7777777\"", popup);
+            Assert.Contains("Revive (inactive)", output.Substring(output.IndexOf("Revive/Yes\"")));
+            Assert.Contains("+ UILabel: \"THE BEAM\"", output);
+            Assert.Equal(7777772, Count(data, "SELECT crystals FROM users"));
+            Assert.Equal(1, Count(data, "SELECT COUNT(*) FROM rounds WHERE map_id = '5330a2003b4eb40020001216' AND revives = 1 AND duration > 0 AND stars = 1"));
+            Assert.True(Count(data, "SELECT COUNT(*) FROM statistics WHERE task = 'revives_mission' AND value = 1") > 0);
+        }
+
+        [Fact]
+        public void WithTooFewCrystalsYesSpendsNothingAndNoEndsTheRoundStoringNothing()
+        {
+            string data = CopyOfCreated();
+            string output = Launch(data, Example("002-12-3-death-decline.txt"));
+            string afterYes = output.Substring(output.IndexOf("Revive/Yes\""));
+            Assert.Contains("+ UIButtonMultiState: state 0 disabled", afterYes);
+            Assert.Contains("+ UILabel: \"YOU HAVE 7777777\"", afterYes.Substring(0, afterYes.IndexOf("Revive/No\"")));
+            Assert.DoesNotContain("Revive (inactive)", afterYes.Substring(0, afterYes.IndexOf("Revive/No\"")));
+            Assert.Contains("+ UILabel: \"DEAR GROUND\"", After(output, Panel + "/MapScreen(Clone)/title\""));
+            Assert.Equal(0, Count(data, "SELECT COUNT(*) FROM rounds"));
+            Assert.Equal(7777777, Count(data, "SELECT crystals FROM users"));
+        }
+
+        [Fact]
+        public void PauseStopsTheTapsRestartBuildsTheMapAgainAndQuitLeadsToTheSectorMapStoringNothing()
+        {
+            string data = CopyOfCreated();
+            string output = Launch(data, Example("002-12-4-pause-restart-quit.txt"));
+            Assert.Contains("Settings\n  + SettingsController", After(output, Panel + "/Popups/Settings\""));
+            string[] players = output.Split("\nPlayer\n  + Transform: position (");
+            Assert.Equal(3, players.Length);
+            Assert.StartsWith("1, 0, 2)", players[1]);
+            Assert.False(players[2].StartsWith("1, 0, 2)"), players[2].Substring(0, 20));
+            Assert.Contains("Checkpoint: Restart mission", output);
+            Assert.Contains("+ UILabel: \"0\"", After(output, Panel + "/HUD/Combo/Score\""));
+            Assert.Contains("Abort\n  + AbortController", After(output, Panel + "/Popups/Abort\""));
+            Assert.Contains("+ UILabel: \"TEST RANGE\"", After(output, Panel + "/MapScreen(Clone)/title\""));
+            Assert.Equal(0, Count(data, "SELECT COUNT(*) FROM rounds"));
+        }
+
+        [Fact]
+        public void WinningTheMapOfOrder50OpensTheEndGameScreenAfterTheResultAndATapLeadsToTheStartScreen()
+        {
+            string data = CopyOfCreated();
+            string output = Launch(data, Example("002-12-9-end-game.txt"));
+            Assert.Contains("+ UILabel: \"HOLD OUT 5\"", After(output, Panel + "/ResultScreen(Clone)/Title\""));
+            string end = After(output, Panel + "/EndGameScreen(Clone)\"");
+            Assert.Contains("+ EndGameScreenController", end);
+            Assert.Contains("+ UILabel: \"CREDITS\\n", end);
+            Assert.Matches("title\n(.*Transform.*\n)? *\\+ UILabel: \"[A-Z ]+\"", end);
+            Assert.Contains("start\n", After(output, Panel + "/MainStartScreen(Clone)/start\""));
+            Assert.Equal(5, Count(data, "SELECT COUNT(*) FROM rounds WHERE stars = 1 AND duration > 0"));
         }
     }
 }
