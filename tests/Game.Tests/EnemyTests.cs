@@ -12,14 +12,15 @@ namespace Game.Tests
     {
         const string Life = "print \"UI Root (2D)/Camera/Anchor/Panel/HUD/Life\"\n";
 
-        // From the start screen to PLAY on the sector's first map, its briefing tapped through.
-        static string Play(string sector, string map)
+        // From the start screen to PLAY on the sector's first map, its briefing tapped through (two taps on
+        // the player's tile).
+        static string Play(string sector, string map, string tile)
         {
             return ToUpdateDone + TapSplash
                 + "click " + Panel + "/MainStartScreen(Clone)/start\"\nseconds 1\n"
                 + "click " + Panel + "/WorldMapScreen(Clone)/Sectors/" + sector + "\"\nseconds 1\n"
                 + "click " + Panel + "/MapScreen(Clone)/SectorBriefing/Confirm\"\nseconds 1\n"
-                + "click " + Panel + "/MapScreen(Clone)/" + map + "\"\nseconds 6\ntap tile:1,2\nseconds 0.5\ntap tile:1,2\nseconds 0.5\n";
+                + "click " + Panel + "/MapScreen(Clone)/" + map + "\"\nseconds 6\ntap tile:" + tile + "\nseconds 0.5\ntap tile:" + tile + "\nseconds 0.5\n";
         }
 
         // The HUD's life and shield together at each print of the life bar.
@@ -35,7 +36,7 @@ namespace Game.Tests
         public void ATurretThatSeesThePlayerTurnsToHimAndFiresAndWithAWallBetweenThemItDoesNot()
         {
             const string Sees = "call \"Robot01(Clone)*\" Robot01BulletMaker.isSeeingPlayer\nprint \"Robot01(Clone)*/GunRoot/base2_001\"\n";
-            string output = Launch(CopyOfCreated(), Play("5330a1003b4eb40010000006", "5330a2003b4eb40020000061")
+            string output = Launch(CopyOfCreated(), Play("5330a1003b4eb40010000006", "5330a2003b4eb40020000061", "1,2")
                 + "seconds 3\n" + Sees + Life + "tap tile:4,1\nseconds 7\n" + Sees + Life
                 + "tap tile:1,2\nseconds 4\n" + Sees + Life + "seconds 3\n" + Life);
             Assert.DoesNotContain("Exception", output);
@@ -50,6 +51,29 @@ namespace Game.Tests
             Assert.Equal(160, lives[0]);
             Assert.True(lives[1] < lives[0] - 50, string.Join(", ", lives));
             Assert.Equal(lives[2], lives[3]);
+        }
+
+        [Fact]
+        public void AMeleeHybridChasesThePlayerAndHitsHimBesideHimAndItsHealerRechargesItsShield()
+        {
+            const string Robots = "print \"Robot03(Clone)*/robot\"\ncall \"Robot03(Clone)*\" RobotControl.get_shield\n";
+            string output = Launch(CopyOfCreated(), Play("5330a1003b4eb40010000007", "5330a2003b4eb40020000071", "3,3")
+                + Robots + Life + "seconds 3\n" + Robots + "print \"Robot03(Clone)*/fx_spiral(Clone)\"\nseconds 5\n" + Robots + Life);
+            Assert.DoesNotContain("Exception", output);
+            Assert.Contains("SLUG: melee-yard-1", output);
+            // The hybrid walked from 9,2 along its path to beside the player on 3,3 and swung at him there.
+            Match[] at = Regex.Matches(output, "robot\n  \\+ Transform: position \\(([\\d.]+), [\\d.]+, ([\\d.]+)\\)[^\\n]*\n  \\+ Animation: playing ([^\\n]*)").ToArray();
+            Assert.Equal(3, at.Length);
+            float x = float.Parse(at[2].Groups[1].Value, CultureInfo.InvariantCulture), z = float.Parse(at[2].Groups[2].Value, CultureInfo.InvariantCulture);
+            Assert.InRange((x - 3) * (x - 3) + (z - 3) * (z - 3), 0f, 4f);
+            Assert.Contains("bigbot_walk", at[1].Groups[3].Value);
+            Assert.Contains("bigbot_melee_attack", at[2].Groups[3].Value);
+            int[] lives = Lives(output);
+            Assert.True(lives[1] < lives[0] - 40, string.Join(", ", lives));
+            // The healer's charges recharged the hybrid's shield to its most, 20, with its spiral on it.
+            float[] shields = Regex.Matches(output, "get_shield\n([\\d.]+)").Select(m => float.Parse(m.Groups[1].Value, CultureInfo.InvariantCulture)).ToArray();
+            Assert.True(shields[0] < shields[1] && shields[2] == 20f, string.Join(", ", shields));
+            Assert.Contains("fx_spiral(Clone)\n  + Transform", output);
         }
     }
 }
