@@ -73,8 +73,8 @@ namespace Game.Tests
             Assert.Contains("Settings\n  + SettingsController", After(output, Panel + "/Popups/Settings\""));
             string[] players = output.Split("\nPlayer\n  + Transform: position (");
             Assert.Equal(3, players.Length);
-            Assert.StartsWith("1, 0, 2)", players[1]);
-            Assert.False(players[2].StartsWith("1, 0, 2)"), players[2].Substring(0, 20));
+            Assert.StartsWith("1, 0.52, 2)", players[1]);
+            Assert.False(players[2].StartsWith("1, 0.52, 2)"), players[2].Substring(0, 20));
             Assert.Contains("Checkpoint: Restart mission", output);
             Assert.Contains("+ UILabel: \"0\"", After(output, Panel + "/HUD/Combo/Score\""));
             Assert.Contains("Abort\n  + AbortController", After(output, Panel + "/Popups/Abort\""));
