@@ -31,24 +31,29 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void BeamTrapsHurtThePlayerInTheirBeamWhileItIsOnAndNotWhileItIsOff()
+        public void TrapsAndAcidHurtThePlayerInThemWhileTheyAreOnAndNotOutOfThem()
         {
+            const string Shoot = "tap tile:4,5\nseconds 1\ntap tile:4,5\nseconds 1\ntap tile:4,5\nseconds 0.5\n";
             string output = Launch(CopyOfCreated(), Play("5330a1003b4eb40010000008", "5330a2003b4eb40020000036")
                 + Life + "seconds 1\n" + Life + "seconds 2\n" + Life + "seconds 3\n" + Life
-                + "tap tile:3,4\nseconds 1\n" + Life + "seconds 5\n" + Life + "seconds 2\n" + Life + "seconds 2\n" + Life);
+                + "tap tile:3,4\nseconds 1\n" + Life + "seconds 5\n" + Life + "seconds 2\n" + Life
+                + Shoot + Life + "seconds 1\n" + Life + "tap tile:6,3\nseconds 2\n" + Life + "seconds 2\n" + Life);
             Assert.DoesNotContain("Exception", output);
             Assert.Contains("SLUG: trap-yard-1", output);
             int[] lives = Lives(output);
-            Assert.Equal(8, lives.Length);
+            Assert.Equal(11, lives.Length);
+            string all = string.Join(", ", lives);
             // Between the beam traps: on for 2 s from the start, then off for 8 s.
-            Assert.True(lives[0] > lives[1] && lives[1] > lives[2], string.Join(", ", lives));
+            Assert.True(lives[0] > lives[1] && lives[1] > lives[2], all);
             Assert.Equal(lives[2], lives[3]);
             // Between the movable trap's guns: off when he gets there, then their beam sweeps over
             // him, then off again.
             Assert.Equal(lives[3], lives[4]);
-            Assert.True(lives[5] < lives[4], string.Join(", ", lives));
+            Assert.True(lives[5] < lives[4], all);
             Assert.Equal(lives[5], lives[6]);
-            Assert.Equal(lives[5], lives[7]);
+            // In the acid of the explosive he blew up, then out of it.
+            Assert.True(lives[7] < lives[6] && lives[8] < lives[7], all);
+            Assert.Equal(lives[9], lives[10]);
         }
 
         [Fact]
