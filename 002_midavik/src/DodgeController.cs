@@ -50,6 +50,8 @@ public class DodgeController : BaseAbility
 		_distanceLeft = PLAYER_THRUST_DISTANCE;
 		_hitObjects.Clear();
 		_isThrusting = true;
+		// The walk in progress stops (its path finder would move him back onto its path).
+		GridControl.getInstance().isRunning = false;
 		JSCallControl.statistics.devicesStatistic[_THRUST_STATISTIC_INDEX].times++;
 	}
 

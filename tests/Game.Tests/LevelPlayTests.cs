@@ -42,6 +42,12 @@ namespace Game.Tests
             + "click " + Panel + "/HUD/Weapons/Fire\"\nseconds 0.2\ntap tile:5,4\nseconds 1\n" + Bars + Weapons + "/Fire\"\nseconds 2\n" + Weapons + "/Fire\"\nseconds 3\n" + Weapons + "/Fire\"\n"
             + "click " + Panel + "/HUD/Weapons/Wind\"\nseconds 0.2\ntap tile:4,1\nseconds 0.3\nprint Robot03*\nseconds 1.5\nprint Robot03*\n" + Bars));
 
+        // Hybrid Camp 1: a finger held on the knot on 2,5 (2 s, then 6 s more), then from 2,4 a swipe
+        // toward the turret on 5,4.
+        static readonly Lazy<string> Drained = new Lazy<string>(() => Launch(CopyOfCreated(), ToLevel("5330a1003b4eb40010000004", "5330a2003b4eb40020000016", "1,4")
+            + "print " + Panel + "/HUD/Stars\"\nhold tile:2,5 2\n" + Bars + "print drainBasedOnBezierCurve(Clone)\nhold tile:2,5 6\nseconds 1\nprint " + Panel + "/HUD/Stars\"\n"
+            + "tap tile:2,4\nseconds 2\nswipe tile:2,4 tile:5,4 0.2\nseconds 1\nprint Player/PlayerRoot\n" + Bars));
+
         // The positions (x, z) of the printed objects with the given name, in order.
         static (float x, float z)[] Positions(string name) => Regex.Matches(Walked.Value, "\n" + Regex.Escape(name) + "\n  \\+ Transform: position \\(([-\\d.]+), [-\\d.]+, ([-\\d.]+)\\)")
             .Select(m => (float.Parse(m.Groups[1].Value), float.Parse(m.Groups[2].Value))).ToArray();
@@ -121,6 +127,22 @@ namespace Game.Tests
             Assert.Matches("^Robot03[^\n]*\n  \\+ Transform: position \\(4, 0\\.[1-9]", hybrid[1]);
             Assert.Matches("^Robot03[^\n]*\n  \\+ Transform: position \\(4, 0, 1\\)", hybrid[2]);
             Assert.Contains("+ UILabel: \"590\"", hybrid[2]);
+        }
+
+        [Fact]
+        public void AFingerHeldOnAKnotDrainsItIntoTheScoreAndASwipeDodgesAlongItHurtingTheEnemyInTheWay()
+        {
+            string drained = Drained.Value;
+            string[] stars = drained.Split("\n> print " + Panel + "/HUD/Stars\"\n").Select(o => o.Split("\n> ")[0]).ToArray();
+            Assert.DoesNotMatch("fill 0\\.[5-9]", stars[1]);
+            // The knot's bar falls, the drain effect runs; the drained energy fills the star bar.
+            string[] bars = drained.Split("\n> " + Bars.TrimEnd() + "\n");
+            Assert.Matches("^HealthBars\n(.*\n)*?    Label_health\n      \\+ UILabel: \"2[0-9][0-9]\"", bars[1]);
+            Assert.Contains("\n> print drainBasedOnBezierCurve(Clone)\ndrainBasedOnBezierCurve(Clone)\n", drained);
+            Assert.Matches("fill 0\\.[5-9]", stars[2]);
+            // The dodge: two tiles along the swipe in a moment; the turret loses the thrust's 20.
+            Assert.Matches("PlayerRoot\n  \\+ Transform: position \\(4\\.[0-9]+, 0\\.52, 4", drained);
+            Assert.Contains("+ UILabel: \"40\"", bars[2]);
         }
     }
 }
