@@ -185,7 +185,7 @@ namespace Game.Tests
             string data = ArmoryLaunch.Value.Item1, output = ArmoryLaunch.Value.Item2;
             Assert.Contains("  AchievementPopup(Clone)\n", output);
             Assert.Contains("    + UILabel: \"OUTFITTER\"", output);
-            Assert.Contains("  Value\n    + UILabel: \"1/6\"\n  Sign\n", output);
+            Assert.Contains("  Value\n    + UILabel: \"1/7\"\n  Sign\n", output);
             Assert.StartsWith("\"\nCheckmark\n", After(output, "print " + Panel + "/AchievementScreen(Clone)/List/Grid/GoalGridRow_3/Checkmark"));
             string collected = After(output, "print " + Panel + "/AchievementScreen(Clone)/List/Grid/GoalGridRow_3/Icons");
             Assert.StartsWith("\"\nIcons\n  Grey (inactive)\n    + UISprite\n  Silver (inactive)\n    + UISprite\n  Gold\n", collected);

@@ -26,6 +26,25 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void DisablingTheLastHybridWinsTheResultScreenShowsTheRoundAndItIsStored()
+        {
+            string data = CopyOfCreated();
+            string output = Launch(data, Example("002-12-1-win-result.txt"));
+            Assert.DoesNotContain("Exception", output);
+            string result = After(output, Panel + "/ResultScreen(Clone)\"");
+            foreach (string shown in new[] { "\"THE LAST HYBRID\"", "\"100 kWh\"", "\"1/1\"", "\"1 GOAL COMPLETED\"" })
+                Assert.Contains("+ UILabel: " + shown, result);
+            Assert.Matches("Star2\n *Filling\n.*\n *Filled\n", result);
+            Assert.Matches("Star3\n *Filling\n.*\n *Filled \\(inactive\\)", result);
+            Assert.Contains("+ PopupAchievementController", After(output, Panel + "/PopupContainer\""));
+            Assert.Contains("+ UILabel: \"2/15\"", After(output, Panel + "/MapScreen(Clone)/Stars_total\""));
+            Assert.Equal(1, Count(data, "SELECT COUNT(*) FROM rounds WHERE map_id = '5330a2003b4eb40020001251' AND score = 100 AND stars = 2 AND hybrids = 1 AND revives = 0 AND duration > 0"));
+            Assert.True(Count(data, "SELECT COUNT(*) FROM statistics WHERE task = 'hybrids_disabled' AND value = 1") > 0);
+            Assert.True(Count(data, "SELECT COUNT(*) FROM statistics WHERE task = 'stars_mission' AND value = 2") > 0);
+            Assert.Equal(1, Count(data, "SELECT COUNT(*) FROM userachievements WHERE _id = '5350a4003b4eb40040001201'"));
+        }
+
+        [Fact]
         public void CreditsOpenFromTheSettingsAndBackOrTheBackKeyLeadToTheStartScreen()
         {
             string output = Launch(CopyOfCreated(), Example("002-12-9-credits.txt"));
