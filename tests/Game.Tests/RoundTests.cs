@@ -38,7 +38,7 @@ namespace Game.Tests
             Assert.Matches("Star3\n *Filling\n.*\n *Filled \\(inactive\\)", result);
             Assert.Contains("+ PopupAchievementController", After(output, Panel + "/PopupContainer\""));
             Assert.Contains("+ UILabel: \"2/15\"", After(output, Panel + "/MapScreen(Clone)/Stars_total\""));
-            Assert.Equal(1, Count(data, "SELECT COUNT(*) FROM rounds WHERE map_id = '5330a2003b4eb40020001251' AND score = 100 AND stars = 2 AND hybrids = 1 AND revives = 0 AND duration > 0"));
+            Assert.Equal(1, Count(data, "SELECT COUNT(*) FROM rounds WHERE map_id = '5330a2003b4eb40020001256' AND score = 100 AND stars = 2 AND hybrids = 1 AND revives = 0 AND duration > 0"));
             Assert.True(Count(data, "SELECT COUNT(*) FROM statistics WHERE task = 'hybrids_disabled' AND value = 1") > 0);
             Assert.True(Count(data, "SELECT COUNT(*) FROM statistics WHERE task = 'stars_mission' AND value = 2") > 0);
             Assert.Equal(1, Count(data, "SELECT COUNT(*) FROM userachievements WHERE _id = '5350a4003b4eb40040001201'"));
