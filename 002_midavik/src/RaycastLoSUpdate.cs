@@ -26,8 +26,8 @@ public class RaycastLoSUpdate : ILoSUpdateStrategy
     {
         RegisterLineOfSightObject(
             losObject);
-        // Gun components are looked up one frame later; until then _isStaticRobot is false and
-        // _gridControl is null.
+        _gridControl = GridControl.getInstance();
+        // Gun components are looked up one frame later; until then _isStaticRobot is false.
         FTimer.createNextFrameTimer(initGuns);
     }
 
@@ -41,8 +41,6 @@ public class RaycastLoSUpdate : ILoSUpdateStrategy
         }
         _isStaticRobot = _guiAutoRotate != null
                          || _guiAutoRotateSpring != null;
-
-        _gridControl = GridControl.getInstance();
     }
 
     public void RegisterLineOfSightObject(RobotLineOfSightObject losObject)

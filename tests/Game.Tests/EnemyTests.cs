@@ -75,5 +75,21 @@ namespace Game.Tests
             Assert.True(shields[0] < shields[1] && shields[2] == 20f, string.Join(", ", shields));
             Assert.Contains("fx_spiral(Clone)\n  + Transform", output);
         }
+
+        [Fact]
+        public void EveryRobotTypeWithAControlClassLoadsOnOneMapAndPlaysItsClips()
+        {
+            string[] clipped = { "Robot02", "Robot03", "Robot04", "Robot05", "Robot06", "Robot07", "Robot08", "Robot11" };
+            string output = Launch(CopyOfCreated(), Play("5330a1003b4eb40010000017", "5330a2003b4eb40020000081", "3,6") + "seconds 2\n"
+                + string.Concat(clipped.Select(r => "print \"" + r + "(Clone)*/robot\"\n"))
+                + "print \"Robot01(Clone)*/GunRoot\"\nprint \"Robot01Spring(Clone)*/default\"\n"
+                + "call \"Robot11(Clone)*\" Robot11Control.instatiateSwarmBots\nseconds 2\nprint \"Robot12(Clone)*/robot\"\n");
+            Assert.DoesNotContain("Exception", output);
+            Assert.DoesNotContain("! ", output);
+            Assert.Equal(clipped.Length + 1, Regex.Matches(output, "\nrobot\n  \\+ Transform[^\\n]*\n  \\+ Animation: playing ").Count);
+            Assert.Contains("GunRoot\n  + Transform", output);
+            Assert.Contains("default\n  + Transform: position (14, 0, 6)", output);
+            Assert.Contains("+ Animation: playing spawnbot_", output);
+        }
     }
 }
