@@ -25,23 +25,41 @@ namespace Game.Tests
             return output.Substring(at, (end < 0 ? output.Length : end) - at);
         }
 
+        // Hybrid Pen 1 won (two turrets, a replicator found), its result screen, the loot screen: jobs 1 and 6.
+        static readonly Lazy<Tuple<string, string, long>> Won = new Lazy<Tuple<string, string, long>>(() =>
+        {
+            string data = CopyOfCreated();
+            long items = Count(data, "SELECT SUM(amount) FROM useritems");
+            return Tuple.Create(data, Launch(data, Example("002-12-6-loot-screen.txt")), items);
+        });
+
         [Fact]
         public void DisablingTheLastHybridWinsTheResultScreenShowsTheRoundAndItIsStored()
         {
-            string data = CopyOfCreated();
-            string output = Launch(data, Example("002-12-1-win-result.txt"));
+            string data = Won.Value.Item1, output = Won.Value.Item2;
             Assert.DoesNotContain("Exception", output);
             string result = After(output, Panel + "/ResultScreen(Clone)\"");
-            foreach (string shown in new[] { "\"THE LAST HYBRID\"", "\"100 kWh\"", "\"1/1\"", "\"1 GOAL COMPLETED\"" })
+            foreach (string shown in new[] { "\"THE LAST HYBRID\"", "\"200 kWh\"", "\"2/2\"", "\"1 GOAL COMPLETED\"" })
                 Assert.Contains("+ UILabel: " + shown, result);
             Assert.Matches("Star2\n *Filling\n.*\n *Filled\n", result);
             Assert.Matches("Star3\n *Filling\n.*\n *Filled \\(inactive\\)", result);
             Assert.Contains("+ PopupAchievementController", After(output, Panel + "/PopupContainer\""));
-            Assert.Contains("+ UILabel: \"2/15\"", After(output, Panel + "/MapScreen(Clone)/Stars_total\""));
-            Assert.Equal(1, Count(data, "SELECT COUNT(*) FROM rounds WHERE map_id = '5330a2003b4eb40020001256' AND score = 100 AND stars = 2 AND hybrids = 1 AND revives = 0 AND duration > 0"));
-            Assert.True(Count(data, "SELECT COUNT(*) FROM statistics WHERE task = 'hybrids_disabled' AND value = 1") > 0);
+            Assert.Equal(1, Count(data, "SELECT COUNT(*) FROM rounds WHERE map_id = '5330a2003b4eb40020001256' AND score = 200 AND stars = 2 AND hybrids = 2 AND loot = 1 AND revives = 0 AND duration > 0"));
+            Assert.True(Count(data, "SELECT COUNT(*) FROM statistics WHERE task = 'hybrids_disabled' AND value = 2") > 0);
             Assert.True(Count(data, "SELECT COUNT(*) FROM statistics WHERE task = 'stars_mission' AND value = 2") > 0);
             Assert.Equal(1, Count(data, "SELECT COUNT(*) FROM userachievements WHERE _id = '5350a4003b4eb40040001201'"));
+        }
+
+        [Fact]
+        public void AfterAWinWithAReplicatorTheLootScreenOpensItByADragAndAddsItsItem()
+        {
+            string data = Won.Value.Item1, output = Won.Value.Item2;
+            Assert.Contains("LootHelpPopup(Clone)", output);
+            string loot = After(output.Substring(output.LastIndexOf("> print " + Panel + "/LootScreen(Clone)\"")), Panel + "/LootScreen(Clone)\"");
+            Assert.Contains("  Continue\n", loot);
+            Assert.Matches("armory_item\\(Clone\\)(.|\n)*Name\n(.*Transform.*\n)? *\\+ UILabel: \"[A-Za-z]", loot);
+            Assert.Equal(Won.Value.Item3 + 1, Count(data, "SELECT SUM(amount) FROM useritems"));
+            Assert.Contains("+ UILabel: \"HYBRID PEN\"", After(output, Panel + "/MapScreen(Clone)/title\""));
         }
 
         [Fact]
