@@ -75,14 +75,23 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AShieldOverchargerPowersTheGeneratorThroughItsNodeAndTheKnotsAreShielded()
+        public void AShieldNetworkShieldsTheKnotsAnOilBarrelShotOpenSpillsOilAndAValveShotSpoutsIt()
         {
             string output = Launch(CopyOfCreated(), Play("5330a1003b4eb4001000000a", "5330a2003b4eb40020000046")
-                + "seconds 1\nprint \"962(Clone)\"\ncall _MainObject Main.energyKnotsHaveShield\n");
+                + "seconds 1\nprint \"962(Clone)\"\ncall _MainObject Main.energyKnotsHaveShield\n"
+                + "tap tile:3,5\nseconds 1\nprint\ntap tile:6,6\nseconds 1\ntap tile:6,6\nseconds 1\nprint \"75(Clone)\"\nprint \"OilExplode(Clone)\"\n");
             Assert.DoesNotContain("Exception", output);
             string node = output.Substring(output.IndexOf("> print \"962(Clone)\""));
+            node = node.Substring(0, node.IndexOf("> call"));
             Assert.Equal(2, Regex.Matches(node, "overchargeBeaconEffect\\(Clone\\)\n.*\n    \\+ ParticleRenderer: no material\n").Count);
-            Assert.EndsWith("> call _MainObject Main.energyKnotsHaveShield\nTrue\n", output);
+            Assert.Contains("> call _MainObject Main.energyKnotsHaveShield\nTrue\n", output);
+            // The oil barrel shot open is gone and its oil covers the 5 x 5 cells around it.
+            string scene = output.Substring(output.IndexOf("> print\n"));
+            Assert.DoesNotContain("690(Clone)", scene.Substring(0, scene.IndexOf("> tap")));
+            Assert.Equal(25, Regex.Matches(scene, "\nOIL\\(Clone\\)\n").Count);
+            // The valve shot is broken: its models off, oil spouting from it.
+            Assert.Contains("valve\n    + Transform: position (6, 0, 6) rotation (0, 0, 0)\n    + MeshRenderer: off", output);
+            Assert.Contains("\nOilExplode(Clone)\n", output);
         }
     }
 }
