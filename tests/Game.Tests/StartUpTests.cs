@@ -140,7 +140,8 @@ namespace Game.Tests
             string output = Launch(data, ToUpdateDone + TapSplash + "pause on\nfiles\n", () => { size = new FileInfo(live).Length; File.AppendAllText(live, "x"); },
                 "pause off\nclick " + Panel + "/MainStartScreen(Clone)/start\"\nseconds 1\nkey Escape\nseconds 1\nprint " + Panel + "/PopupContainer\"\n");
             Assert.Contains("+ UILabel: \"OOPS!\"", output);
-            Assert.Equal(size, new FileInfo(live).Length);
+            // The appended byte is gone (the start screen's second visit may have written a page since).
+            Assert.Equal(0, new FileInfo(live).Length % 4096);
         }
 
         [Theory]
