@@ -21,7 +21,7 @@ namespace Game.Tests
         static int Drops(string tree, string kind = "ENERGY_BALL_\\w+|DROP_ITEM_CRYSTAL_POINT") => Regex.Matches(tree, "\n(" + kind + ")\\(Clone\\)\n  \\+ Transform: position \\((?!0, -1000,)").Count;
 
         // Five crystal shots at a turret (taps on its tile), then time for it to fall.
-        static string Shoot(string tile) => string.Concat(System.Linq.Enumerable.Repeat("tap tile:" + tile + "\nseconds 0.6\n", 5)) + "seconds 0.4\n";
+        static string Shoot(string tile) => string.Concat(Enumerable.Repeat("tap tile:" + tile + "\nseconds 0.6\n", 5)) + "seconds 0.4\n";
 
         [Fact]
         public void DropsArePickedUpByWalkingAndAfterTheWinTheLootScreenOpensTheReplicatorIntoUseritems()
@@ -56,21 +56,26 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SteppingOnTriggerCellsRunsTheirActionsAndStartsTheScriptedTrigger()
+        public void SteppingOnTriggerCellsRunsTheirActionsAndTheScriptedTriggerActivatesItsObjectsWhenItsHybridFalls()
         {
             const string Message = "print " + Panel + "/HUD/Messages/MessageBox/TextContent/Label\"\n";
             string output = Launch(CopyOfCreated(), ToLevel("5330a1003b4eb40010001211", "5330a2003b4eb40020001251", "1,2")
                 + "tap tile:2,2\nseconds 1.5\n" + Message + "seconds 3\n" + Message
-                + "tap tile:3,2\nseconds 1\nprint Camera\nseconds 3.5\nprint Camera\nseconds 1\n" + Message);
+                + "tap tile:3,2\nseconds 1\nprint Camera\nseconds 3.5\nprint Camera\nseconds 1\n" + Message
+                + string.Concat(Enumerable.Repeat("print \"994(Clone)/bridge\"\ntap tile:5,1\nseconds 0.6\n", 8)));
             Assert.DoesNotContain("Exception", output);
             // The guard cell started scripted trigger 1: its first message typed out letter by letter.
             string[] labels = Regex.Matches(output, "TextContent/Label\"\nLabel[^\n]*\n  \\+ UILabel: \"([^\"]*)\"").Select(m => m.Groups[1].Value).ToArray();
             Assert.StartsWith("THE HYBRID", labels[0]);
-            Assert.Equal("THE HYBRID BEHIND THE WALL GUARDS THE SIGNAL", labels[1]);
+            Assert.Equal("THE HYBRID ON THE OTHER SIDE GUARDS THE BRIDGE", labels[1]);
             // The signal cell: the camera flew its path with play paused, came back and followed the player again; then the message.
             Assert.Contains("  + CameraMovement (disabled)\n  + CameraPrepare\n", output);
             Assert.EndsWith("\n  + CameraMovement", output.Substring(0, output.LastIndexOf("\n  _camInternal")));
             Assert.StartsWith("THE SIGNAL REACHED", labels[2]);
+            // The hybrid of ref_id 2 disabled met the scripted trigger's condition: it activated ref_id 3, the bridge, whose clip lowers it.
+            string[] bridge = output.Split("> print \"994(Clone)/bridge\"\n");
+            Assert.Contains("  + Animation\n>", bridge[1]);
+            Assert.Contains(bridge, b => b.Contains("  + Animation: playing bridge_994"));
         }
     }
 }
