@@ -63,6 +63,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheObjectivesListTheStarBarTheComboCounterAndTheNotificationsFollowAKill()
+        {
+            string output = System.Text.RegularExpressions.Regex.Replace(Launch(CopyOfCreated(), Example("002-12-5-objectives-score.txt")), "\n *\\+ Transform: [^\n]*", "");
+            string[] hybrids = output.Split("> print " + Panel + "/HUD/Objectives/Hybrids\"\nHybrids\n");
+            Assert.Equal(3, hybrids.Length);
+            Assert.Contains("objective count\n    + UILabel: \"0/2\"", hybrids[1]);
+            Assert.Contains("objective count\n    + UILabel: \"1/2\"", hybrids[2]);
+            Assert.Contains("+ UILabel: \"100\"", After(output, Panel + "/HUD/Notifications/Targeted notifications container\""));
+            Assert.Contains("+ UILabel: \"100\"", After(output, Panel + "/HUD/Combo/Score\""));
+            string stars = After(output, Panel + "/HUD/Stars\"");
+            Assert.Equal(2, stars.Split("    Star\n      + UISprite\n").Length - 1);
+            Assert.Contains("    Star\n      + UISprite (disabled)\n", stars);
+            Assert.Contains("+ UILabel: \"2/2\"", After(output, Panel + "/ResultScreen(Clone)/Result/Progress/Hybrids\""));
+        }
+
+        [Fact]
         public void CreditsOpenFromTheSettingsAndBackOrTheBackKeyLeadToTheStartScreen()
         {
             string output = Launch(CopyOfCreated(), Example("002-12-9-credits.txt"));
