@@ -23,20 +23,16 @@ namespace Game.Tests
         // Five crystal shots at a turret (taps on its tile), then time for it to fall.
         static string Shoot(string tile) => string.Concat(Enumerable.Repeat("tap tile:" + tile + "\nseconds 0.6\n", 5)) + "seconds 0.4\n";
 
+        // The loot screen after such a win (help popup, replicator, useritems, Continue) is RoundTests' (Hybrid Pen 1).
         [Fact]
-        public void DropsArePickedUpByWalkingAndAfterTheWinTheLootScreenOpensTheReplicatorIntoUseritems()
+        public void DropsArePickedUpByWalkingAndTheWonRoundStoresTheReplicatorAndCrystalsPickedUp()
         {
             string data = CopyOfCreated();
-            long items = Count(data, "SELECT SUM(amount) FROM useritems"), crystals = Count(data, "SELECT crystals FROM users");
-            const string Loot = Panel + "/LootScreen(Clone)";
+            long crystals = Count(data, "SELECT crystals FROM users");
             string output = Launch(data, ToLevel("5330a1003b4eb40010001206", "5330a2003b4eb40020001226", "1,2")
                 + "call \"1(Clone)\" DestoryObjectControl.kill\nseconds 0.5\ncall \"1(Clone)\" DestoryObjectControl.kill\nseconds 0.3\nprint\nseconds 0.7\n"
                 + "tap tile:2,2\nseconds 3\ntap tile:2,3\nseconds 2\nprint\n"
-                + Shoot("4,4") + "tap tile:3,3\nseconds 3\n" + Shoot("4,1") + Shoot("4,1") + "seconds 10\n"
-                + "click " + Panel + "/ResultScreen(Clone)/OK\"\nseconds 3\nprint " + Panel + "/PopupContainer\"\n"
-                + "click " + Panel + "/PopupContainer/LootHelpPopup(Clone)\"\nseconds 1\n"
-                + "drag " + Loot + "/ReplicatorV2(Clone)/IconTop\" " + Loot + "/ReplicatorV2(Clone)/IconTop\" 0 -200\nseconds 6\nprint " + Loot + "\"\n"
-                + "click " + Loot + "/Continue\"\nseconds 3\nprint " + Panel + "/MapScreen(Clone)/title\"\n");
+                + Shoot("4,4") + "tap tile:3,3\nseconds 3\n" + Shoot("4,1") + Shoot("4,1") + "seconds 10\n");
             Assert.DoesNotContain("Exception", output);
             string[] trees = output.Split("> print\n");
             // Each crate drew one drop of the budget (energy 40 and crystals 2 over two crates), and both were picked up.
@@ -47,12 +43,6 @@ namespace Game.Tests
             long picked = Count(data, "SELECT crystals FROM rounds");
             Assert.Equal(2 * Drops(trees[1], "DROP_ITEM_CRYSTAL_POINT"), picked);
             Assert.Equal(crystals + picked, Count(data, "SELECT crystals FROM users"));
-            // The loot screen: the help popup on the first visit, one replicator, opened into useritems; Continue to the sector map.
-            Assert.Contains("  LootHelpPopup(Clone)\n", output);
-            Assert.Single(Regex.Matches(output, "\n  ReplicatorV2\\(Clone\\)\n"));
-            Assert.Contains("\n  Continue\n    + UIButton\n", output);
-            Assert.Equal(items + 1, Count(data, "SELECT SUM(amount) FROM useritems"));
-            Assert.EndsWith("title\n  + UILabel: \"LOOT GROUND\"\n", output);
         }
 
         [Fact]
