@@ -138,9 +138,10 @@ namespace Game.Tests
             string live = Path.Combine(data, "persistent", "lp_recharge");
             long size = 0;
             string output = Launch(data, ToUpdateDone + TapSplash + "pause on\nfiles\n", () => { size = new FileInfo(live).Length; File.AppendAllText(live, "x"); },
-                "pause off\nclick " + Panel + "/MainStartScreen(Clone)/start\"\nseconds 1\nkey Escape\nseconds 1\nprint " + Panel + "/PopupContainer\"\n");
+                "pause off\nfiles\nclick " + Panel + "/MainStartScreen(Clone)/start\"\nseconds 1\nkey Escape\nseconds 1\nprint " + Panel + "/PopupContainer\"\n");
             Assert.Contains("+ UILabel: \"OOPS!\"", output);
-            Assert.Equal(size, new FileInfo(live).Length);
+            // The live file as the start listed it on resume (later rounds of saving may grow it).
+            Assert.Contains("\nlp_recharge " + size + " bytes", output.Substring(output.IndexOf("> pause off")));
         }
 
         [Theory]
