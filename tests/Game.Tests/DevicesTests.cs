@@ -79,7 +79,8 @@ namespace Game.Tests
         {
             string output = Launch(CopyOfCreated(), Play("5330a1003b4eb4001000000a", "5330a2003b4eb40020000046")
                 + "seconds 1\nprint \"962(Clone)\"\ncall _MainObject Main.energyKnotsHaveShield\n"
-                + "tap tile:3,5\nseconds 1\nprint\ntap tile:6,6\nseconds 1\ntap tile:6,6\nseconds 1\nprint \"75(Clone)\"\nprint \"OilExplode(Clone)\"\n");
+                + "tap tile:3,5\nseconds 1\nprint\ntap tile:6,6\nseconds 1\ntap tile:6,6\nseconds 1\nprint \"75(Clone)\"\nprint \"OilExplode(Clone)\"\n"
+                + "tap tile:1,4\nseconds 2\nprint \"50(Clone)/door\"\ntap tile:2,5\nseconds 2\nprint \"50(Clone)/door\"\n");
             Assert.DoesNotContain("Exception", output);
             string node = output.Substring(output.IndexOf("> print \"962(Clone)\""));
             node = node.Substring(0, node.IndexOf("> call"));
@@ -92,6 +93,10 @@ namespace Game.Tests
             // The valve shot is broken: its models off, oil spouting from it.
             Assert.Contains("valve\n    + Transform: position (6, 0, 6) rotation (0, 0, 0)\n    + MeshRenderer: off", output);
             Assert.Contains("\nOilExplode(Clone)\n", output);
+            // Stood on, the ground trigger opens its door; left, it closes it.
+            string door = output.Substring(output.IndexOf("> tap tile:1,4"));
+            Assert.Contains("+ MeshRenderer: off", door.Substring(0, door.IndexOf("> tap tile:2,5")));
+            Assert.Contains("door\n  + Transform: position (1, 0, 2) rotation (0, 0, 0)\n  + MeshRenderer: no material\n", door.Substring(door.IndexOf("> tap tile:2,5")));
         }
     }
 }
