@@ -3,13 +3,12 @@
 using System.Text.RegularExpressions;
 using Xunit;
 using static Game.Tests.StartUpTests;
+using static Game.Tests.LevelPlayTests;
 
 namespace Game.Tests
 {
     public class DevicesTests
     {
-        const string Life = "print \"UI Root (2D)/Camera/Anchor/Panel/HUD/Life\"\n";
-
         // From the start screen to PLAY on the sector's first map; then the level's briefing is tapped
         // through (its whole text, then closed).
         static string Play(string sector, string map)
@@ -19,15 +18,6 @@ namespace Game.Tests
                 + "click " + Panel + "/WorldMapScreen(Clone)/Sectors/" + sector + "\"\nseconds 1\n"
                 + "click " + Panel + "/MapScreen(Clone)/SectorBriefing/Confirm\"\nseconds 1\n"
                 + "click " + Panel + "/MapScreen(Clone)/" + map + "\"\nseconds 3.5\ntap 5 5\nframes 2\ntap 5 5\nseconds 0.1\n";
-        }
-
-        // The HUD's life and shield together at each print of the life bar.
-        static int[] Lives(string output)
-        {
-            MatchCollection m = Regex.Matches(output, "LifeLabel\n    \\+ UILabel: \"(\\d+)/.*?ShieldLabel\n    \\+ UILabel: \"(\\d+)/", RegexOptions.Singleline);
-            int[] lives = new int[m.Count];
-            for (int i = 0; i < m.Count; i++) lives[i] = int.Parse(m[i].Groups[1].Value) + int.Parse(m[i].Groups[2].Value);
-            return lives;
         }
 
         [Fact]

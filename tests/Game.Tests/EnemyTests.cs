@@ -5,38 +5,17 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 using static Game.Tests.StartUpTests;
+using static Game.Tests.LevelPlayTests;
 
 namespace Game.Tests
 {
     public class EnemyTests
     {
-        const string Life = "print \"UI Root (2D)/Camera/Anchor/Panel/HUD/Life\"\n";
-
-        // From the start screen to PLAY on the sector's first map, its briefing tapped through (two taps on
-        // the player's tile).
-        static string Play(string sector, string map, string tile)
-        {
-            return ToUpdateDone + TapSplash
-                + "click " + Panel + "/MainStartScreen(Clone)/start\"\nseconds 1\n"
-                + "click " + Panel + "/WorldMapScreen(Clone)/Sectors/" + sector + "\"\nseconds 1\n"
-                + "click " + Panel + "/MapScreen(Clone)/SectorBriefing/Confirm\"\nseconds 1\n"
-                + "click " + Panel + "/MapScreen(Clone)/" + map + "\"\nseconds 6\ntap tile:" + tile + "\nseconds 0.5\ntap tile:" + tile + "\nseconds 0.5\n";
-        }
-
-        // The HUD's life and shield together at each print of the life bar.
-        static int[] Lives(string output)
-        {
-            MatchCollection m = Regex.Matches(output, "LifeLabel\n    \\+ UILabel: \"(\\d+)/.*?ShieldLabel\n    \\+ UILabel: \"(\\d+)/", RegexOptions.Singleline);
-            int[] lives = new int[m.Count];
-            for (int i = 0; i < m.Count; i++) lives[i] = int.Parse(m[i].Groups[1].Value) + int.Parse(m[i].Groups[2].Value);
-            return lives;
-        }
-
         [Fact]
         public void ATurretThatSeesThePlayerTurnsToHimAndFiresAndWithAWallBetweenThemItDoesNot()
         {
             const string Sees = "call \"Robot01(Clone)*\" Robot01BulletMaker.isSeeingPlayer\nprint \"Robot01(Clone)*/GunRoot/base2_001\"\n";
-            string output = Launch(CopyOfCreated(), Play("5330a1003b4eb40010000006", "5330a2003b4eb40020000061", "1,2")
+            string output = Launch(CopyOfCreated(), ToLevel("5330a1003b4eb40010000006", "5330a2003b4eb40020000061", "1,2")
                 + "seconds 3\n" + Sees + Life + "tap tile:4,1\nseconds 7\n" + Sees + Life
                 + "tap tile:1,2\nseconds 4\n" + Sees + Life + "seconds 3\n" + Life);
             Assert.DoesNotContain("Exception", output);
@@ -57,7 +36,7 @@ namespace Game.Tests
         public void AMeleeHybridChasesThePlayerAndHitsHimBesideHimAndItsHealerRechargesItsShield()
         {
             const string Robots = "print \"Robot03(Clone)*/robot\"\ncall \"Robot03(Clone)*\" RobotControl.get_shield\n";
-            string output = Launch(CopyOfCreated(), Play("5330a1003b4eb40010000007", "5330a2003b4eb40020000071", "3,3")
+            string output = Launch(CopyOfCreated(), ToLevel("5330a1003b4eb40010000007", "5330a2003b4eb40020000071", "3,3")
                 + Robots + Life + "seconds 3\n" + Robots + "print \"Robot03(Clone)*/fx_spiral(Clone)\"\nseconds 5\n" + Robots + Life);
             Assert.DoesNotContain("Exception", output);
             Assert.Contains("SLUG: melee-yard-1", output);
@@ -80,7 +59,7 @@ namespace Game.Tests
         public void EveryRobotTypeWithAControlClassLoadsOnOneMapAndPlaysItsClips()
         {
             string[] clipped = { "Robot02", "Robot03", "Robot04", "Robot05", "Robot06", "Robot07", "Robot08", "Robot11" };
-            string output = Launch(CopyOfCreated(), Play("5330a1003b4eb40010000017", "5330a2003b4eb40020000081", "3,6") + "seconds 2\n"
+            string output = Launch(CopyOfCreated(), ToLevel("5330a1003b4eb40010000017", "5330a2003b4eb40020000081", "3,6") + "seconds 2\n"
                 + string.Concat(clipped.Select(r => "print \"" + r + "(Clone)*/robot\"\n"))
                 + "print \"Robot01(Clone)*/GunRoot\"\nprint \"Robot01Spring(Clone)*/default\"\n"
                 + "call \"Robot11(Clone)*\" Robot11Control.instatiateSwarmBots\nseconds 2\nprint \"Robot12(Clone)*/robot\"\n");

@@ -21,6 +21,17 @@ namespace Game.Tests
             + "click " + Panel + "/MapScreen(Clone)/" + map + "\"\nseconds 6\n"
             + "tap tile:" + player + "\nseconds 0.5\ntap tile:" + player + "\nseconds 0.5\n";
 
+        internal const string Life = "print \"UI Root (2D)/Camera/Anchor/Panel/HUD/Life\"\n";
+
+        // The HUD's life and shield together at each print of the life bar.
+        internal static int[] Lives(string output)
+        {
+            MatchCollection m = Regex.Matches(output, "LifeLabel\n    \\+ UILabel: \"(\\d+)/.*?ShieldLabel\n    \\+ UILabel: \"(\\d+)/", RegexOptions.Singleline);
+            int[] lives = new int[m.Count];
+            for (int i = 0; i < m.Count; i++) lives[i] = int.Parse(m[i].Groups[1].Value) + int.Parse(m[i].Groups[2].Value);
+            return lives;
+        }
+
         static readonly Lazy<string> Walked = new Lazy<string>(() => Launch(CopyOfCreated(), ToLevel("5330a1003b4eb40010000003", "5330a2003b4eb40020000011", "1,2")
             + "tap tile:3,2\nseconds 1\ntap tile:12,2\nseconds 1\nprint Camera\nprint Player/PlayerRoot\n"
             + "tap tile:5,2\n" + string.Concat(Array.ConvertAll(new int[14], i => "seconds 0.25\nprint Player/PlayerRoot/swapPart(Clone)\n"))
