@@ -13,11 +13,7 @@ namespace Game.Tests
         // through (its whole text, then closed).
         static string Play(string sector, string map)
         {
-            return ToUpdateDone + TapSplash
-                + "click " + Panel + "/MainStartScreen(Clone)/start\"\nseconds 1\n"
-                + "click " + Panel + "/WorldMapScreen(Clone)/Sectors/" + sector + "\"\nseconds 1\n"
-                + "click " + Panel + "/MapScreen(Clone)/SectorBriefing/Confirm\"\nseconds 1\n"
-                + "click " + Panel + "/MapScreen(Clone)/" + map + "\"\nseconds 3.5\ntap 5 5\nframes 2\ntap 5 5\nseconds 0.1\n";
+            return LevelTests.Play(sector, map) + "seconds 3.5\ntap 5 5\nframes 2\ntap 5 5\nseconds 0.1\n";
         }
 
         [Fact]

@@ -4,19 +4,12 @@ using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
 using static Game.Tests.StartUpTests;
+using static Game.Tests.LevelPlayTests;
 
 namespace Game.Tests
 {
     public class DropsAndTriggersTests
     {
-        // From the start screen into the first map of a sector, its in-level briefing closed by two taps on the player.
-        static string ToLevel(string sector, string map, string player) => ToUpdateDone + TapSplash
-            + "click " + Panel + "/MainStartScreen(Clone)/start\"\nseconds 1\n"
-            + "click " + Panel + "/WorldMapScreen(Clone)/Sectors/" + sector + "\"\nseconds 1\n"
-            + "click " + Panel + "/MapScreen(Clone)/SectorBriefing/Confirm\"\nseconds 1\n"
-            + "click " + Panel + "/MapScreen(Clone)/" + map + "\"\nseconds 6\n"
-            + "tap tile:" + player + "\nseconds 0.5\ntap tile:" + player + "\nseconds 0.5\n";
-
         // The drops lying on the level in a full print (the pooled ones wait inactive at y -1000).
         static int Drops(string tree, string kind = "ENERGY_BALL_\\w+|DROP_ITEM_CRYSTAL_POINT") => Regex.Matches(tree, "\n(" + kind + ")\\(Clone\\)\n  \\+ Transform: position \\((?!0, -1000,)").Count;
 

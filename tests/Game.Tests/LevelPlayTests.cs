@@ -14,11 +14,7 @@ namespace Game.Tests
 
         // From the start screen to the level of a sector's first map, its briefing closed by two taps
         // on the player's tile.
-        internal static string ToLevel(string sector, string map, string player) => ToUpdateDone + TapSplash
-            + "click " + Panel + "/MainStartScreen(Clone)/start\"\nseconds 1\n"
-            + "click " + Panel + "/WorldMapScreen(Clone)/Sectors/" + sector + "\"\nseconds 1\n"
-            + "click " + Panel + "/MapScreen(Clone)/SectorBriefing/Confirm\"\nseconds 1\n"
-            + "click " + Panel + "/MapScreen(Clone)/" + map + "\"\nseconds 6\n"
+        internal static string ToLevel(string sector, string map, string player) => LevelTests.Play(sector, map) + "seconds 6\n"
             + "tap tile:" + player + "\nseconds 0.5\ntap tile:" + player + "\nseconds 0.5\n";
 
         internal const string Life = "print \"UI Root (2D)/Camera/Anchor/Panel/HUD/Life\"\n";

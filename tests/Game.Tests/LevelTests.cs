@@ -11,7 +11,7 @@ namespace Game.Tests
         const string Map = Panel + "/MapScreen(Clone)";
 
         // From the start screen to PLAY on the first map of a sector (its briefing confirmed first).
-        static string Play(string sector, string map)
+        internal static string Play(string sector, string map)
         {
             return ToUpdateDone + TapSplash
                 + "click " + Panel + "/MainStartScreen(Clone)/start\"\nseconds 1\n"
