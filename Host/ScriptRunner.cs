@@ -20,7 +20,7 @@
 //   spawn NAME [Component…]       a new object (NAME may be a path under an existing object) with components
 //   set PATH Component.field VALUE   an inspector field, VALUE as in views (numbers, text, @path, res:path…);
 //                                 set PATH active|tag|layer VALUE for the object itself
-//   call PATH Component.Method [ARG…]   a public method of a component, as another script would call it (ARGs
+//   call PATH Component.Method [ARG…]   a public instance method of a component, as another script would call it (ARGs
 //                                 as set's VALUEs; a left-out optional one takes its default); prints what it returns
 //   load SCENE                    load a scene as Application.LoadLevel does
 //   view RESOURCE                 put a view (a prefab under Resources) into the scene
@@ -343,8 +343,8 @@ namespace Host
             int dot = member.IndexOf('.');
             Component c = dot < 0 ? null : Find(path).GetComponent(member.Substring(0, dot));
             if (c == null) throw new ArgumentException("no " + (dot < 0 ? member : member.Substring(0, dot)) + " on " + path);
-            System.Reflection.MethodInfo m = c.GetType().GetMethod(member.Substring(dot + 1));
-            if (m == null) throw new ArgumentException(c.GetType().Name + " has no public method " + member.Substring(dot + 1));
+            System.Reflection.MethodInfo m = c.GetType().GetMethod(member.Substring(dot + 1), System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance);
+            if (m == null) throw new ArgumentException(c.GetType().Name + " has no public instance method " + member.Substring(dot + 1));
             System.Reflection.ParameterInfo[] ps = m.GetParameters();
             object[] values = new object[ps.Length];
             for (int i = 0; i < ps.Length; i++)

@@ -35,7 +35,8 @@ public class DodgeController : BaseAbility
 
 	public override void run(Vector3 pDir, float pTime)
 	{
-		if (_isThrusting || Time.time - _lastThrustEndTime < PLAYER_THRUST_COOLDOWN)
+		// No thrust while play is paused for input (zoomed out, a popup): a swipe then only pans.
+		if (!GameGlobalVariables.MAY_PLAY || _isThrusting || Time.time - _lastThrustEndTime < PLAYER_THRUST_COOLDOWN)
 		{
 			return;
 		}

@@ -33,9 +33,11 @@ public static class GamePlay {
 		public static Vector3 CAMERA_DISTANCE_FROM_PLAYER = new Vector3(0f, 12f, -8f);
 		/// <summary>
 		/// How far the player may move away from where the camera offset last changed before the
-		/// camera follows the new offset.
+		/// camera follows the new offset. GridControl.updateHitPoint adds the camera's distance
+		/// behind the player to a tapped point, so the camera follows every step and stands
+		/// over the player again once he stops.
 		/// </summary>
-		public static float MAX_DISTANCE_BEFORE_CHANGE_CAMERA_DELTA = 2f;
+		public static float MAX_DISTANCE_BEFORE_CHANGE_CAMERA_DELTA = 0f;
 	}
 
 	public static class Levels {

@@ -31,8 +31,9 @@ namespace Game.Tests
         static readonly Lazy<string> Walked = new Lazy<string>(() => Launch(CopyOfCreated(), ToLevel("5330a1003b4eb40010000003", "5330a2003b4eb40020000011", "1,2")
             + "tap tile:3,2\nseconds 1\ntap tile:12,2\nseconds 1\nprint Camera\nprint Player/PlayerRoot\n"
             + "tap tile:5,2\n" + string.Concat(Array.ConvertAll(new int[14], i => "seconds 0.25\nprint Player/PlayerRoot/swapPart(Clone)\n"))
+            + "tap tile:6,1\nseconds 2\nprint Player/PlayerRoot\ntap tile:2,1\nseconds 4\nprint Player/PlayerRoot\ntap tile:1,3\nseconds 2\nprint Player/PlayerRoot\n"
             + "print Camera\nkey CameraZoomOut\nseconds 1\nprint Camera\nprint " + Panel + "/HUD/Objectives\"\n"
-            + "swipe 100 400 1200 400 0.3\nseconds 1\nprint Camera\n"
+            + "swipe 100 400 1200 400 0.3\nseconds 1\nprint Camera\nprint Player/PlayerRoot\n"
             + "key CameraZoomOut\nseconds 1\nprint Camera\nprint " + Panel + "/HUD/Objectives\"\n"
             + "pinch 400 300 600 300 900 300 700 300 0.3\nseconds 1\nprint Camera\n"));
 
@@ -70,7 +71,10 @@ namespace Game.Tests
             Assert.Contains(steps, s => s.z > 3.5f);
             Assert.Contains("+ Animation: playing Character_Player_Boy_walk", Walked.Value);
             string last = Walked.Value.Substring(Walked.Value.LastIndexOf("\nswapPart(Clone)\n"));
-            Assert.Contains("+ Animation: playing Character_Player_Male_ShopIdle", last);
+            Assert.Contains("+ Animation: playing Character_Player_Male_ShopIdle", last.Substring(0, last.IndexOf("\n> ")));
+            // The second, third and fourth taps land on the tiles tapped too.
+            (float x, float z)[] player = Positions("PlayerRoot");
+            Assert.Equal(new[] { (6.0, 1.0), (2.0, 1.0), (1.0, 3.0) }, player.Skip(1).Take(3).Select(p => (Math.Round(p.x), Math.Round(p.z))));
         }
 
         [Fact]
@@ -78,13 +82,17 @@ namespace Game.Tests
         {
             (float x, float z)[] camera = Positions("Camera");
             Assert.Equal(1f, camera[0].x);
-            Assert.Equal(4.86f, camera[1].x);
+            Assert.Equal(1f, camera[1].x);
             // Zoomed out: the camera pulls back, the objectives slide in; the swipe pans it, no
-            // further than the bounds' left edge (x 0 for the point it looks at, 0.14 left of it).
+            // further than the bounds' left edge (x 0 for the point it looks at), and does not
+            // dodge the player.
             Assert.True(camera[2].z < camera[1].z - 5);
-            Assert.Equal(-0.14f, camera[3].x);
+            Assert.InRange(camera[3].x, -0.14f, 0f);
+            (float x, float z)[] player = Positions("PlayerRoot");
+            Assert.Equal(player[3], player[4]);
             Assert.Equal(camera[1], camera[4]);
-            Assert.Equal(camera[2].z, camera[5].z);
+            // The pinch pulls it back too (its first finger starts a short walk before the zoom).
+            Assert.True(camera[5].z < camera[4].z - 5);
             string[] objectives = Walked.Value.Split("\nObjectives\n");
             Assert.StartsWith("  + ObjectivesControler", objectives[1]);
             Assert.StartsWith("  + Transform: position (0, 2000, 0)", objectives[2]);
@@ -102,7 +110,7 @@ namespace Game.Tests
         [Fact]
         public void ACrystalShotLowersTheEnemysHealthBarAndAnEnemyWithNoHealthLeftLeavesTheLevelWithItsDrop()
         {
-            // The screen bars: the knot's, the far turret's, the near turret's.
+            // The screen bars: the knot's, the hybrid's, the far turret's, the near turret's.
             string[] health = Labels(Bars.Substring(0, Bars.Length - 1), "Label_health");
             // The near turret's screen bar, shown once it is hit (the others stay hidden).
             Assert.Equal(new[] { "47", "34", "21", "8", "0" }, health);

@@ -70,7 +70,7 @@ namespace Game.Tests
             Assert.Equal(3, hybrids.Length);
             Assert.Contains("objective count\n    + UILabel: \"0/2\"", hybrids[1]);
             Assert.Contains("objective count\n    + UILabel: \"1/2\"", hybrids[2]);
-            Assert.Contains("+ UILabel: \"100\"", After(output, Panel + "/HUD/Notifications/Targeted notifications container\""));
+            Assert.Contains("+ UILabel: \"+100\"", After(output, Panel + "/HUD/Notifications/Targeted notifications container\""));
             Assert.Contains("+ UILabel: \"100\"", After(output, Panel + "/HUD/Combo/Score\""));
             string stars = After(output, Panel + "/HUD/Stars\"");
             Assert.Equal(2, stars.Split("    Star\n      + UISprite\n").Length - 1);
