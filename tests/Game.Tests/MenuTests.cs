@@ -96,8 +96,10 @@ namespace Game.Tests
         }
 
         // The armory's jobs in one launch: the help (first visit), the torso tab, a shop item refused on the
-        // sell slot, a purchase (which completes the goal "Outfitter"), one too dear, the jacket equipped
-        // again and the rare jacket sold; then the second visit, the achievements screen and its Collect.
+        // sell slot, a purchase (the rare jacket, which leaves the goal "Outfitter" open), the trousers, boots
+        // and power glove (the last starter items but the cap replaced: the goal is completed), one too dear,
+        // the jacket equipped again and the rare jacket sold; then the second visit, the achievements screen
+        // and its Collect.
         static readonly Lazy<Tuple<string, string>> ArmoryLaunch = new Lazy<Tuple<string, string>>(() =>
         {
             string data = CopyOfCreated();
@@ -109,10 +111,16 @@ namespace Game.Tests
                 + Drag("ShopPanel/Shop/0300560male-torso-rare-3", "ShopDrop") + "print " + Armory + "/ActionBtn\"\nprint " + Armory + "/Attributes/health\"\n"
                 + "click " + Armory + "/ActionBtn\"\nframes 2\nprint " + Armory + "/BuyEffect\"\nseconds 2\n"
                 + "print " + Armory + "/Crystals/Value\"\nprint " + Armory + "/EquippedItemName\"\nprint " + Popups
-                + "click " + Panel + "/PopupContainer/AchievementPopup(Clone)\"\nseconds 2\n"
+                + "click " + Armory + "/Navigation/legs\"\n" + Drag("ShopPanel/Shop/0100200male-legs-uncommon-2", "ShopDrop")
+                + "click " + Armory + "/ActionBtn\"\nseconds 1\n"
+                + "click " + Armory + "/Navigation/shoes\"\n" + Drag("ShopPanel/Shop/0200180male-shoes-uncommon-2", "ShopDrop")
+                + "click " + Armory + "/ActionBtn\"\nseconds 1\n"
+                + "click " + Armory + "/Navigation/power_glove\"\n" + Drag("ShopPanel/Shop/0060300male-power_glove-uncommon-2", "ShopDrop")
+                + "click " + Armory + "/ActionBtn\"\nseconds 2\nprint " + Popups
+                + "click " + Panel + "/PopupContainer/AchievementPopup(Clone)\"\nseconds 2\nclick " + Armory + "/Navigation/torso\"\n"
                 + Drag("ShopPanel/Shop/0609000000male-torso-rare-4", "ShopDrop") + "print " + Armory + "/0609000000male-torso-rare-4/Background\"\n"
                 + "print " + Armory + "/ActionBtn\"\nclick " + Armory + "/ActionBtn\"\nseconds 1\nprint " + Armory + "/Crystals/Value\"\n"
-                + Drag("InventoryPanel/Inventory/0100000male-torso-common-1", "ShopDrop") + "print " + Armory + "/ActionBtn\"\n"
+                + Drag("InventoryPanel/Inventory/0100000m_t0-torso-common-1", "ShopDrop") + "print " + Armory + "/ActionBtn\"\n"
                 + "click " + Armory + "/ActionBtn\"\nseconds 1\nprint " + Armory + "/EquippedItemName\"\n"
                 + Drag("InventoryPanel/Inventory/0300560male-torso-rare-3", "SellDrop") + "print " + Armory + "/SellBtn\"\n"
                 + "click " + Armory + "/SellBtn\"\nseconds 2\nprint " + Armory + "/Crystals/Value\"\n"
@@ -138,7 +146,7 @@ namespace Game.Tests
             string[] popups = output.Split("/PopupContainer\"\nPopupContainer\n");
             Assert.Contains("  HelpPopup(Clone)\n", popups[1]);
             Assert.Contains("  HelpPopup(Clone)\n", popups[2]);
-            Assert.DoesNotContain("HelpPopup", popups[4]);
+            Assert.DoesNotContain("HelpPopup", popups[5]);
             Assert.Contains("    torso\n      + UIButton\n      + BoxCollider\n      + UIButtonMultiState: state 1\n", output);
             Assert.Contains("      0300560male-torso-rare-3\n", output);
             Assert.DoesNotContain("female", output);
@@ -161,20 +169,21 @@ namespace Game.Tests
             string dear = After(output, "print " + Armory + "/0609000000male-torso-rare-4/Background");
             Assert.StartsWith("\"\nBackground\n  + UISprite: Shop-Slot-Red", dear);
             Assert.Contains("+ UIButtonMultiState: state 0 disabled", dear);
-            Assert.StartsWith("\"\nValue\n  + UILabel: \"7777217\"", After(dear, "print " + Armory + "/Crystals/Value"));
-            // The dearer item was not bought.
+            Assert.StartsWith("\"\nValue\n  + UILabel: \"7776537\"", After(dear, "print " + Armory + "/Crystals/Value"));
+            // The dearer item was not bought; the trousers, boots and power glove were, and are worn.
             Assert.Equal(0, Count(data, "SELECT COUNT(*) FROM useritems WHERE _id = '5340a3003b4eb40031000006'"));
+            Assert.Equal(3, Count(data, "SELECT COUNT(*) FROM useritems WHERE _id IN ('5340a3003b4eb40031000007', '5340a3003b4eb40031000008', '5340a3003b4eb40031000009') AND active = 1"));
         }
 
         [Fact]
         public void AnOwnedItemIsEquippedAndOneDroppedOnTheSellSlotIsSoldForItsResaleValue()
         {
             string data = ArmoryLaunch.Value.Item1, output = ArmoryLaunch.Value.Item2;
-            string equip = After(output, Drag("InventoryPanel/Inventory/0100000male-torso-common-1", "ShopDrop").TrimEnd('\n'));
+            string equip = After(output, Drag("InventoryPanel/Inventory/0100000m_t0-torso-common-1", "ShopDrop").TrimEnd('\n'));
             Assert.Contains("    + UILabel: \"EQUIP\"", equip);
             Assert.Contains("\nEquippedItemName\n  + UILabel: \"JACKET\"", equip);
             Assert.Contains("SellBtn\n  + UIButton\n  + BoxCollider\n  Crystal\n    Label\n      + UILabel: \"280\"", equip);
-            Assert.StartsWith("\"\nValue\n  + UILabel: \"7777497\"", After(equip, "print " + Armory + "/Crystals/Value"));
+            Assert.StartsWith("\"\nValue\n  + UILabel: \"7776817\"", After(equip, "print " + Armory + "/Crystals/Value"));
             Assert.Equal(0, Count(data, "SELECT COUNT(*) FROM useritems WHERE _id = '5340a3003b4eb40031000005'"));
             Assert.Equal(1, Count(data, "SELECT active FROM useritems WHERE _id = '53452bf53b4eb462138b57aa'"));
         }
@@ -183,15 +192,19 @@ namespace Game.Tests
         public void AGoalCompletedInTheArmoryShowsItsPopupAndCollectPaysItsRewardAndPlayGamesSignedOutAsksToSignIn()
         {
             string data = ArmoryLaunch.Value.Item1, output = ArmoryLaunch.Value.Item2;
-            Assert.Contains("  AchievementPopup(Clone)\n", output);
-            Assert.Contains("    + UILabel: \"OUTFITTER\"", output);
+            // The first purchase alone leaves the starter trousers, boots and power glove worn: no popup; the
+            // last of their replacements completes the goal.
+            string[] popups = output.Split("/PopupContainer\"\nPopupContainer\n");
+            Assert.DoesNotContain("AchievementPopup", popups[3].Substring(0, popups[3].IndexOf("\n> ")));
+            Assert.Contains("  AchievementPopup(Clone)\n", popups[4]);
+            Assert.Contains("    + UILabel: \"OUTFITTER\"", popups[4]);
             Assert.Contains("  Value\n    + UILabel: \"1/7\"\n  Sign\n", output);
             Assert.StartsWith("\"\nCheckmark\n", After(output, "print " + Panel + "/AchievementScreen(Clone)/List/Grid/GoalGridRow_3/Checkmark"));
             string collected = After(output, "print " + Panel + "/AchievementScreen(Clone)/List/Grid/GoalGridRow_3/Icons");
             Assert.StartsWith("\"\nIcons\n  Grey (inactive)\n    + UISprite\n  Silver (inactive)\n    + UISprite\n  Gold\n", collected);
-            Assert.Contains("+ UILabel: \"7777522\"", collected);
+            Assert.Contains("+ UILabel: \"7776842\"", collected);
             Assert.Contains("+ UILabel: \"Sign in to Google Play Games first.\"", collected);
-            Assert.Equal(7777522, Count(data, "SELECT crystals FROM users"));
+            Assert.Equal(7776842, Count(data, "SELECT crystals FROM users"));
             Assert.Equal(1, Count(data, "SELECT collected FROM userachievements WHERE _id = '5350a4003b4eb40040000006'"));
         }
 
