@@ -1,7 +1,7 @@
 // The 002 menu screens' own jobs (issue 13). Most run as a launch of the start in a process of its own
 // on a copy of a created player's data folder (StartUpTests' launch helpers); the crystal-pack
-// purchase runs the game in this process, since only a test's own call opens the billing stand-in's
-// store and pays.
+// purchase and the signed-in jobs run the game in this process, since only a test's own call opens the
+// billing stand-in's store and pays, or signs the player in.
 using System;
 using System.IO;
 using Host;
@@ -59,7 +59,7 @@ namespace Game.Tests
             Assert.Contains("  music_slider\n    + UISlider: value 0.4", second);
             Assert.Equal(1, Count(data, "SELECT COUNT(*) FROM configs WHERE key = 'settings.control_layout' AND value = 'RIGHT'"));
             // Google Play's button says SIGN IN signed out (SignedOut's leaderboard prompt), SIGN OUT signed in.
-            Assert.Contains("google\n  + UIButton\n  + BoxCollider\n  Label\n    + UILabel: \"SIGN OUT\"", SignedIn.Value.Item2);
+            Assert.Contains("google\n  + UIButton\n  + BoxCollider\n  Label\n    + UILabel: \"SIGN OUT\"", InProcess.Value.Item4);
         }
 
         [Fact]
@@ -208,14 +208,37 @@ namespace Game.Tests
             Assert.Equal(1, Count(data, "SELECT collected FROM userachievements WHERE _id = '5350a4003b4eb40040000006'"));
         }
 
-        // Signed in to Play Games and to Facebook (with two friends on the board): the leaderboard button,
-        // the settings' Google Play button, the contribute screen, the hall of fame's boards, Back, and the hall of fame with no server.
-        static readonly Lazy<Tuple<string, string>> SignedIn = new Lazy<Tuple<string, string>>(() =>
+        // The game in this process, since only a test's own call signs the player in (Play Games, and Facebook
+        // with two friends on the board) and opens the billing stand-in's store and pays. The crystal packs
+        // unpaid; the store opened, a paid and a cancelled pack; then the leaderboard button, the settings'
+        // Google Play button, the contribute screen, the hall of fame's boards, Back, and the hall of fame
+        // with no server. What each part printed, and the script's errors.
+        static readonly Lazy<Tuple<string, string, string, string, int>> InProcess = new Lazy<Tuple<string, string, string, string, int>>(() =>
         {
             string data = CopyOfCreated();
+            StringWriter log = new StringWriter();
+            Engine.Out = log;
+            Program.Start(new HostOptions { DataFolder = data, FirstScene = "WelririxMain" });
+            GooglePlayConnection.SignInForTests(true);
+            SPFacebook.SignInForTests("100000000000009", "token-100000000000009", "100000000000002", "100000000000004");
+            ScriptRunner runner = new ScriptRunner(log);
+            string crystals = "click " + Panel + "/MainStartScreen(Clone)/rightgroup/crystals/Button\"\nseconds 2\n";
+            string popup = Panel + "/PopupContainer/BuyCrystalsPopup(Clone)";
+            runner.Run(ToUpdateDone + TapSplash + crystals + "print " + popup + "\"\nclick " + popup + "/close\"\nseconds 2\n");
+            string unpaid = log.ToString();
+
+            AndroidInAppPurchaseManager.OpenStoreForTests(
+                new GoogleProductTemplate { SKU = "lprechargemobilecrystalpack1", price = "$0.99", priceAmountMicros = "990000", priceCurrencyCode = "USD", title = "Crystals 1" },
+                new GoogleProductTemplate { SKU = "lprechargemobilecrystalpack2", price = "$1.99", priceAmountMicros = "1990000", priceCurrencyCode = "USD", title = "Crystals 2" },
+                new GoogleProductTemplate { SKU = "lprechargemobilecrystalpack3", price = "$2.99", priceAmountMicros = "2990000", priceCurrencyCode = "USD", title = "Crystals 3" });
+            AndroidInAppPurchaseManager.PayForTests("lprechargemobilecrystalpack2");
+            runner.Run(crystals + "print " + popup + "\"\nclick " + popup + "/buy2\"\nseconds 2\nprint " + Popups
+                + "key Escape\nseconds 2\nprint " + Panel + "/MainStartScreen(Clone)/rightgroup/crystals\"\n"
+                + crystals + "click " + popup + "/buy1\"\nseconds 2\nprint " + Popups + "key Escape\nseconds 2\n");
+            string paid = log.ToString().Substring(unpaid.Length);
+
             string contribute = Panel + "/ContributeScreen(Clone)", hof = Panel + "/HOFScreen(Clone)";
-            string output = Launch(data, "sign-in play-games\nsign-in facebook 100000000000009 100000000000002 100000000000004\n"
-                + ToUpdateDone + TapSplash + "click " + Panel + "/MainStartScreen(Clone)/leftgroup/leaderboard\"\nseconds 1\n"
+            runner.Run("click " + Panel + "/MainStartScreen(Clone)/leftgroup/leaderboard\"\nseconds 1\n"
                 + OpenSettings + "print " + Settings + "/google\"\nclick " + Settings + "/Close\"\nseconds 2\n"
                 + "click " + Panel + "/MainStartScreen(Clone)/leftgroup/contribute\"\nseconds 2\n"
                 + "click " + Panel + "/PopupContainer/ContributePopup(Clone)/Proceed\"\nwait 3\nseconds 4\nprint " + contribute + "\"\n"
@@ -224,13 +247,15 @@ namespace Game.Tests
                 + "click " + hof + "/Overlay/BackButton\"\nseconds 2\nprint " + contribute + "/Overlay/rightgroup\"\n"
                 + "server stop\nclick " + contribute + "/Overlay/rightgroup/HallOfFame\"\nwait 2\nseconds 2\nprint " + Popups
                 + "print " + contribute + "/Overlay/rightgroup\"\n");
-            return Tuple.Create(data, System.Text.RegularExpressions.Regex.Replace(output, "\n *\\+ Transform: [^\n]*", ""));
+            string signedIn = log.ToString().Substring(unpaid.Length + paid.Length);
+            Engine.SendToAll("OnApplicationQuit", null);
+            return Tuple.Create(data, unpaid, paid, System.Text.RegularExpressions.Regex.Replace(signedIn, "\n *\\+ Transform: [^\n]*", ""), runner.Errors);
         });
 
         [Fact]
         public void SignedInContributePostsTheEnergyAndShowsTheWorldsTheUsersRankAndMedal()
         {
-            string data = SignedIn.Value.Item1, output = SignedIn.Value.Item2;
+            string data = InProcess.Value.Item1, output = InProcess.Value.Item4;
             Assert.Contains("POST contributions/ -> 200 {\"friends\":[\"100000000000002\",\"100000000000004\"],\"energy\":0", output);
             string screen = After(output, "print " + Panel + "/ContributeScreen(Clone)");
             Assert.Contains("+ ContributeScreenController", screen);
@@ -245,7 +270,7 @@ namespace Game.Tests
         [Fact]
         public void TheHallOfFameListsTheWorldAndTheFriendsBackLeadsToContributeAndWithNoServerItSaysSo()
         {
-            string output = SignedIn.Value.Item2;
+            string output = InProcess.Value.Item4;
             Assert.Contains("Google Play: leaderboards screen", output);
             Assert.Contains("POST leaderboards/energy -> 200", output);
             string world = After(output, "print " + Panel + "/HOFScreen(Clone)");
@@ -263,32 +288,13 @@ namespace Game.Tests
         [Fact]
         public void CrystalPacksFailUnpaidAndOnceTheStoreIsOpenAPaidPackAddsItsCrystalsAndACancelledOneNothing()
         {
-            string data = CopyOfCreated();
-            StringWriter log = new StringWriter();
-            Engine.Out = log;
-            Program.Start(new HostOptions { DataFolder = data, FirstScene = "WelririxMain" });
-            ScriptRunner runner = new ScriptRunner(log);
-            string crystals = "click " + Panel + "/MainStartScreen(Clone)/rightgroup/crystals/Button\"\nseconds 2\n";
-            string popup = Panel + "/PopupContainer/BuyCrystalsPopup(Clone)";
-            runner.Run(ToUpdateDone + TapSplash + crystals + "print " + popup + "\"\nclick " + popup + "/close\"\nseconds 2\n");
-            Assert.Contains("+ UILabel: \"BILLING CONNECTION FAILED\"", log.ToString());
-
-            AndroidInAppPurchaseManager.OpenStoreForTests(
-                new GoogleProductTemplate { SKU = "lprechargemobilecrystalpack1", price = "$0.99", priceAmountMicros = "990000", priceCurrencyCode = "USD", title = "Crystals 1" },
-                new GoogleProductTemplate { SKU = "lprechargemobilecrystalpack2", price = "$1.99", priceAmountMicros = "1990000", priceCurrencyCode = "USD", title = "Crystals 2" },
-                new GoogleProductTemplate { SKU = "lprechargemobilecrystalpack3", price = "$2.99", priceAmountMicros = "2990000", priceCurrencyCode = "USD", title = "Crystals 3" });
-            AndroidInAppPurchaseManager.PayForTests("lprechargemobilecrystalpack2");
-            int before = log.ToString().Length;
-            runner.Run(crystals + "print " + popup + "\"\nclick " + popup + "/buy2\"\nseconds 2\nprint " + Popups
-                + "key Escape\nseconds 2\nprint " + Panel + "/MainStartScreen(Clone)/rightgroup/crystals\"\n"
-                + crystals + "click " + popup + "/buy1\"\nseconds 2\nprint " + Popups);
-            string output = log.ToString().Substring(before);
-            Assert.Equal(0, runner.Errors);
+            string data = InProcess.Value.Item1, output = InProcess.Value.Item3;
+            Assert.Contains("+ UILabel: \"BILLING CONNECTION FAILED\"", InProcess.Value.Item2);
+            Assert.Equal(0, InProcess.Value.Item5);
             Assert.Contains("+ UILabel: \"ADD NOW FOR $1.99\"", output);
             Assert.Contains("+ UILabel: \"SUCCESSFUL\"", output);
             Assert.Contains("+ UILabel: \"" + (7777777 + 12000) + "\"", output);
             Assert.Contains("+ UILabel: \"ATTENTION\"", output);
-            Engine.SendToAll("OnApplicationQuit", null);
             Assert.Equal(7777777 + 12000, Count(data, "SELECT crystals FROM users"));
         }
     }
