@@ -35,7 +35,7 @@ public static class GamePlay {
 		/// How far the player may move away from where the camera offset last changed before the
 		/// camera follows the new offset.
 		/// </summary>
-		public static float MAX_DISTANCE_BEFORE_CHANGE_CAMERA_DELTA = 2f;
+		public static float MAX_DISTANCE_BEFORE_CHANGE_CAMERA_DELTA = 0f;
 	}
 
 	public static class Levels {
