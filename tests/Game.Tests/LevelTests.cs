@@ -49,14 +49,14 @@ namespace Game.Tests
                 + "click " + Panel + "/HUD/Pause\"\nseconds 1\n"
                 + "click " + Panel + "/Popups/Settings/Restart\"\nseconds 0.6\n" + Overlay + "seconds 3\n" + Overlay + "print Player/PlayerRoot\n");
             Assert.DoesNotContain("Exception", output);
-            Assert.Contains("PlayerRoot\n  + Transform: position (1, 0.52, 0)", output);
-            Assert.Contains("400(Clone)\n  + Transform: position (1, 0, 2) rotation (0, 90, 0)", output);
+            Assert.Contains("PlayerRoot\n  + Transform: position (1, 0.52, 1)", output);
+            Assert.Contains("400(Clone)\n  + Transform: position (1, 0, 3) rotation (0, 90, 0)", output);
             Assert.Contains("Sun\n    + Transform: position (0, 10, 0) rotation (35, 120, 0)", output);
             string restart = output.Substring(output.IndexOf("Checkpoint: Restart mission"));
             Assert.Contains("SLUG: dried-ocean-1", restart);
             Assert.Contains("GameplaySceneChangeOverlay\n  + GameplaySceneChangeOverlay\n  BG\n    + UISprite\n", restart);
             Assert.Contains("BG (inactive)\n    + UISprite:  alpha 0\n", restart);
-            Assert.Contains("PlayerRoot\n  + Transform: position (1, 0.52, 0)", restart.Substring(restart.IndexOf("> print Player")));
+            Assert.Contains("PlayerRoot\n  + Transform: position (1, 0.52, 1)", restart.Substring(restart.IndexOf("> print Player")));
         }
     }
 }
