@@ -28,7 +28,7 @@ namespace Game.Tests
         {
             string output = Launch(CopyOfCreated(), Play("5330a1003b4eb40010000001", "5330a2003b4eb40020000001")
                 + "seconds 0.5\nprint \"UI Root (Loader)\"\nseconds 0.8\nprint \"UI Root (2D)/Camera/GameplayePopupContainer\"\n"
-                + Level);
+                + Level + "tap tile:1,1\nseconds 0.5\ntap tile:1,1\nseconds 0.5\ntap tile:2,1\nseconds 2\nprint Player/PlayerRoot\n");
             Assert.DoesNotContain("Exception", output);
             Assert.Contains("SLUG: outskirts-1", output);
             string loading = output.Substring(output.IndexOf("> print \"UI Root (Loader)\""));
@@ -38,7 +38,9 @@ namespace Game.Tests
             Assert.Contains("PlayerRoot\n  + Transform: position (1, 0.52, 1)", level);
             Assert.Contains("400(Clone)\n  + Transform: position (2, 0, 2)", level);
             Assert.Contains("Sun\n    + Transform: position (0, 10, 0) rotation (50, 330, 0)", level);
-            Assert.EndsWith("GameplayePopupContainer\n  + GameplayePopupContainer\n", output);
+            Assert.Contains("GameplayePopupContainer\n  + GameplayePopupContainer\n> tap", output);
+            // The briefing closed, a tap on a free tile inside the map's ring of 27 walks the player there.
+            Assert.Contains("PlayerRoot\n  + Transform: position (2, 0.52, 1)", output.Substring(output.LastIndexOf("> print Player/PlayerRoot")));
         }
 
         [Fact]

@@ -65,7 +65,8 @@ namespace Game.Tests
         [Fact]
         public void TheObjectivesListTheStarBarTheComboCounterAndTheNotificationsFollowAKill()
         {
-            string output = System.Text.RegularExpressions.Regex.Replace(Launch(CopyOfCreated(), Example("002-12-5-objectives-score.txt")), "\n *\\+ Transform: [^\n]*", "");
+            string launched = Launch(CopyOfCreated(), Example("002-12-5-objectives-score.txt"));
+            string output = System.Text.RegularExpressions.Regex.Replace(launched, "\n *\\+ Transform: [^\n]*", "");
             string[] hybrids = output.Split("> print " + Panel + "/HUD/Objectives/Hybrids\"\nHybrids\n");
             Assert.Equal(3, hybrids.Length);
             Assert.Contains("objective count\n    + UILabel: \"0/2\"", hybrids[1]);
@@ -76,6 +77,8 @@ namespace Game.Tests
             Assert.Equal(2, stars.Split("    Star\n      + UISprite\n").Length - 1);
             Assert.Contains("    Star\n      + UISprite (disabled)\n", stars);
             Assert.Contains("+ UILabel: \"2/2\"", After(output, Panel + "/ResultScreen(Clone)/Result/Progress/Hybrids\""));
+            // Between the kills the player walks to the free tile 3,3 inside the map's ring of 27.
+            Assert.Matches("^> print Player/PlayerRoot\nPlayerRoot\n  \\+ Transform: position \\(3(\\.\\d+)?, 0\\.52, 3(\\.\\d+)?\\)", After(launched, "Player/PlayerRoot"));
         }
 
         [Fact]
@@ -98,6 +101,8 @@ namespace Game.Tests
             Assert.Contains("+ UILabel: \"REVIVE FOR 5 CRYSTALS?\"", popup);
             Assert.Contains("+ UILabel: \"YOU HAVE 7777777\"", popup);
             Assert.Contains("Revive (inactive)", output.Substring(output.IndexOf("Revive/Yes\"")));
+            // Revived, the player walks off the beam (z 2) to the free tile 3,4.
+            Assert.Matches("^> print Player/PlayerRoot\nPlayerRoot\n  \\+ Transform: position \\(3, 0\\.5\\d, (3\\.[5-9]\\d*|4)\\)", After(output, "Player/PlayerRoot"));
             Assert.Contains("+ UILabel: \"THE BEAM\"", output);
             Assert.Equal(7777772, Count(data, "SELECT crystals FROM users"));
             Assert.Equal(1, Count(data, "SELECT COUNT(*) FROM rounds WHERE map_id = '5330a2003b4eb40020001216' AND revives = 1 AND duration > 0 AND stars = 1"));
