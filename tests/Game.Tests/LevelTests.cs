@@ -28,7 +28,7 @@ namespace Game.Tests
         {
             string output = Launch(CopyOfCreated(), Play("5330a1003b4eb40010000001", "5330a2003b4eb40020000001")
                 + "seconds 0.5\nprint \"UI Root (Loader)\"\nseconds 0.8\nprint \"UI Root (2D)/Camera/GameplayePopupContainer\"\n"
-                + Level);
+                + Level + "tap tile:1,1\nseconds 0.5\ntap tile:1,1\nseconds 0.5\ntap tile:2,1\nseconds 2\nprint Player/PlayerRoot\n");
             Assert.DoesNotContain("Exception", output);
             Assert.Contains("SLUG: outskirts-1", output);
             string loading = output.Substring(output.IndexOf("> print \"UI Root (Loader)\""));
@@ -38,7 +38,9 @@ namespace Game.Tests
             Assert.Contains("PlayerRoot\n  + Transform: position (1, 0.52, 1)", level);
             Assert.Contains("400(Clone)\n  + Transform: position (2, 0, 2)", level);
             Assert.Contains("Sun\n    + Transform: position (0, 10, 0) rotation (50, 330, 0)", level);
-            Assert.EndsWith("GameplayePopupContainer\n  + GameplayePopupContainer\n", output);
+            Assert.Contains("GameplayePopupContainer\n  + GameplayePopupContainer\n> tap", output);
+            // The briefing closed, a tap on a free tile inside the map's ring of 27 walks the player there.
+            Assert.Contains("PlayerRoot\n  + Transform: position (2, 0.52, 1)", output.Substring(output.LastIndexOf("> print Player/PlayerRoot")));
         }
 
         [Fact]
@@ -49,14 +51,14 @@ namespace Game.Tests
                 + "click " + Panel + "/HUD/Pause\"\nseconds 1\n"
                 + "click " + Panel + "/Popups/Settings/Restart\"\nseconds 0.6\n" + Overlay + "seconds 3\n" + Overlay + "print Player/PlayerRoot\n");
             Assert.DoesNotContain("Exception", output);
-            Assert.Contains("PlayerRoot\n  + Transform: position (1, 0.52, 0)", output);
-            Assert.Contains("400(Clone)\n  + Transform: position (1, 0, 2) rotation (0, 90, 0)", output);
+            Assert.Contains("PlayerRoot\n  + Transform: position (1, 0.52, 1)", output);
+            Assert.Contains("400(Clone)\n  + Transform: position (1, 0, 3) rotation (0, 90, 0)", output);
             Assert.Contains("Sun\n    + Transform: position (0, 10, 0) rotation (35, 120, 0)", output);
             string restart = output.Substring(output.IndexOf("Checkpoint: Restart mission"));
             Assert.Contains("SLUG: dried-ocean-1", restart);
             Assert.Contains("GameplaySceneChangeOverlay\n  + GameplaySceneChangeOverlay\n  BG\n    + UISprite\n", restart);
             Assert.Contains("BG (inactive)\n    + UISprite:  alpha 0\n", restart);
-            Assert.Contains("PlayerRoot\n  + Transform: position (1, 0.52, 0)", restart.Substring(restart.IndexOf("> print Player")));
+            Assert.Contains("PlayerRoot\n  + Transform: position (1, 0.52, 1)", restart.Substring(restart.IndexOf("> print Player")));
         }
     }
 }
