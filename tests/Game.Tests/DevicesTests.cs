@@ -48,7 +48,7 @@ namespace Game.Tests
             const string Tile = "call Grid GridControl.getRegisteredTileByPlayer\n";
             string output = Launch(CopyOfCreated(), Play("5330a1003b4eb40010000009", "5330a2003b4eb40020000041")
                 + "tap tile:5,6\nseconds 2\n" + Tile + "click \"950(Clone)\"\nseconds 1.3\nprint \"994(Clone)\"\n"
-                + "seconds 1\ntap tile:2,5\nseconds 6\n" + Tile + "click \"949(Clone)\"\nseconds 5\nprint \"943(Clone)\"\n"
+                + "seconds 1\ntap tile:2,6\nseconds 6\n" + Tile + "click \"949(Clone)\"\nseconds 5\nprint \"943(Clone)\"\n"
                 + "seconds 4\ntap tile:11,3\nseconds 7\n" + Tile);
             Assert.DoesNotContain("Exception", output);
             // Up, the bridge leaves the player at the chasm's edge; down, he crosses it.
