@@ -95,6 +95,12 @@ namespace Game.Tests
             return "drag " + Armory + "/" + item + "\" " + Armory + "/" + target + "\"\n";
         }
 
+        // A shop item of the tab dropped on the equip slot and bought.
+        static string Buy(string tab, string item)
+        {
+            return "click " + Armory + "/Navigation/" + tab + "\"\n" + Drag("ShopPanel/Shop/" + item, "ShopDrop") + "click " + Armory + "/ActionBtn\"\nseconds 1\n";
+        }
+
         // The armory's jobs in one launch: the help (first visit), the torso tab, a shop item refused on the
         // sell slot, a purchase (the rare jacket, which leaves the goal "Outfitter" open), the trousers, boots
         // and power glove (the last starter items but the cap replaced: the goal is completed), one too dear,
@@ -111,12 +117,8 @@ namespace Game.Tests
                 + Drag("ShopPanel/Shop/0300560male-torso-rare-3", "ShopDrop") + "print " + Armory + "/ActionBtn\"\nprint " + Armory + "/Attributes/health\"\n"
                 + "click " + Armory + "/ActionBtn\"\nframes 2\nprint " + Armory + "/BuyEffect\"\nseconds 2\n"
                 + "print " + Armory + "/Crystals/Value\"\nprint " + Armory + "/EquippedItemName\"\nprint " + Popups
-                + "click " + Armory + "/Navigation/legs\"\n" + Drag("ShopPanel/Shop/0100200male-legs-uncommon-2", "ShopDrop")
-                + "click " + Armory + "/ActionBtn\"\nseconds 1\n"
-                + "click " + Armory + "/Navigation/shoes\"\n" + Drag("ShopPanel/Shop/0200180male-shoes-uncommon-2", "ShopDrop")
-                + "click " + Armory + "/ActionBtn\"\nseconds 1\n"
-                + "click " + Armory + "/Navigation/power_glove\"\n" + Drag("ShopPanel/Shop/0060300male-power_glove-uncommon-2", "ShopDrop")
-                + "click " + Armory + "/ActionBtn\"\nseconds 2\nprint " + Popups
+                + Buy("legs", "0100200male-legs-uncommon-2") + Buy("shoes", "0200180male-shoes-uncommon-2")
+                + Buy("power_glove", "0060300male-power_glove-uncommon-2") + "seconds 1\nprint " + Popups
                 + "click " + Panel + "/PopupContainer/AchievementPopup(Clone)\"\nseconds 2\nclick " + Armory + "/Navigation/torso\"\n"
                 + Drag("ShopPanel/Shop/0609000000male-torso-rare-4", "ShopDrop") + "print " + Armory + "/0609000000male-torso-rare-4/Background\"\n"
                 + "print " + Armory + "/ActionBtn\"\nclick " + Armory + "/ActionBtn\"\nseconds 1\nprint " + Armory + "/Crystals/Value\"\n"
