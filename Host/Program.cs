@@ -35,7 +35,7 @@ namespace Host
 commands: frames N | seconds S | wait S | click PATH | tap P | hold P S | swipe P1 P2 S | pinch P1 P2 P3 P4 S
           | drag PATH TARGET [DX DY] | key NAME | print [PATH] | gui | spawn NAME [Component…]
           | set PATH Component.field VALUE | call PATH Component.Method [ARG…] | load SCENE | view RESOURCE | pause on|off | time
-          | server [stop|bad-signature] | files | # comment
+          | server [stop|bad-signature] | files | sign-in facebook ID [FRIEND…]|play-games | sign-out facebook|play-games | # comment
           (a point P is X Y, pixels from the top-left corner, or tile:X,Z, a level tile through the main camera)";
 
         public static int Main(string[] args)

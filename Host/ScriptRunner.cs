@@ -30,6 +30,10 @@
 //                                 request's decrypted parameters); stop: it stops listening (unreachable);
 //                                 bad-signature: it signs its answers with another key from now on
 //   files                         the files under Application.persistentDataPath, with their sizes
+//   sign-in facebook ID [FRIEND…] | play-games   the player signs in on the device: Facebook's next login
+//                                 (as user ID, with these friends who play) or Play Games' next connect
+//                                 succeeds, when the game asks
+//   sign-out facebook | play-games     the player signs out on the device
 //   # …                           a comment
 // A name or path with spaces may be given in double quotes ("Main Camera").
 // A spawned object comes alive (Awake, OnEnable) when the next command that is not spawn or set runs.
@@ -109,6 +113,7 @@ namespace Host
                         Engine.SendToAll("OnApplicationPause", Arg(words, 1) != "off");
                         break;
                     case "server": Server(words.Length > 1 ? words[1] : null); break;
+                    case "sign-in": case "sign-out": SignIn(command == "sign-in", Arg(words, 1), words); break;
                     case "files":
                         foreach (string f in Directory.GetFiles(Application.persistentDataPath, "*", SearchOption.AllDirectories).OrderBy(f => f, StringComparer.Ordinal))
                             m_Out.WriteLine(Path.GetRelativePath(Application.persistentDataPath, f) + " " + new FileInfo(f).Length + " bytes");
@@ -254,6 +259,22 @@ namespace Host
                 case "stop": server.Stop(); break;
                 case "bad-signature": server.SignWithWrongKey = true; break;
                 default: throw new ArgumentException("server: stop or bad-signature");
+            }
+        }
+
+        static void SignIn(bool signIn, string service, string[] words)
+        {
+            switch (service)
+            {
+                case "facebook":
+                    SPFacebook.SignInForTests(signIn ? Arg(words, 2) : null, signIn ? "token-" + words[2] : null, words.Skip(3).ToArray());
+                    if (!signIn) SA_Singleton<SPFacebook>.instance.Logout();
+                    break;
+                case "play-games":
+                    GooglePlayConnection.SignInForTests(signIn);
+                    if (!signIn) SA_Singleton<GooglePlayConnection>.instance.disconnect();
+                    break;
+                default: throw new ArgumentException(words[0] + ": facebook or play-games");
             }
         }
 

@@ -1,6 +1,6 @@
 // Stand-in for the Facebook SDK for Unity (FB.API, FBResult, Facebook.HttpMethod). The Graph API is not
 // reached here: every call answers its callback with an error result, but the signed-in user's friends query,
-// which SPFacebook answers with the friends a test named.
+// which SPFacebook answers with the friends a test (or the start's sign-in) named.
 using System.Collections.Generic;
 using Facebook;
 

@@ -1,6 +1,7 @@
 // Stand-in for Stan's Assets' GooglePlayConnection (Google Play games sign-in). There is no Play service
 // here: connect answers, on the next frame, that sign-in failed and the state goes back to disconnected.
-// Only a test may make it succeed, through SignInForTests.
+// Only a test (or the start's sign-in command, the player signing in on the device) may make it succeed,
+// through SignInForTests.
 using System;
 using UnityEngine;
 

@@ -1,7 +1,7 @@
 // Stand-in for Stan's Assets' SPFacebook (Mobile Social plug-in's Facebook wrapper). Facebook is not reached
 // here: Init completes, and logging in or loading the user's data fails, each answering on the next frame
-// through the events the game listens to. Only a test may sign a user in, through SignInForTests, naming
-// the user's friends who play.
+// through the events the game listens to. Only a test (or the start's sign-in command) may sign a user in,
+// through SignInForTests, naming the user's friends who play.
 using System;
 using UnityEngine;
 
