@@ -48,7 +48,8 @@ public class GooglePlayConnection : SA_Singleton<GooglePlayConnection>
 	}
 
 	/// <summary>
-	/// For tests only: makes the next connect calls sign in.
+	/// For tests and the start's sign-in command (the player on the device): makes the next connect calls
+	/// sign in.
 	/// </summary>
 	public static void SignInForTests(bool signedIn)
 	{

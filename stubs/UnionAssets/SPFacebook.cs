@@ -39,8 +39,8 @@ public class SPFacebook : SA_Singleton<SPFacebook>
 	}
 
 	/// <summary>
-	/// For tests only: the next Login signs in as this user with this token (no user: it fails again);
-	/// the user's friends who play are these.
+	/// For tests and the start's sign-in command (the player on the device): the next Login signs in as
+	/// this user with this token (no user: it fails again); the user's friends who play are these.
 	/// </summary>
 	public static void SignInForTests(string userId, string accessToken, params string[] friendIds)
 	{
