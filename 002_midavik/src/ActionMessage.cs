@@ -541,6 +541,7 @@ public class ActionMessage : TriggerAction
 	private void onCompleteAfterDelay(CustomEvent e)
 	{
 		_isEnable01Trigger = true;
+		_tController.triggeringActionMessage00.removeEventListener(ON_CLOSE, onClose01GUI);
 		ContextPausingManager.getInstance().pauseOnActionOrTriggeredWindow(false, false);
 		
 		onCloseActionMessage();
