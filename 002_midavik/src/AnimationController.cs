@@ -291,8 +291,8 @@ public class AnimationController : MonoBehaviour
 	{
 		if(IsPlaying)
 		{
-			// A negative direction runs the clock backward. A negative time then gives a negative
-			// frame index.
+			// A negative direction runs the clock backward. A negative time wraps around to a frame
+			// index from the end.
 			mCurretTime += Time.deltaTime * mDirection;
 			
 			// FPS is given a floor to avoid dividing by zero, and the field itself is updated.
@@ -305,7 +305,7 @@ public class AnimationController : MonoBehaviour
 			
 			if(mTotalFrames > 0)
 			{
-				mCurrentFrame = (int)(mCurretTime / mFrameTime) % mTotalFrames;
+				mCurrentFrame = ((int)(mCurretTime / mFrameTime) % mTotalFrames + mTotalFrames) % mTotalFrames;
 
 				mMeshFiller.mesh = frames[mCurrentFrame];
 				CheckCurrentFrame();
