@@ -245,8 +245,8 @@ public static partial class AnimationInfo
 		public static float ANIMATION_FADE_SPEED = 0.3f;
 		
 		/// <summary>
-		/// Index in this list is the robot type number, so entry 0 is null and entries 1 and 2 both
-		/// use the priest clips; do not reorder or remove entries, and check for null before
+		/// Index in this list is the robot type number, so entry 0 is null and entry 1 holds the
+		/// turret clips; do not reorder or remove entries, and check for null before
 		/// reading index 0.
 		/// </summary>
 		public static readonly List<Dictionary<string, string>> ROBOTS_ANIM_NAMES =
@@ -255,8 +255,8 @@ public static partial class AnimationInfo
 				null,
 				new Dictionary<string, string>
 				{
-					{ROBOT_IDLE_ANIM_KEY, IDLE02},
-					{ROBOT_ATTACK_SHOOT_ANIM_KEY, SHOOT02}
+					{ROBOT_IDLE_ANIM_KEY, IDLE01},
+					{ROBOT_ATTACK_SHOOT_ANIM_KEY, SHOOT01}
 				},
 				new Dictionary<string, string>
 				{
