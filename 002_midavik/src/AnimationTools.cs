@@ -15,7 +15,7 @@ public class AnimationTools {
 		float speed = adjustSpeed.HasValue ? adjustSpeed.Value : anim.speed;
 		anim.speed = pForward ? Mathf.Abs(speed) : -Mathf.Abs(speed);
 		
-		pAnim.Play();
+		pAnim.Play(pAnimName);
 	}
 
 	public static void pauseAnimation(Animation pAnim, bool pPause) {
