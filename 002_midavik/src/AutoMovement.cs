@@ -46,6 +46,14 @@ public class AutoMovement : EventDispatcher
 	/// </summary>
 	public bool run(GameObject pTarget, Func<Transform, bool> pCondition, Action pCallback, MBInteractiveObject lmbi)
 	{
+		bool runRes = _gridControl.autoMoveToObject(pTarget);
+
+		if (!runRes) {
+			_gridControl.waitForMouseUp = true;
+			_gridControl.isRunning = false;
+			return false;
+		}
+
 		_target = pTarget;
 		_runCondition = pCondition;
 		_callback = pCallback;
@@ -53,14 +61,6 @@ public class AutoMovement : EventDispatcher
 		var registeredObj = lmbi.interactiveObject;
 		if (registeredObj != null && registeredObj.containsRegisteredOnRunCallback) {
 			_callback += registeredObj.onRunCallback;
-		}
-
-		bool runRes = _gridControl.autoMoveToObject(_target);
-
-		if (!runRes) {
-			_gridControl.waitForMouseUp = true;
-			_gridControl.isRunning = false;
-			return false;
 		}
 
 		// A timer exists only while a condition exists. It is reused if already created, and
