@@ -100,7 +100,7 @@ public class BoxWithLootControl : GameElement
 		}
 
 		// Reaching maxHealth breaks the box.
-		if (_health >= maxHealth){
+		if (_health >= maxHealth && decreaseHealthObject.normalPower > 0){
             kill(decreaseHealthObject.delayIfKillAppears);
 		}
 	}
