@@ -29,6 +29,9 @@ public class ConnectionTest
 	}
 
 	private static void connectionResult(HTTPRequest request, HTTPResponse response) {
+		if(_completionHandler == null) {
+			return;
+		}
 		// A null response means the request failed, so the exception message is passed to the
 		// handler.
 		if(response == null) {
