@@ -46,8 +46,15 @@ public class Contribute
 
         if ((int)response.StatusCode >= 400)
         {
-            Dictionary<string, object> block = JsonReader.Deserialize<Dictionary<string, object>>(response.DataAsText);
-            _failHandler(block.ContainsKey("message")?block["message"] as string:block["code"].ToString());
+            string error = "Server error " + (int)response.StatusCode;
+            try
+            {
+                Dictionary<string, object> block = JsonReader.Deserialize<Dictionary<string, object>>(response.DataAsText);
+                if (block != null && block.ContainsKey("message")) error = block["message"] as string;
+                else if (block != null && block.ContainsKey("code")) error = block["code"].ToString();
+            }
+            catch (Exception) { }
+            _failHandler(error);
             clean();
             return;
         }
