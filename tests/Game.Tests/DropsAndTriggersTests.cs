@@ -1,5 +1,6 @@
 // The 002 end-of-round jobs 6 and 7 of issue 12 (drops and loot, triggers), each a launch of the start
 // on a copy of a created player's data folder (StartUpTests' launch helpers), on the sectors' own maps.
+using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -59,6 +60,20 @@ namespace Game.Tests
             string[] bridge = output.Split("> print \"994(Clone)/bridge\"\n");
             Assert.Contains("  + Animation\n>", bridge[1]);
             Assert.Contains(bridge, b => b.Contains("  + Animation: playing bridge_994"));
+        }
+
+        // A level's trigger action needs four fields (the avatar field after them may be left
+        // out), and on a map without floors an animation position is an x>y pair, also when
+        // animal chunks follow it.
+        [Fact]
+        public void AnActionWithoutItsAvatarFieldOrWithAPairBeforeAnimalChunksIsLoaded()
+        {
+            foreach (string action in new[] { "sound>7>>``>``0``0``>``>``>``>``0>0", "sound>7>>>``>``0``0``>``>``3>4*0#5#6#0" })
+            {
+                Draretra.Trigger trigger = new Draretra.Trigger(new Dictionary<string, string> { { "trigger_name", "t" }, { "trigger_desc", "" },
+                    { "trigger_type", "0" }, { "triggers_position", "3,2" }, { "trigger_actions", action } }, false);
+                Assert.Single(trigger.getActions());
+            }
         }
     }
 }

@@ -154,9 +154,9 @@ namespace Draretra{
 			
 			if( !pMultilevelingEnabled)
 			{
-				// Without multileveling, entries are x<y pairs with level 0. An odd count throws
-				// on position[i+1].
-				for( int i = 0; i < position.Length; i+=2)
+				// Without multileveling, entries are x<y pairs with level 0; a trailing incomplete pair
+				// is dropped.
+				for( int i = 0; i + 1 < position.Length; i+=2)
 				{
 					if( position[i].Length == 0)
 					{
@@ -168,7 +168,7 @@ namespace Draretra{
 			}
 			else
 			{
-				for( int i = 0; i < position.Length; i+=3)
+				for( int i = 0; i + 2 < position.Length; i+=3)
 				{
 					if( position[i].Length == 0)
 					{
@@ -244,8 +244,7 @@ namespace Draretra{
 				parts = action1.Split(new string[]{"``"}, StringSplitOptions.None);
 				properties = parts[0].Split('>');
 				
-				// Fewer than 4 fields skips the action, yet properties[4] is still read, so a
-				// 4-field action throws.
+				// Fewer than 4 fields skips the action; the avatar field at index 4 is optional.
 				if( properties.Length < 4)
 				{
 					continue;
@@ -255,7 +254,7 @@ namespace Draretra{
 				actionType = int.Parse( properties[1]);
 				actionDescription = decodeValidationField( properties[2]);
 				applyLink = decodeValidationField( properties[3]);
-				avatarNames = new List<string>( decodeValidationField( properties[4]).Split(','));
+				avatarNames = properties.Length > 4 ? new List<string>( decodeValidationField( properties[4]).Split(',')) : new List<string>();
 				
 				// A trailing comma leaves an empty last name, and it is removed here.
 				if( avatarNames.Count > 0 && avatarNames[avatarNames.Count -1].Length == 0)
@@ -493,7 +492,7 @@ namespace Draretra{
 								break;
 							}
 							
-							animationsPostion.Add( new int[] { int.Parse( properties2[i1]), int.Parse(properties2[i1 + 1]),int.Parse(properties2[i1 + 2])});
+							animationsPostion.Add( new int[] { int.Parse( properties2[i1]), int.Parse(properties2[i1 + 1]), pMultilevelingEnabled ? int.Parse(properties2[i1 + 2]) : 0});
 							
 							break;
 						}
