@@ -210,22 +210,37 @@ public class DropComponent : MonoBehaviour
                 _amountOfSwarmbots + _amountOfTablets;
         }
 
-        // The first entry already holds one unit of its own, so one is taken off the remainder
-        // before the rest are added as entries of 1.
-        if (_scoreTimes.Count != 0)
+        // The first entry takes one more unit from the remainder, so the entry count stays within
+        // the number of objects, before the rest are added as entries of 1.
+        if (_scoreTimes.Count != 0 && _amountOfEnergyScore > 0)
+        {
             _amountOfEnergyScore--;
+            _scoreTimes[0]++;
+        }
 
-        if (_tournamentPoints.Count != 0)
+        if (_tournamentPoints.Count != 0 && _amountOfTournamentPoint > 0)
+        {
             _amountOfTournamentPoint--;
+            _tournamentPoints[0]++;
+        }
 
-        if (_crystalTimes.Count != 0)
+        if (_crystalTimes.Count != 0 && _amountOfCrystal > 0)
+        {
             _amountOfCrystal--;
+            _crystalTimes[0]++;
+        }
 
-        if (_swarmbots.Count != 0)
+        if (_swarmbots.Count != 0 && _amountOfSwarmbots > 0)
+        {
             _amountOfSwarmbots--;
+            _swarmbots[0]++;
+        }
 
-        if (_tablets.Count != 0)
+        if (_tablets.Count != 0 && _amountOfTablets > 0)
+        {
             _amountOfTablets--;
+            _tablets[0]++;
+        }
 
         while (_amountOfEnergyScore-- > 0)
             _scoreTimes.Add(1);
