@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public class ExternalAssetRepository
 {
 	/// <summary>
-	/// Prefab id to asset; id -1 maps to null, so calls on that entry would hit a null reference.
+	/// Prefab id to asset; id -1 maps to null, for which getPrefab returns null and the other calls do nothing.
 	/// </summary>
 	static Dictionary<int, IBaseAsset<GameObject>> _prefabs;
 	static Dictionary<string, Texture2D> _triggerPopupTextures;
@@ -33,7 +33,7 @@ public class ExternalAssetRepository
 
 	public static void preloadToGPU (int pId)
 	{
-		if (!_prefabs.ContainsKey (pId)) {
+		if (!_prefabs.ContainsKey (pId) || _prefabs[pId] == null) {
 			return;
 		}
 		_prefabs[pId].preloadToGPU();
@@ -41,7 +41,7 @@ public class ExternalAssetRepository
 	
 	public static void releaseMemoryTakenByAssetBundleById (int pId)
 	{
-		if (!_prefabs.ContainsKey (pId)) {
+		if (!_prefabs.ContainsKey (pId) || _prefabs[pId] == null) {
 			return;
 		}
 		_prefabs[pId].clean();
@@ -91,7 +91,7 @@ public class ExternalAssetRepository
 	}
 	
 	public static GameObject getPrefab(int pId){
-		if (!_prefabs.ContainsKey(pId)) {
+		if (!_prefabs.ContainsKey(pId) || _prefabs[pId] == null) {
 			return null;
 		}
 		return _prefabs[pId].getAsset();
