@@ -23,9 +23,9 @@ public class FCameraTool
 			rCoverViewGameObject = rCoverView.gameObject;
 		}
 		
-		// Locking again does not remove an existing overlay, so repeated calls stack several
-		// copies.
-		if(plock)
+		// Locking again keeps an existing overlay instead of stacking another
+		// copy.
+		if(plock && rCoverViewGameObject == null)
 		{
 			// Placed one unit in front of the camera root and parented to it so it follows the
 			// camera, then turned to face the camera.
@@ -35,7 +35,7 @@ public class FCameraTool
 			rCoverViewGameObject.transform.parent = CameraSelection.getMainCameraRoot().transform;
 			rCoverViewGameObject.transform.LookAt(CameraSelection.getMainCameraRoot().transform.position);
  		}
-		else
+		else if(!plock)
 		{
 			if(rCoverViewGameObject != null)
 			{
