@@ -49,7 +49,7 @@ namespace FFramework
         /// </summary>
         protected override void onUpdate()
         {
-            Transform lControlledTransform = _config.Value.gameObject.transform;
+            Transform lControlledTransform = _config.Value.gameObject == null ? null : _config.Value.gameObject.transform;
             #region checkIfMainObjectIsNull
             if (lControlledTransform == null)
             {
