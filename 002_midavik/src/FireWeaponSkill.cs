@@ -105,9 +105,9 @@ public class FireWeaponSkill : BaseWeaponSkill
 			
 			if (currentLevel.getLevelGridValueAtPosition(position.x, position.y) == 27 && !GFTools.isInteractiveAround<InteractiveEnemy>(1, currentLevel, position))
 			{
-				// This measures from pFrom to inVectorPos, not to the step, so any match sets
-				// grassMinDistance to the full aim length.
-				grassMinDistance = Vector3.Distance(inVectorPos, pFrom);
+				// This measures from pFrom to the matching step, so grassMinDistance ends at the
+				// nearest match.
+				grassMinDistance = Vector3.Distance(stepVectorPos, pFrom);
                 minDistToGrass = stepVectorPos;
 			}
 		}
