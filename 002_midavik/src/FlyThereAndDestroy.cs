@@ -21,6 +21,8 @@ public class FlyThereAndDestroy : FMonoBehaviour {
     public bool destroyOnProgressOfOne;
     private float _progress;
     private Material _material;
+    private bool _tintStored;
+    private Color _startTint;
 
     private float _maxScale;
     private float _scaleProgress = 0.6f;
@@ -50,6 +52,16 @@ public class FlyThereAndDestroy : FMonoBehaviour {
         transform.position = origin;
         transform.LookAt(destination);
         _material = transform.Find("pSystem").gameObject.renderer.material;
+        _progress = 0f;
+        if (!_tintStored)
+        {
+            _startTint = _material.GetColor("_TintColor");
+            _tintStored = true;
+        }
+        else
+        {
+            _material.SetColor("_TintColor", _startTint);
+        }
         transform.Rotate(transform.forward, startAngle);
 
         GameObject _obj = transform.Find("pSystem").gameObject;
