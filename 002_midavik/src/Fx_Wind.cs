@@ -10,11 +10,11 @@ public class Fx_Wind : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
+		Init();
 	}
 	
 	/// <summary>
-	/// Never called from the shown code, so boltObject and line stay null until something else
-	/// calls it.
+	/// Called from Start; sets boltObject and line.
 	/// </summary>
 	private void Init()
 	{
