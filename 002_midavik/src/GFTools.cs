@@ -195,8 +195,8 @@ public class GFTools
         Int3 cPosB = new Int3(pB);
 
         int cOffX = (cPosB.x > cPosA.x) ? cPosB.x - cPosA.x : cPosA.x - cPosB.x;
-        // Compares x and y of the converted Int3, not z.
-        int cOffY = (cPosB.y > cPosA.y) ? cPosB.y - cPosA.y : cPosA.y - cPosB.y;
+        // Compares world x and z of the converted Int3.
+        int cOffY = (cPosB.z > cPosA.z) ? cPosB.z - cPosA.z : cPosA.z - cPosB.z;
 
         return (cOffX < pRange && cOffY < pRange);
     }
@@ -225,8 +225,8 @@ public class GFTools
                     // Also skips tiles the object already occupies.
                     if (GridReservationManager.getInstance().cheackIfIMayFillTileWithMe(objectsID, x + i, y + j, pYLevel, objectsGameObject) && objectsGameObject != pGroundLevel.getGameObject(x + i, y + j))
                     {
-                        // Measures from the object's transform x and y to tile x and y.
-                        float cNewDistance = Vector3.Distance(new Vector3(objectsGameObject.transform.position.x, 0, objectsGameObject.transform.position.y), new Vector3(x+i, 0, y+j));
+                        // Measures from the object's transform x and z to tile x and y.
+                        float cNewDistance = Vector3.Distance(new Vector3(objectsGameObject.transform.position.x, 0, objectsGameObject.transform.position.z), new Vector3(x+i, 0, y+j));
 
 
                         if (cNewDistance < cOldDistance)
@@ -454,7 +454,7 @@ public class GFTools
 
                             if (pGroundLevel.getLevelGridValueAtPosition(x + i, y + j) == lookingForIDs[k])
                             {
-                                float cNewDistance = Vector3.Distance(new Vector3(objectsGameObject.transform.position.x, 0, objectsGameObject.transform.position.y), new Vector3(x + i, 0, y + j));
+                                float cNewDistance = Vector3.Distance(new Vector3(objectsGameObject.transform.position.x, 0, objectsGameObject.transform.position.z), new Vector3(x + i, 0, y + j));
                                 if (cNewDistance < cOldDistance)
                                 {
                                     cOldDistance = cNewDistance;
