@@ -129,7 +129,7 @@ public class GUIDisplayTextInOrder : EventDispatcher
 				{
 					int lastSpace = lineArray[position].LastIndexOf(' ');
 					
-					if(lastSpace == -1)
+					if(lastSpace <= 0)
 					{
 						break;
 					}
