@@ -575,9 +575,9 @@ public class GameElement : FMonoBehaviour
 
         if (renderer != null && renderer != null)
         {
-            // Subtracting the negated half extent raises the value: center.y 1, extents.y 2 gives
-            // 1 + 2 + 1 = 4, so this point lies above the one findMax uses.
-            Vector3 max = renderer.bounds.center + renderer.bounds.extents - Vector3.up * -(renderer.bounds.extents.y / 2f);
+            // Bottom of the renderer's bounds: center.y 1, extents.y 2 gives 1 - 2 = -1, so this
+            // point lies below the one findMax uses.
+            Vector3 max = renderer.bounds.center - renderer.bounds.extents;
             
             if (dimension == null)
             {
