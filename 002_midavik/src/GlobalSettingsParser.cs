@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Copies server balance settings into the game's static fields. It holds no state of its own, so
@@ -199,13 +200,13 @@ public class GlobalSettingsParser {
 		dataF = 0;
 		// One value sets both starting energy and maximum energy, so the player starts each level
 		// full.
-		if(data.ContainsKey("player.stats.energy") && float.TryParse(data["player.stats.energy"],out dataF)){
+		if(data.ContainsKey("player.stats.energy") && float.TryParse(data["player.stats.energy"], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dataF)){
 			GameGlobalVariables.LevelStats.ENERGY = dataF;
 			GameGlobalVariables.LevelStats.MAX_ENERGY = dataF;
 		}
 	
 		dataF = 0f;
-		if(data.ContainsKey("player.stats.shield") && float.TryParse(data["player.stats.shield"],out dataF)){
+		if(data.ContainsKey("player.stats.shield") && float.TryParse(data["player.stats.shield"], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dataF)){
 			// A chained assignment. The same value goes to the current shield, to the shield power
 			// entry for the current SHIELD_LEVEL, and then to MAX_SHIELD on the next line. Only
 			// the entry at the current level index changes.
@@ -233,7 +234,7 @@ public class GlobalSettingsParser {
 		// The default turn speed is applied only when it rounds to an integer above 0. For
 		// example, 0.4 rounds to 0 and is ignored, while 0.6 is used. The stored value is the
 		// unrounded float.
-		if(data.ContainsKey("enemies.default.turnspeed") && float.TryParse(data["enemies.default.turnspeed"],out dataF) && (int) Mathf.Round(dataF)>0){
+		if(data.ContainsKey("enemies.default.turnspeed") && float.TryParse(data["enemies.default.turnspeed"], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dataF) && (int) Mathf.Round(dataF)>0){
 			// This writes every turret slot with the default. It must stay above the per-turret
 			// turnspeed keys so that those keys override it.
 			for(int i = 0 ; i < GamePlay.Enemy.ROBOT01_TIME_TO_CHANGE_VIEW_SIDE.Length; i ++){
@@ -639,12 +640,12 @@ public class GlobalSettingsParser {
 		dataF = 0;
 		// The default NPC score is applied only when it rounds to 0 or more, so -0.4 passes and
 		// -0.6 is ignored. It runs before the per-NPC loop, so any per-NPC key overrides it.
-		if(data.ContainsKey("humans.default.energy.score") && float.TryParse(data["humans.default.energy.score"],out dataF) && (int)Mathf.Round(dataF)>=0){
+		if(data.ContainsKey("humans.default.energy.score") && float.TryParse(data["humans.default.energy.score"], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dataF) && (int)Mathf.Round(dataF)>=0){
 			GamePlay.Score.fillAllHealedAddValueNPC(dataF);
 		}
 		dataF = 0;
 		// Same rule for the default NPC energy loot. It must stay above the per-NPC loop.
-		if(data.ContainsKey("humans.default.energy.loot") && float.TryParse(data["humans.default.energy.loot"],out dataF) && (int)Mathf.Round(dataF)>=0){
+		if(data.ContainsKey("humans.default.energy.loot") && float.TryParse(data["humans.default.energy.loot"], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dataF) && (int)Mathf.Round(dataF)>=0){
 			GamePlay.Score.fillAllEnergyHealedAddValueNPC(dataF);
 		}
 		
@@ -658,7 +659,7 @@ public class GlobalSettingsParser {
 		dataF = 0;
 		// The default support range is applied when it rounds to any value other than 0, including
 		// negative values. It runs after every per-type support.range key above.
-		if(data.ContainsKey("enemies.default.support.range") && float.TryParse(data["enemies.default.support.range"],out dataF) &&  (int)Mathf.Round(dataF)!=0){
+		if(data.ContainsKey("enemies.default.support.range") && float.TryParse(data["enemies.default.support.range"], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dataF) &&  (int)Mathf.Round(dataF)!=0){
 			GamePlay.Enemy.fillAllSupportRadius(dataF);
 		}
 		
@@ -775,7 +776,7 @@ public class GlobalSettingsParser {
 		
 		dataF = 0;
 		// The server sends a float, but the stored score per point is an integer.
-		if(data.ContainsKey("drop.energy.score") && float.TryParse(data["drop.energy.score"],out dataF)){
+		if(data.ContainsKey("drop.energy.score") && float.TryParse(data["drop.energy.score"], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out dataF)){
 			// RoundToInt rounds halves to the nearest even number. For example, 2.5 gives 2, 3.5
 			// gives 4, and 2.6 gives 3.
 			DropItemEnergyScore.SCORE_ONE_POINT = Mathf.RoundToInt(dataF);
@@ -786,11 +787,17 @@ public class GlobalSettingsParser {
 	/// Метод для заполнения float значения по ключу из словаря.
 	/// </summary>
 	private bool assignValueIfExist(string pKeyName, ref float pValue, Dictionary<string , string> pData ){
-		// The out argument writes straight into the target field. This returns true only when the
-		// key exists and the text parses. Every caller in this class ignores the result.
-		// float.TryParse uses the current culture, so the decimal separator it accepts depends on
-		// the device locale.
-		return (pData.ContainsKey(pKeyName) && float.TryParse(pData[pKeyName],out pValue));
+		// The text is parsed into a local, and the target field is written only on success. This
+		// returns true only when the key exists and the text parses. Every caller in this class
+		// ignores the result.
+		// Parsing uses the invariant culture, so the decimal separator does not depend on the
+		// device locale.
+		float parsedValue;
+		if(pData.ContainsKey(pKeyName) && float.TryParse(pData[pKeyName], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out parsedValue)){
+			pValue = parsedValue;
+			return true;
+		}
+		return false;
 	}
 	
 	/// <summary>
@@ -799,7 +806,12 @@ public class GlobalSettingsParser {
 	private bool assignValueIfExist(string pKeyName, ref int pValue, Dictionary<string , string> pData){
 		// Same pattern as the float overload, for integers. A value such as "2.5" does not parse
 		// as int, so the method returns false.
-		return (pData.ContainsKey(pKeyName) && int.TryParse(pData[pKeyName],out pValue));
+		int parsedValue;
+		if(pData.ContainsKey(pKeyName) && int.TryParse(pData[pKeyName], out parsedValue)){
+			pValue = parsedValue;
+			return true;
+		}
+		return false;
 	}
 	
 	/// <summary>
@@ -825,7 +837,7 @@ public class GlobalSettingsParser {
 		// parsing succeeds. So for sFloat targets, a missing key or unreadable text always leaves
 		// the current value unchanged. pDefaultValue is not read in this body.
 		float _value = (float) pValue;
-		bool returnValue = pData.ContainsKey(pKeyName) && float.TryParse(pData[pKeyName],out _value);
+		bool returnValue = pData.ContainsKey(pKeyName) && float.TryParse(pData[pKeyName], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out _value);
 		// This converts back through the sFloat cast instead of handing the field to TryParse
 		// directly. That cast is the only place the target is written.
 		if(returnValue) pValue = ( sFloat )( _value );

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using Xunit;
 
 public class GameplaySettingsTests
@@ -19,6 +20,29 @@ public class GameplaySettingsTests
         finally
         {
             GamePlay.Enemy.ROBOT03_MAX_HEALTH[1] = lOld;
+        }
+    }
+
+    // A server value is read with '.' as the decimal point whatever the device's language, and an
+    // unreadable one leaves the built-in value.
+    [Fact]
+    public void ServerValuesAreReadAlikeOnEveryDeviceAndAnUnreadableOneKeepsTheBuiltInValue()
+    {
+        float lOld = GamePlay.Enemy.HybridTrap.HEALTH;
+        CultureInfo lCulture = CultureInfo.CurrentCulture;
+        try
+        {
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            new GlobalSettingsParser().setGlobalSettingsFromData(new Dictionary<string, string> { { "enemies.bugmine.health", "62.5" } });
+            Assert.Equal(62.5f, GamePlay.Enemy.HybridTrap.HEALTH);
+
+            new GlobalSettingsParser().setGlobalSettingsFromData(new Dictionary<string, string> { { "enemies.bugmine.health", "n/a" } });
+            Assert.Equal(62.5f, GamePlay.Enemy.HybridTrap.HEALTH);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = lCulture;
+            GamePlay.Enemy.HybridTrap.HEALTH = lOld;
         }
     }
 }
