@@ -45,8 +45,21 @@ public class HOF
 
         if ((int)response.StatusCode >= 400)
         {
-            Dictionary<string, object> block = JsonReader.Deserialize<Dictionary<string, object>>(response.DataAsText);
-            _failHandler(block.ContainsKey("message") ? block["message"] as string : block["code"].ToString());
+            string errorMessage = null;
+            try
+            {
+                Dictionary<string, object> block = JsonReader.Deserialize<Dictionary<string, object>>(response.DataAsText);
+                if (block != null && block.ContainsKey("message"))
+                    errorMessage = block["message"] as string;
+                else if (block != null && block.ContainsKey("code"))
+                    errorMessage = block["code"].ToString();
+            }
+            catch (Exception)
+            {
+            }
+            if (errorMessage == null)
+                errorMessage = "Server error " + (int)response.StatusCode;
+            _failHandler(errorMessage);
             clean();
             return;
         }
