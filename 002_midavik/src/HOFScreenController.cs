@@ -125,11 +125,13 @@ public class HOFScreenController : SimpleScreen {
         Member tempMember;
         GameObject tempGuiObject;
         
-        var list = getList(highscores);
         // The friends tab is hidden when the response carries no friends list.
         if (highscores.friends == null) {
             _btnFriends.gameObject.SetActive(false);
+            _selectedType = BOARD_TYPE.WORLD;
+            _btnWorld.gameObject.GetComponent<UIButtonMultiState>().StateSetIndex = STATE_ON_INDEX;
         }
+        var list = getList(highscores);
 
         int j = list.Length;
         float posX, posY;
