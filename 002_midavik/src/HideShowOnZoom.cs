@@ -95,6 +95,7 @@ public class HideShowOnZoom : MonoBehaviour {
 		if (visible)
 		{
 			visible = false;
+			Scheduler.Instance.UnscheduleAllForTag(myTag);
 			Scheduler.Instance.Schedule(delegate
 			{
 				TweenPosition positionTween = TweenPosition.Begin(base.gameObject, 0.3f, positionHiden);
