@@ -506,6 +506,8 @@ public class HybridTrapControl : GameElement {
 
         killed = true;
         destroyDestroyHelperTimer();
+        _soundControl.stopSound("MineBotCrawl");
+        _walkSoundShouldBePlayed = false;
 
         if (_pathFinder != null) {
             _pathFinder.StopMovement();
