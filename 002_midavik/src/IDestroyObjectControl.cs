@@ -19,9 +19,9 @@ public class IDestroyObjectControl : FMonoBehaviour
 		int gridX = MathTools.getRoundedInt(transform.position.x);
 		int gridY = MathTools.getRoundedInt(transform.position.z);
 		GridReservationManager gridReservationManager = GridReservationManager.getInstance();
-		int level = gameObject.GetComponent<MBInteractiveObject>().getLevel();
 		MBInteractiveObject mbInteractiveObject = gameObject.GetComponent<MBInteractiveObject>();
 		bool hasInteractiveObject = mbInteractiveObject != null;
+		int level = hasInteractiveObject ? mbInteractiveObject.getLevel() : (int)(transform.position.y / 5f);
 		// The footprint comes from the position rounded to whole tiles, the ID and the rotation.
 		int[][] gridAreaOfThisObject = gridControl.determinateGridAreaOfThisObject(gridX, gridY, myID, myRotation);
 		for (int i = 0; i < gridAreaOfThisObject.Length; i++)
