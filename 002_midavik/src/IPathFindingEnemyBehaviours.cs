@@ -187,9 +187,11 @@ public class IPathFindingEnemyBehaviours
             if (_mbInteractive.interactiveObject.getCachedTakenArea().Count != 1)
                 Debug.Log("Error, there is no tile registered by me: " + _iRobotControl.gameObject + " : " +
                           _mbInteractive.interactiveObject.getCachedTakenArea().Count);
+        if (_mbInteractive.interactiveObject.getCachedTakenArea().Count == 0)
+            return;
 
         // Position is taken from the first registered tile; the log above fires when the count is
-        // not 1, but index 0 is still read, so an empty area throws here.
+        // not 1, and an empty area ends the step before index 0 is read.
         Int3 realPosition = _mbInteractive.interactiveObject.getCachedTakenArea()[0];
 
         // An index past the end of the path, e.g. an empty path, leaves the robot idle.
