@@ -852,9 +852,9 @@ public class IRobotAnimationControl : FMonoBehaviour
 	{
 		if(_robotControl.stunTime > 0)
 		{
-			// Waits for the lifted clip's current time. Stun is re-checked afterwards because it
+			// Waits for the lifted clip's length. Stun is re-checked afterwards because it
 			// may have ended during the wait.
-			yield return new WaitForSeconds(_myAnimation[_myAnimatonOnBeingLifted].time);
+			yield return new WaitForSeconds(_myAnimation[_myAnimatonOnBeingLifted].length);
 		}
 		if(_robotControl.stunTime > 0)
 		{
