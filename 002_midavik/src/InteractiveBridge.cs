@@ -228,6 +228,7 @@ public class InteractiveBridge : IInteractiveObject
                 new Int3( -2, -1 ,0 ),
                 new Int3( -2, -2 ,0 ),
                 new Int3( -2, -3 ,0 ),
+                new Int3( -3, 0 ,0 ),
                 new Int3( -3, -1 ,0 ),
                 new Int3( -3, -2 ,0 ),
                 new Int3( -3, -3 ,0 ),
