@@ -123,7 +123,7 @@ public class InteractiveGroundTrigger : IInteractiveObject
             }
 
             // A trailing incomplete group is dropped.
-            if ((i + 1) >= data.Length)
+            if ((i + step - 1) >= data.Length)
             {
                 break;
             }
