@@ -203,10 +203,13 @@ public class JSCallControl : FMonoBehaviour
 		            additionalMapsDebug += additionalMaps.maps[i]._id + ",\n";
 		        }
 		        additionalMapsDebug += "\nCHECK map id in trigger";
+		        Debug.LogError(additionalMapsDebug);
+		        isRestart = false;
+		        return;
 		    }
 
 		    LevelFileDBControl lLevelFileDBControl = LevelFileDBControl.getInstance();
-			// If no map matched the id, additionalMapsCurrent is still null at this point.
+			// A map matched the id, so additionalMapsCurrent is set at this point.
 			LightSettingsParser.lightSettings = LightSettingsJSON.parseFromString(_decString, additionalMapsCurrent.light_preset);
 		    lLevelFileDBControl.loadLevelByData(_dataDec, _nameDec);
 
