@@ -84,12 +84,16 @@ public class LevelLoader : MonoBehaviour
 		if (www.error == null)
 		{
 			// A failed request, an "ERROR" reply or a body of 400 characters or fewer never
-			// reaches the status check, so loadingLevel stays true.
+			// reaches the status check; loading is cleared so the level can be requested again.
 			if(!RESPONSE_FROM_BACKEND_LEVEL_DATA_STRING.Contains ("ERROR") && RESPONSE_FROM_BACKEND_LEVEL_DATA_STRING.Length>400)
 			{
 				UpdateLevelLoadingStatus();
+				yield break;
 			}
 		}
+
+		loadingLevel = false;
+		currentLevel = string.Empty;
 	}
 	
 	private void UpdateLevelLoadingStatus()
