@@ -43,7 +43,7 @@ public class LiftActivatorLogic : EventDispatcher
             return;
         }
 
-        if (_currentState == _ANIM_ON_LENGTH)
+        if (_currentState == _ANIM_ON_MIN)
         {
             _anim[_animSwitchClip].time = 0;
         }
@@ -61,7 +61,7 @@ public class LiftActivatorLogic : EventDispatcher
         _interactiveLift.alignLiftingPlatformToLevel(_interactiveLiftActivator.getLevel());
 
         float speed = Mathf.Abs(_anim[_animSwitchClip].speed);
-        _anim[_animSwitchClip].speed = _currentState == _ANIM_AIM_TO_MIN ? speed : -speed;
+        _anim[_animSwitchClip].speed = _currentState == _ANIM_AIM_TO_LENGTH ? speed : -speed;
         _anim.Play();
     }
 
