@@ -914,7 +914,7 @@ public class LiftLogic
 
         // Asks to move to the stop it is already at, with no player check; lift() then returns
         // early for that same state.
-        lift(_liftState == _LS_ON_BOTTOM, false);
+        lift(_liftState == _LS_ON_TOP, false);
         // Activators are linked only after all interactive objects are on the map, because they
         // are looked up by grid position.
         _levelGridControl.addEventListener("interactive_objects_added_to_map_event", handleActivatorsInitializing);

@@ -48,14 +48,14 @@ namespace Game.Tests
             const string Tile = "call Grid GridControl.getRegisteredTileByPlayer\n";
             string output = Launch(CopyOfCreated(), Play("5330a1003b4eb40010000009", "5330a2003b4eb40020000041")
                 + "tap tile:5,6\nseconds 2\n" + Tile + "click \"950(Clone)\"\nseconds 1.3\nprint \"994(Clone)\"\n"
-                + "seconds 1\ntap tile:2,6\nseconds 6\n" + Tile + "click \"949(Clone)\"\nseconds 5\nprint \"943(Clone)\"\n"
-                + "seconds 4\ntap tile:11,3\nseconds 7\n" + Tile);
+                + "seconds 1\ntap tile:2,6\nseconds 6\n" + Tile + "click \"949(Clone)\"\nseconds 9\n"
+                + "tap tile:11,3\nseconds 3\nprint \"943(Clone)\"\nseconds 4\n" + Tile);
             Assert.DoesNotContain("Exception", output);
             // Up, the bridge leaves the player at the chasm's edge; down, he crosses it.
             Assert.Contains("\n(9, 0, 5)\n", output);
             Assert.Contains("+ Animation: playing bridge_994", output);
             Assert.Contains("\n(2, 0, ", output);
-            // The lift comes down to the switch's floor, then carries him to floor 1.
+            // The lift waits at its stop on the switch's floor and carries him to floor 1.
             Assert.Contains("+ Animation: playing lift_1_interactive01", output);
             Assert.EndsWith("\n(11, 1, 3)\n", output);
         }
