@@ -152,10 +152,12 @@ public class LoadingAssetRequest : MonoBehaviour, ITask
 					texture = mRequest.texture;
 				}
 			}
-			mIsDone = true;
 			// Texture requests always report to the success callback, even when texture is null,
 			// so the loader can count them as finished.
-			mSuccessCallbackTex(mTextureName, texture, this);
+			if (!error || mRequest == null) {
+				mIsDone = true;
+				mSuccessCallbackTex(mTextureName, texture, this);
+			}
 		} else {
 			Debug.LogError("Not implemented return type '" + mRetType + "'.");
 		}
@@ -183,10 +185,10 @@ public class LoadingAssetRequest : MonoBehaviour, ITask
 		
 		// Cleanup and Destroy happen only on the error path; successful requests keep their
 		// component.
+		if (complete != null) {
+			complete (this);
+		}
 		if (error) {
-			if (complete != null) {
-				complete (this);
-			}
 			if (mRequest != null) {
 				mRequest.Dispose();
 			}
