@@ -34,9 +34,9 @@ public class LoadingStyleMobile : ILoadingStyle
 
 	public void load (List<int> pAssets, List<string> pTriggerPopupTextures, List<string> pClothes)
 	{
-		 // An empty load sets this to 0, and getProgress then divides 0 by 0, giving NaN.
+		 // An empty load sets this to 0, so the progress total is kept at 1 or more.
 		 _loadingAssetsCounter = pAssets.Count + pTriggerPopupTextures.Count + pClothes.Count;
-		_amountOfAssets = _loadingAssetsCounter;
+		_amountOfAssets = Math.Max(_loadingAssetsCounter, 1);
 		if (_taskManager == null) {
 			_taskManager = new GameObject ("_taskManager_loadingPrefabs").AddComponent<MTTaskManager>();
 		}
@@ -52,6 +52,9 @@ public class LoadingStyleMobile : ILoadingStyle
 			_loadingQueue.Add(LoadingAssetRequest.createInstance(ExternalAssetsController.URL_TO_TEXTURES + ExternalAssetsController.CLOTHES + texturePath, onLoadedClothTexture, onFailedLoading, texturePath));
 		}
 		loadNext();
+		if (pAssets.Count + pTriggerPopupTextures.Count + pClothes.Count == 0) {
+			checkIfITsLast();
+		}
 	}
 
 
