@@ -53,7 +53,7 @@ public class LootControl : MonoBehaviour {
 			lootSpawned[i].GetComponent<LootState>().energyType = proper_loot;
 		}
 
-		return loot;
+		return lootSpawned;
 	}
 
 	private int getProperTypeOfLootAccordingToAmountOfDroppedEnergy(float pAmountOfEnergy) {
