@@ -24,7 +24,7 @@ public class MTButton : MonoBehaviour {
 	
 	
 	public bool isLocked(){
-		return mEnabled == false && mLockButtons == true;
+		return mEnabled == false || mLockButtons == true;
 	}
 		
 	void Awake(){
