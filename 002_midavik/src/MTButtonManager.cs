@@ -7,12 +7,14 @@ public class MTButtonManager : MonoBehaviour {
 
 	static bool _initialize = false;
 	private GameObject _currentButton;
+	private bool _owner = false;
 
 	private void Awake()
 	{
 		if(_initialize == false)
 		{
 			_initialize = true;
+			_owner = true;
 		}
 		else
 		{
@@ -23,6 +25,10 @@ public class MTButtonManager : MonoBehaviour {
 	
 	void OnDestroy() 
 	{
+		if(_owner)
+		{
+			_initialize = false;
+		}
 		_currentButton = null;
 	}
 
