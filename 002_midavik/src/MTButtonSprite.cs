@@ -83,6 +83,8 @@ public class MTButtonSprite : MonoBehaviour {
 			inactiveButton = value;
 			if(value) {
 				setDisableState(gameObject);
+			} else {
+				setIdleState(gameObject);
 			}
 		}
 		get {
