@@ -20,7 +20,12 @@ public class MTPersistentData : MonoBehaviour {
 		FileStream fileStream = null;
 		if(File.Exists(_filePath)){
 			fileStream = File.Open(_filePath, FileMode.Open);
-			_data = (Hashtable)_formatter.Deserialize(fileStream);						
+			try{
+				_data = (Hashtable)_formatter.Deserialize(fileStream);
+			}
+			catch(System.Exception){
+				_data = new Hashtable();
+			}
 		}
 		else{
 			_data = new Hashtable();

@@ -26,5 +26,19 @@ namespace Game.Tests
             Assert.Equal(1, runner.Errors);
             Assert.Contains("AndroidInAppPurchaseManager has no public instance method OwnProductForTests", log.ToString());
         }
+
+        [Fact]
+        public void AnUnreadableFileStartsAnEmptyTableThatTheNextSaveWritesOver()
+        {
+            StringWriter log = new StringWriter();
+            Engine.Out = log;
+            Program.Start(new HostOptions { DataFolder = Path.Combine(Path.GetTempPath(), "midavik-tests"), FirstScene = "Empty" });
+            File.WriteAllText(Path.Combine(Application.persistentDataPath, "cookie"), "x");
+            ScriptRunner runner = new ScriptRunner(log);
+            runner.Run("spawn A MTPersistentData\ncall A MTPersistentData.SaveProperty best 1200\n"
+                + "spawn B MTPersistentData\ncall B MTPersistentData.GetProperty best");
+            Assert.Equal(0, runner.Errors);
+            Assert.EndsWith("GetProperty best\n1200", log.ToString().Replace("\r\n", "\n").TrimEnd());
+        }
     }
 }
