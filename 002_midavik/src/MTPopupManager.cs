@@ -140,6 +140,11 @@ public class MTPopupManager : MonoBehaviour
 		Destroy(_currentPopup.popup);
 		_popups.Remove(_currentPopup);
 		_isPopup = false;
+		if(_blocker != null)
+		{
+			_blocker.enabled = false;
+		}
+		this.overlay = false;
 	}
 	
 	public void ShowPopup(GameObject popup, int priority)
@@ -168,7 +173,7 @@ public class MTPopupManager : MonoBehaviour
 			checkPopupContainer();
 		}
 		// Nothing new starts while one is showing; hide goes on to the next.
-		if(_isPopup == false && _popups.Count > 0) next();
+		if(_isPopup == false && _popups.Count > 0 && _container != null) next();
 	}
 	
 	public void Pause()
