@@ -46,7 +46,7 @@ public class MTRelativePosition : MonoBehaviour {
 				break;
 			case MTHorizontalScreenPosition.CENTER:
 				deltaX = gameObject.renderer != null ? gameObject.renderer.bounds.center.x-gameObject.transform.position.x : 0;
-				desiredPositon.x = currentCamera.ScreenToWorldPoint(new Vector3((maxScreenX-minScreenX)/2 + xOffset, 0 , 0)).x + deltaX;;
+				desiredPositon.x = currentCamera.ScreenToWorldPoint(new Vector3((maxScreenX+minScreenX)/2 + xOffset, 0 , 0)).x + deltaX;;
 				break;
 		}
 		
@@ -65,7 +65,7 @@ public class MTRelativePosition : MonoBehaviour {
 				break;
 			case MTVerticalScreenPosition.CENTER:
 				deltaY = gameObject.renderer != null ? gameObject.renderer.bounds.center.y - gameObject.transform.position.y: 0;
-				desiredPositon.y = currentCamera.ScreenToWorldPoint(new Vector3(0, (maxScreenY-minScreenY)/2 + yOffset, 0)).y + deltaY;
+				desiredPositon.y = currentCamera.ScreenToWorldPoint(new Vector3(0, (maxScreenY+minScreenY)/2 + yOffset, 0)).y + deltaY;
 				break;
 		}
 		
