@@ -66,8 +66,8 @@ public class MTSceneManager : Singleton<MTSceneManager> {
 		_nextScene 			= sceneName;
 		_currentTransition 	= transition;
 		
-		// The handler is added on every call and never removed, so reusing one transition object
-		// fires onSceneSwap once per earlier call.
+		// The handler removes itself once it has run, so reusing one transition object fires
+		// onSceneSwap once per call.
 		_currentTransition.finishInHandler += onSceneSwap;
 		_currentTransition.TransitionIn();
 	}
@@ -102,6 +102,7 @@ public class MTSceneManager : Singleton<MTSceneManager> {
 	//============================================================================
 	#region Scene Management
 	void onSceneSwap() {
+		_currentTransition.finishInHandler -= onSceneSwap;
 		// LoadLevel takes effect at the end of the frame, so TransitionOut starts while the old
 		// level is still shown.
 		Application.LoadLevel(_nextScene);
@@ -129,6 +130,7 @@ public class MTSceneManager : Singleton<MTSceneManager> {
 	}
 
 	void onSceneSwapWithCleanUp() {
+		_currentTransition.finishInHandler -= onSceneSwapWithCleanUp;
 		foreach(GameObject objToDestroy in _objectsToDestroy)	{
 			Object.Destroy(objToDestroy);
 		}
