@@ -56,9 +56,9 @@ public class MTScrollBar : MonoBehaviour {
 		float scrollSize = scrollAreaScreenSize * aspectRatio;
 		
 		Vector3 t = scroller.transform.localScale;
-		// Scale is the wanted height over the current one, so a 50 px thumb wanting 100 px has its
-		// y scale set to 2 at that moment.
-		t.y = scrollSize/scrollerHeight;
+		// Scale is multiplied by the wanted height over the current one, so a 50 px thumb wanting
+		// 100 px has its y scale doubled at that moment.
+		if (scrollerHeight > 0) t.y *= scrollSize/scrollerHeight;
 		scroller.transform.localScale = t;
 			
 	}
