@@ -60,7 +60,7 @@ public class MTScrollBarTexture : MonoBehaviour
 			t.y = scrollTarget.GetScreenToDataRatio();
 			scroller.transform.localScale = t;
 			
-			scrollLength = scaleDiff * sizeInUnits;
+			scrollLength = (1 - scaleDiff) * sizeInUnits;
 		
 			// Scroller starts centred at minus half its scrolled length, so ratio 0 and 1 are
 			// symmetric around the origin.
