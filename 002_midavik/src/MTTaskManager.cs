@@ -60,6 +60,7 @@ public class MTTaskManager : MonoBehaviour {
 		
 		List<TaskWrapper> tasks;
 		if(_levels.TryGetValue(_currentQueueLevel,out tasks)) {
+			_currentPriority = tasks[0].priority;
 			nextPriority(tasks);
 			_isRunning = true;
 		}
@@ -156,8 +157,8 @@ public class MTTaskManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Executes the last task whose priority equals _currentPriority and returns the first
-	/// different priority after it, or -1.
+	/// Executes every task whose priority equals _currentPriority and returns the first
+	/// different priority after them, or -1.
 	/// </summary>
 	int 
 	nextPriority(List<TaskWrapper> tasks) {
@@ -165,19 +166,21 @@ public class MTTaskManager : MonoBehaviour {
 		int newPriority = -1;
 
 		int len = tasks.Count;
-		// If nothing matches _currentPriority, nextWrapper.task stays null and Execute throws.
-		TaskWrapper wrapper,nextWrapper = new TaskWrapper();
+		// If nothing matches _currentPriority, no task is executed.
+		TaskWrapper wrapper;
+		List<TaskWrapper> matched = new List<TaskWrapper>();
 		for(int i = 0; i < len; i++) {
 			wrapper	= tasks[i];
 			if(wrapper.priority == _currentPriority) {
-				nextWrapper		 	= wrapper;			
+				matched.Add(wrapper);
 			} else { 
 				newPriority = wrapper.priority;
 				break;
 			}
 		}
 		
-		nextWrapper.task.Execute();
+		foreach(TaskWrapper match in matched)
+			match.task.Execute();
 		return newPriority;
 	}
 	
@@ -198,10 +201,8 @@ public class MTTaskManager : MonoBehaviour {
 			_currentQueueLevel 	= (int)levelList[0];
 			tasks			 	= _levels[_currentQueueLevel];
 			
-			int newPriority;
-			while ((newPriority = nextPriority(tasks)) != -1) {
-				_currentPriority = newPriority;
-			} 
+			_currentPriority = tasks[0].priority;
+			nextPriority(tasks);
 		}
 	}
 
