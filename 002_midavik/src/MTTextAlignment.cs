@@ -21,7 +21,7 @@ public class MTTextAlignment : MonoBehaviour {
 		textBoundsX = this.renderer.bounds.size.x;
 		colliderBoundsX = this.collider.bounds.size.x;
 		
-		while(textBoundsX > colliderBoundsX){			
+		while(textBoundsX > colliderBoundsX && textMesh.fontSize > 1){			
 			textMesh.fontSize--;
 			textBoundsX = this.renderer.bounds.size.x;
 			colliderBoundsX = this.collider.bounds.size.x;
