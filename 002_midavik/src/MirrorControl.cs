@@ -239,7 +239,7 @@ public class MirrorControl : GameElement {
 
     /// <summary>
     /// Walks the reflection chain recursively from fromObject via toObject and returns true only if
-    /// it ends on an Enemy or MoveableObjectOnFire that can be shot.
+    /// it ends on an Enemy or MoveableObjectOnFire that can be shot within fireRange.
     /// </summary>
     private bool pathExist(Transform fromObject, Transform toObject, List<Transform> allPrevMirrorsParam, bool isFirstNode) {
         Vector3 reflectDir;
@@ -289,7 +289,7 @@ public class MirrorControl : GameElement {
                 if ((gameElement != null) && !gameElement.canShot()) {
                     return false;
                 } else {
-                    return true;
+                    return distance <= fireRange;
                 }
             }
         }
@@ -354,6 +354,7 @@ public class MirrorControl : GameElement {
             _playerBulletMaker.switchFire(false);
             return;
         } else {
+            tempGameObject = tempGameObject.transform.root.gameObject;
             _destinationGameObject = tempGameObject;
             tempGameObject.SendMessage("ShowHPBar", SendMessageOptions.DontRequireReceiver);
             _playerBulletMaker.switchFire(true);
