@@ -150,7 +150,7 @@ public class MirrorReflectionLine : MonoBehaviour {
     }
 
     /// <summary>
-    /// Like MirrorControl.pathExist, but adds up distance and fails past fireRange; distance is
+    /// Like MirrorControl.pathExist, adds up distance and fails past fireRange; distance is
     /// passed by value, so each step gets its own running sum.
     /// </summary>
     public bool withoutWallsBetweenObjects(Transform fromObject, Transform toObject, List<Transform> allPrevMirrorsParam, float distance) {
@@ -186,7 +186,7 @@ public class MirrorReflectionLine : MonoBehaviour {
         } else {
             if (curGameObject.tag == "MoveableObjectOnFire" || curGameObject.tag == "Enemy") {
                 distance += Vector3.Distance(toObject.transform.position, curGameObject.transform.position);
-                return true;
+                return distance <= MirrorControl.fireRange;
             }
         }
         return false;
