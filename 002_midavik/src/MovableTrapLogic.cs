@@ -35,6 +35,7 @@ public class MovableTrapLogic{
 	private GameObject _fxLoaderObject;
 	private bool isReady;
 	private bool _playWarnSound = true;
+	private FTimer _updateTimer;
 	public MovableTrapLogic( float pOffTime, float pOnTime, float pWaitTime, int pRotation, GameObject pGameObject, int pId){
 		_bulletMaker = BulletMaker.getInstance();
 		
@@ -97,7 +98,7 @@ public class MovableTrapLogic{
 		if(_onTime == 0)
 			return;
 		createLightningBolt();
-		FTimer.createUpdateTimer(updateFunc);
+		_updateTimer = FTimer.createUpdateTimer(updateFunc);
 		ContextPausingManager.getInstance().addEventListener("pause_event", handlePause);
 		_pause = false;
 	}
@@ -318,6 +319,9 @@ public class MovableTrapLogic{
 	}
 	
 	public void Clean(){
+		LevelGridControl.getInstance().removeEventListener("interactive_objects_added_to_map_event", initMovableTrap);
+		ContextPausingManager.getInstance().removeEventListener("pause_event", handlePause);
+		FTimer.destroyTimer(ref _updateTimer);
 		if(_soundControl != null){
 			_soundControl.Clean();
 		}
