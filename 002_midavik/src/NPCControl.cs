@@ -36,14 +36,13 @@ public class NPCControl : GameElement, INPCControl
 	
 	
 	/// <summary>
-	/// The setter ignores the value and writes only killed, so after assignment this getter still
-	/// returns the unchanged backing field.
+	/// The setter stores the value in the backing field and also writes killed.
 	/// </summary>
 	private bool _rescuedInitiated
 	{
 		// I prefer catch an exception than work dead gameObject.
 		get{return __rescuedInitiated;}
-		set{killed=true;}
+		set{__rescuedInitiated=value; killed=true;}
 	}
 	public bool isRescued;
 	public NPCMachineControl assignedMachine;
@@ -550,7 +549,7 @@ public class NPCControl : GameElement, INPCControl
         DynamicSoundObject dynamicSoundObject = new DynamicSoundObject(GameObjectFactory.getGameObject(_prefabEnumForVoiceSounds, true, transform.position, null, 4.0f));
         dynamicSoundObject.playSound(SoundParams.getDefaultWithSoundType(dynamicSoundObject.getCurrentSoundType()));
 
-		// Through the setter this writes killed and leaves the backing field untouched.
+		// Through the setter this writes killed and the backing field.
 		_rescuedInitiated = true;		
 
 		// Evacuation point is on this character's level and must be set before fUpdate searches
