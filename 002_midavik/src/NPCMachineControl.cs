@@ -95,7 +95,7 @@ public class NPCMachineControl : MonoBehaviour
 
 	public void lookAtThisNPC(Vector3 positionOfMyNPC)
 	{
-		transform.rotation.SetLookRotation(positionOfMyNPC);
+		transform.LookAt(new Vector3(positionOfMyNPC.x, transform.position.y, positionOfMyNPC.z));
 	}
 	
 	public void rewindAnimation()
