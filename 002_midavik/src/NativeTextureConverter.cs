@@ -47,9 +47,9 @@ public class NativeTextureConverter : MonoBehaviour
 		print ("TEX WIDTH: " + _w);
 		for (int i = 0; i < _w; i++) {
 			for (int j = 0; j < _tex.height; j++) {
-				// Index uses the width as the row stride for i, with four channels per pixel;
+				// Index uses the width as the row stride for j, with four channels per pixel;
 				// alpha is dropped because the target is RGB24.
-				_pixelStart = (i * _w + j) * 4;
+				_pixelStart = (j * _w + i) * 4;
 				Color _c = new Color ((__pixels [_pixelStart] / 255f), (__pixels [_pixelStart + 1] / 255f), (__pixels [_pixelStart + 2] / 255f), 1); 
 				_tex.SetPixel (i, j, _c);
 			}
