@@ -74,6 +74,11 @@ public class OilFireControl : FMonoBehaviour
 		resetState();
 	}
 	
+	void Start()
+	{
+		OnStart();
+	}
+	
 	void OnStart()
 	{
 		if (!isPooled ())
