@@ -178,6 +178,11 @@ public class OnFireDestroyControl : GameElement
 			return;
 		}
 
+		if (_health >= maxHealth)
+		{
+			return;
+		}
+
 		if(_health + decreaseHealthObject.normalPower > maxHealth)
 		{
 			// Power is trimmed so _health lands exactly on max. With health 80, power 30 and max
@@ -198,7 +203,7 @@ public class OnFireDestroyControl : GameElement
 		{
 			_textControl.changeHpProgress(num, (int) maxHealth, decreaseHealthObject.skillType == DecreaseHealthType.DRAIN);
 		}
-		// Runs on every hit that reaches max, and kill gets the hit's delay.
+		// Runs once, on the hit that reaches max, and kill gets the hit's delay.
 		if (_health >= maxHealth)
 		{
 			killed = true;
