@@ -709,6 +709,8 @@ public class PathFinder : IPathFinder
                     if (cached == finalized)
                     {
                         this.FDebugMoveStateLog = MoveStateLog.MOVE_COMPLETE_BEFORE_LAST_OMITTED_TILE;
+                        FTimer.destroyTimer(ref this._updateMovementTimer);
+                        this._updateMovementTimer = null;
                         return;
                     }
                 }
