@@ -49,8 +49,7 @@ public class PausableProjectilesContainer : IPausableObjectsContainer{
 	#region Static methods
 	
 	/// <summary>
-	/// Static: shared by every container instance, and left null by clean, after which appendObject
-	/// throws.
+	/// Static: shared by every container instance, and emptied by clean.
 	/// </summary>
 	private static Dictionary<int, ProjectileParams> _projectilesDict = new Dictionary<int, ProjectileParams>(_MAX_QUEUE_SIZE);
 	
@@ -194,7 +193,7 @@ public class PausableProjectilesContainer : IPausableObjectsContainer{
 			_projectilesDict.Clear();
 		}
 		
-		_projectilesDict = null;
+		_projectilesDict = new Dictionary<int, ProjectileParams>(_MAX_QUEUE_SIZE);
 	}
 	
 	#endregion	
