@@ -105,6 +105,7 @@ public class PlayerAnimationControl : FMonoBehaviour
         }
         set
         {
+            _isRunning = value;
             if (!_gridControl)
                 _gridControl = GridControl.getInstance();
             _gridControl.isRunning = value;
@@ -120,6 +121,7 @@ public class PlayerAnimationControl : FMonoBehaviour
         } 
         set 
         { 
+            _isRuning = value;
             isRunning = value; 
         }
     }
@@ -315,7 +317,7 @@ public class PlayerAnimationControl : FMonoBehaviour
         else
             getInstance().playAnimation(9, AnimationInfo.Player.GET_HIT_SPEED, 0.6f, false, true, false);
         
-            _countTimeToNextGetHitAnimationTypeSmall = Time.time;
+            _countTimeToNextGetHitAnimationTypeSmall = currentAttackPowerCooldown + Time.time;
         }
     }
 
