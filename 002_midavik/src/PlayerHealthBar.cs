@@ -285,6 +285,11 @@ public class PlayerHealthBar : MonoBehaviour
 
     void CheckAndSwitchLowLifeWarn(float value, float maxValue)
     {
+        if (lowLifeOverlay == null)
+        {
+            return;
+        }
+
         value = Mathf.Floor(value);
         maxValue = Mathf.Floor(maxValue);
 
