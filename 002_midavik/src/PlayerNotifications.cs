@@ -16,6 +16,7 @@ public class PlayerNotifications : MonoBehaviour
         public GameObject gameObject;
         public string prefix = "+";
         public GameObject moveAnimationContainer;
+        public Vector2 moveAnimationContainerOrgPosition;
         public UILabel valueLabel;
         /// <summary>
         /// Write-only. Rounds to the nearest integer before display, so 12.6 shows as "+13" with
@@ -369,7 +370,7 @@ public class PlayerNotifications : MonoBehaviour
         for (int i = 0, count = toDoTasks.Count; i < count; i++)
         {
             ToDoTask otherTask = toDoTasks[i];
-            if (otherTask.type == type)
+            if (otherTask.type == type && !otherTask.folowCustomTarget)
             {
                 task = otherTask;
                 break;
@@ -485,9 +486,9 @@ public class PlayerNotifications : MonoBehaviour
 
         notificationGO.SetActive(true);
 
-        // The drift offset is relative to the container's current local position. The tween lasts
+        // The drift offset is relative to the container's local position as authored in the prefab. The tween lasts
         // for fade-in plus show time, so the movement settles just as the fade-out begins.
-        Vector2 orgPosition = moveAnimationContainer.transform.localPosition;
+        Vector2 orgPosition = task.notification.moveAnimationContainerOrgPosition;
         moveAnimationContainer.transform.localPosition = orgPosition + NOTIFICATION_START_POSITION;
         TweenPosition tween = TweenPosition.Begin(moveAnimationContainer, NOTIFICATION_FADE_IN_DURATION + GamePlay.Notifications.SHOW_DURATION, orgPosition + NOTIFICATION_END_POSITION);
         tween.method = UITweener.Method.EaseOut;
@@ -572,6 +573,7 @@ public class PlayerNotifications : MonoBehaviour
         // Each prefab must contain a direct child named "Container", which is the element the
         // drift tween moves.
         element.moveAnimationContainer = element.gameObject.transform.Find("Container").gameObject;
+        element.moveAnimationContainerOrgPosition = element.moveAnimationContainer.transform.localPosition;
         element.valueLabel = element.gameObject.FindComponentInHierarchy<UILabel>();
         element.gameObject.SetActive(false);
 
