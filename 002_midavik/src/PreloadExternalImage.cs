@@ -75,9 +75,8 @@ public class PreloadExternalImage : MonoBehaviour, ITask
     {
         if (mInProgress && !mComplete)
         {
-            // isDone is checked first, so a finished request is passed to AddImage even when it
-            // ended with an error.
-            if (mLoader.isDone)
+            // Only a finished request without an error is passed to AddImage.
+            if (mLoader.isDone && mLoader.error == null)
             {
                 mComplete = true;
                 mRepository.AddImage(mImageAlias, mLoader);
