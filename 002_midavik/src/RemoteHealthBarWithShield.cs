@@ -273,6 +273,7 @@ public class RemoteHealthBarWithShield : IRemoteHealthBar
         if (fillAmounthShieldFactor < this._shieldValue.fillAmount)
         {
             changeStarted = true;
+            this.shieldValueAnimationProgress.animate = false;
             this._shieldValue.fillAmount = fillAmounthShieldFactor;
             HealthBarUtils.StartChangeAnimation(this.shieldChangeAnimationProgress, _shieldChange.fillAmount, this._shieldValue.fillAmount);
         } else if (fillAmounthShieldFactor > this._shieldValue.fillAmount)
@@ -307,6 +308,7 @@ public class RemoteHealthBarWithShield : IRemoteHealthBar
         if (fillAmountHpFactor < _lifeValue.fillAmount)
         {
             changeStarted = true;
+            this.healthValueAnimationProgress.animate = false;
             this._lifeValue.fillAmount=fillAmountHpFactor;
             HealthBarUtils.StartChangeAnimation (healthChangeAnimationProgress, _lifeChange.fillAmount, this._lifeValue.fillAmount);
         } else if (fillAmountHpFactor > _lifeValue.fillAmount)
