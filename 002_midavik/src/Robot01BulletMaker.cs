@@ -165,12 +165,18 @@ public class Robot01BulletMaker : IRobotControl, IRobotBulletMaker
         }
         if (_playerInView)
         {
-            // A player on another floor level is dropped from view, yet this same update still
-            // measures distance and may still shoot.
+            // A player on another floor level is dropped from view and this update ends as if
+            // he were out of view.
             if (_mbInteractiveObject.interactiveObject.getLevel() != _playerGridControl.playerPosition[2])
             {
                 switchFire(false);
                 _playerInView = false;
+                if (_robot01AnimationControl.robotCurrentState != IRobotAnimationControl.RobotState.IDLE)
+                {
+                    _asyncEnemyCallsController.removeFuncPriority(_binderLosAndPathFinding);
+                }
+                _robot01AnimationControl.robotCurrentState = IRobotAnimationControl.RobotState.IDLE;
+                return;
             }
 
             _distanceToPlayer = Vector3.Distance(transform.position, _player.transform.position);
@@ -348,14 +354,14 @@ public class Robot01BulletMaker : IRobotControl, IRobotBulletMaker
                 }
             }
         }
-        else if (GameGlobalVariables.Projectile.PROJECTILE_LOGIC_UNBLOCKED == false)
+        if (GameGlobalVariables.Projectile.PROJECTILE_LOGIC_UNBLOCKED == false)
         {
-            if (_mayCountStatisticsHit)
+            if (isOn && _mayCountStatisticsHit)
             {
                 JSCallControl.statistics.enemiesStatistic[2].hit += 1;
                 _mayCountStatisticsHit = false;
             }
-            if (!GameGlobalVariables.MenuElements.cheakIfOtherMenuElementIsOn("anyMenu"))
+            if (!isOn && !GameGlobalVariables.MenuElements.cheakIfOtherMenuElementIsOn("anyMenu"))
             {
                 _mayCountStatisticsHit = true;
             }
