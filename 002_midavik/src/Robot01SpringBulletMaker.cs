@@ -166,12 +166,18 @@ public class Robot01SpringBulletMaker : IRobotControl, IRobotBulletMaker
         {
 
 
-            // Being on a different grid level stops fire and clears the view flag, but the rest of
-            // this pass still runs on the old decision.
+            // Being on a different grid level stops fire, clears the view flag and ends this pass
+            // as if the player were out of view.
             if (_mbInteractiveObject.interactiveObject.getLevel() != _playerGridControl.playerPosition[2])
             {
                 switchFire(false);
                 _playerInView = false;
+                if (_robot01SpringAnimationControl.robotCurrentState == IRobotAnimationControl.RobotState.ATTACKING)
+                {
+                    _asyncEnemyCallsController.removeFuncPriority(_binderLosAndPathFinding);
+                }
+                _robot01SpringAnimationControl.robotCurrentState = IRobotAnimationControl.RobotState.WALKING;
+                return;
             }
             _distanceToPlayer = Vector3.Distance(transform.position, _player.transform.position);
             // The spotted sound plays once per sighting; _waitForViewStatusChange is cleared again
@@ -358,16 +364,15 @@ public class Robot01SpringBulletMaker : IRobotControl, IRobotBulletMaker
                 }
             }
         }
-        else
         {
             if (!GameGlobalVariables.Projectile.PROJECTILE_LOGIC_UNBLOCKED)
             {
-                if (_mayCountStatisticsHit)
+                if (isOn && _mayCountStatisticsHit)
                 {
                     JSCallControl.statistics.enemiesStatistic[2].hit += 1;
                     _mayCountStatisticsHit = false;
                 }
-                if (!GameGlobalVariables.MenuElements.cheakIfOtherMenuElementIsOn("anyMenu"))
+                if (!isOn && !GameGlobalVariables.MenuElements.cheakIfOtherMenuElementIsOn("anyMenu"))
                 {
                     _mayCountStatisticsHit = true;
                 }
