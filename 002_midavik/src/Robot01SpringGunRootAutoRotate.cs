@@ -44,7 +44,9 @@ public class Robot01SpringGunRootAutoRotate : MonoBehaviour
         _lookToCheckAngle = (int)FMathExtension.determineLookAtAngleTo360AccordingToXWorldAxis(transform.position, _lookRightVector3, true);
         _lookFromCheckAngle = (int)FMathExtension.determineLookAtAngleTo360AccordingToXWorldAxis(transform.position, _lookLeftVector3, true);
         _lookFromCheckAngle -= 45;
+        if (_lookFromCheckAngle < 0) { _lookFromCheckAngle += 360; }
         _lookToCheckAngle += 45;
+        if (_lookToCheckAngle > 360) { _lookToCheckAngle -= 360; }
 
         _maxDistance = GamePlay.Enemy.ROBOT01_SPRING_START_SHOOTING_DISTANCE[ GamePlay.Enemy.getMyIDInArray( lRobotId)];
 
