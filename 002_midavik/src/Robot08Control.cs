@@ -551,26 +551,26 @@ public class Robot08Control : IRobotControl {
 			bool pRandFirstLeft = UnityEngine.Random.Range(0, 10) % 2 == 0;
             if (pRandFirstLeft)
             {
-				tempAngle = new Vector2(lCurrPoss.x,lCurrPoss.z) + new Vector2(Mathf.Cos(angleDest1 / 6.2831855f), Mathf.Sin(angleDest1 / 6.2831855f));
+				tempAngle = new Vector2(lCurrPoss.x,lCurrPoss.z) + new Vector2(Mathf.Cos(angleDest1 * Mathf.Deg2Rad), Mathf.Sin(angleDest1 * Mathf.Deg2Rad));
 				if (checkIfMayGoThere(tempAngle))
 				{
 					_lastProperAngleOfChasing = angleDest1;
 					break;
 				}
-				tempAngle = new Vector2(lCurrPoss.x,lCurrPoss.z) + new Vector2(Mathf.Cos(angleDest2 / 6.2831855f), Mathf.Sin(angleDest2 / 6.2831855f));
+				tempAngle = new Vector2(lCurrPoss.x,lCurrPoss.z) + new Vector2(Mathf.Cos(angleDest2 * Mathf.Deg2Rad), Mathf.Sin(angleDest2 * Mathf.Deg2Rad));
 				if (checkIfMayGoThere(tempAngle))
 				{
 					_lastProperAngleOfChasing = angleDest2;
 					break;
 				}
 			}else{
-				tempAngle = new Vector2(lCurrPoss.x,lCurrPoss.z) + new Vector2(Mathf.Cos(angleDest2 / 6.2831855f), Mathf.Sin(angleDest2 / 6.2831855f));
+				tempAngle = new Vector2(lCurrPoss.x,lCurrPoss.z) + new Vector2(Mathf.Cos(angleDest2 * Mathf.Deg2Rad), Mathf.Sin(angleDest2 * Mathf.Deg2Rad));
 				if (checkIfMayGoThere(tempAngle))
 				{
 					_lastProperAngleOfChasing = angleDest2;
 					break;
 				}
-				tempAngle = new Vector2(lCurrPoss.x,lCurrPoss.z) + new Vector2(Mathf.Cos(angleDest1 / 6.2831855f), Mathf.Sin(angleDest1 / 6.2831855f));
+				tempAngle = new Vector2(lCurrPoss.x,lCurrPoss.z) + new Vector2(Mathf.Cos(angleDest1 * Mathf.Deg2Rad), Mathf.Sin(angleDest1 * Mathf.Deg2Rad));
 				if (checkIfMayGoThere(tempAngle))
 				{
 					_lastProperAngleOfChasing = angleDest1;
