@@ -396,7 +396,7 @@ public class Robot11Control : IRobotControl {
     		return; 
     	
     	Int3 myPos = _mbInteractiveObject.interactiveObject.getCachedTakenArea()[0];
-    	int[][] surroundingTiles = GFTools.findAllTilesAroundThisTile(myPos.x, myPos.y, _mbInteractiveObject.getLevel(), new int[1], 1, false);
+    	int[][] surroundingTiles = GFTools.findAllTilesAroundThisTile(myPos.x, myPos.z, _mbInteractiveObject.getLevel(), new int[1], 1, false);
     	int[] furthestFromPlayer = new int[2];
     	// Starting at zero, the target stays (0, 0) if no neighbour is found; runToVector3Position
     	// rejects coordinates below 2, so the robot then goes idle.
