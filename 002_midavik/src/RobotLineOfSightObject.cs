@@ -131,8 +131,8 @@ public class RobotLineOfSightObject :MonoBehaviour
 				// its own forward axis, then sideways by (index - fWidthDistance); with width 2
 				// the offsets run -2..+2, so slot 0 sits 2 units left and slot 4 sits 2 units
 				// right.
-				this._losDirectionTransforms[fArrayIndex].Translate( this._losDirectionTransforms[fArrayIndex].forward * -fViewDistance );
-				this._losDirectionTransforms[fArrayIndex].Translate( _transformRoot.right * (fArrayIndex - fWidthDistance) );
+				this._losDirectionTransforms[fArrayIndex].Translate( this._losDirectionTransforms[fArrayIndex].forward * -fViewDistance, Space.World );
+				this._losDirectionTransforms[fArrayIndex].Translate( _transformRoot.right * (fArrayIndex - fWidthDistance), Space.World );
 
 		}
 
