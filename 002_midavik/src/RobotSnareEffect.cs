@@ -70,7 +70,7 @@ public class RobotSnareEffect : FMonoBehaviour {
     private void Update() {
         // A killed robot drains seven seconds per second in total, so a full effect fades in about
         // 0.43 s instead of 3 s.
-        if(_robotControl.killed){//Fade out quick when got killed
+        if(_robotControl != null && _robotControl.killed){//Fade out quick when got killed
             _currentTime -= Time.deltaTime * 6;
         }
         // Alpha is taken before this frame's decrement. For example, with 1.5 s left of 3 the
