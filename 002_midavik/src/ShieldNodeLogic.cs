@@ -171,10 +171,11 @@ public class ShieldNodeLogic {
 	}
 
 	/// <summary>
-	/// Marks reachable nodes as visited and recurses through them.
+	/// Switches the bolts and devices of each reachable node to pEnabled, visiting each node once.
 	/// </summary>
 	private void turnOnLightnings(bool pEnabled, List<ShieldNodeLogic> pShieldNodeLogic) {
 		pShieldNodeLogic.Add(this);
+		turnOnMyLightnings(pEnabled);
 		for (int i = 0; i < _myConnections.Count; i++) {
 			if (pShieldNodeLogic.Contains(_myConnections[i])) {
 				continue;
