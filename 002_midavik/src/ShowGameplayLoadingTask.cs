@@ -14,6 +14,8 @@ public class ShowGameplayLoadingTask : MonoBehaviour, ITask
 
     protected Timer watchdog;
     protected GameplayLoaderController controller;
+    private volatile bool watchdogElapsed;
+    private bool finalised;
 
     public void Execute()
     {
@@ -37,9 +39,10 @@ public class ShowGameplayLoadingTask : MonoBehaviour, ITask
             controller.onReady += OnCtrlReady;
             // This watchdog runs on a System.Timers thread pool thread, not on Unity's main
             // thread.
-            watchdog = new Timer(2.0);
+            watchdog = new Timer(2000.0);
+            watchdog.AutoReset = false;
             watchdog.Start();
-            // Elapsed fires once for each interval until the timer is closed.
+            // Elapsed fires once; Update picks it up on the main thread.
             watchdog.Elapsed += new ElapsedEventHandler(OnTimerElapsed);
         }
 
@@ -47,7 +50,16 @@ public class ShowGameplayLoadingTask : MonoBehaviour, ITask
 
     private void OnTimerElapsed(object sender, ElapsedEventArgs e)
     {
-        FinaliseReadyState();
+        watchdogElapsed = true;
+    }
+
+    private void Update()
+    {
+        if (watchdogElapsed)
+        {
+            watchdogElapsed = false;
+            FinaliseReadyState();
+        }
     }
 
     private void OnCtrlReady(GameplayLoaderController obj)
@@ -61,6 +73,12 @@ public class ShowGameplayLoadingTask : MonoBehaviour, ITask
     /// </summary>
     private void FinaliseReadyState()
     {
+        if (finalised)
+        {
+            return;
+        }
+        finalised = true;
+
         if (controller != null)
         {
             controller.onReady -= OnCtrlReady;
