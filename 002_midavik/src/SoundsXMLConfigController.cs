@@ -199,6 +199,7 @@ public sealed class SoundsXMLConfigController : MonoBehaviour
 			_allSounds.Clear();
 		}
 		_allSounds = null;
+		_xmlFile = null;
 		_meInstance = null;
 	}
 
@@ -214,9 +215,9 @@ public sealed class SoundsXMLConfigController : MonoBehaviour
 
 	public SoundStruct getMySoundStruct(string lSoundName){
 
-		// Throws if called before loading finishes or after Clean, because _allSounds is null
-		// then.
-		if (_allSounds.ContainsKey (lSoundName) == false) 
+		// Before loading finishes or after Clean, _allSounds is null and the defaults are
+		// returned.
+		if (_allSounds == null || _allSounds.ContainsKey (lSoundName) == false) 
 		{
 			_lastGetMySoundResult = false;
 
