@@ -639,9 +639,9 @@ public class StatisticStructursForJSON
 		{
 			get
 			{
-				// The getter casts through int, so fractional energy is dropped: 2.7 reads as 2,
-				// and the device totals use these dropped values too.
-				return (int)(float)_energy;
+				// The getter keeps fractional energy: 2.7 reads as 2.7,
+				// and the device totals use these values too.
+				return (float)_energy;
 			}
 			set
 			{
