@@ -183,30 +183,17 @@ public class StreamSoundAction : IActionForSheduler {
 			UnityEngine.Object.Destroy(_audioGameObject);
 		}
 
-		if (_completeTimer == null) {
-			return;
-		}
-
-		// Only the complete timer is ever released here; once it is null the remaining checks
-		// return early.
+		// The complete, fade and pause timers are each released here.
 		if (_completeTimer != null && _completeTimer.gameObject != null) {
 			FTimer.destroyTimer(ref _completeTimer);
 		}
 
-		if (_completeTimer == null) {
-			return;
-		}
-
 		if (_fadeTimer != null && _fadeTimer.gameObject != null) {
-			FTimer.destroyTimer(ref _completeTimer);
-		}
-
-		if (_completeTimer == null) {
-			return;
+			FTimer.destroyTimer(ref _fadeTimer);
 		}
 
 		if (_pause != null && _pause.gameObject != null) {
-			FTimer.destroyTimer(ref _completeTimer);
+			FTimer.destroyTimer(ref _pause);
 		}
 
 	}
@@ -290,7 +277,9 @@ public class StreamSoundAction : IActionForSheduler {
 	public override void perform() {
 		
 		// Volume is zeroed first so that the resume() below fades in from silence.
-		_initVolume = StreamSoundController.getVolumeFactorForMusic(_audioGameObject.audio.clip.name);
+		if (_audioGameObject != null && _audioGameObject.audio.clip != null) {
+			_initVolume = StreamSoundController.getVolumeFactorForMusic(_audioGameObject.audio.clip.name);
+		}
 		volume = 0.0f;
 		
 		if (_completeTimer) {
