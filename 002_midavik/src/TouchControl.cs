@@ -32,7 +32,7 @@ public class TouchControl : MonoBehaviour
 
 
         // A press is hit-tested against the selected main camera and against Camera.main; if both
-        // are the same camera, the element receives OnMouseDown twice.
+        // are the same camera, it is hit-tested only once.
         if (GameplayInput.MainInputPointer.down)
         {
             GUIElement element = FindGUIElement(CameraSelection.getMainCamera(), GameplayInput.MainInputPointer.currentPosition);
@@ -42,7 +42,7 @@ public class TouchControl : MonoBehaviour
             }
         }
 
-        if (GameplayInput.MainInputPointer.down)
+        if (GameplayInput.MainInputPointer.down && Camera.main != CameraSelection.getMainCamera())
         {
             GUIElement element = FindGUIElement(Camera.main, GameplayInput.MainInputPointer.currentPosition);
             if (element)
