@@ -20,6 +20,7 @@ public class TriggerController: FMonoBehaviour
     public List<Trigger> _triggersInQueue;
 
     private List<TriggerWindow> _triggerWindow = new List<TriggerWindow>();
+    private int _lastWindowId = 800;
     [HideInInspector]
     public List<string> avatarTexturesToLoad;
     private int[] _lastCheckedPosition;
@@ -213,14 +214,17 @@ public class TriggerController: FMonoBehaviour
     
     public void checkTriggerArea(int x, int z, int pY)
     {
-        // Repeated calls for the same cell do nothing. Only x and z are stored here, so a change
-        // of level alone is judged against whatever level value is already in the array.
+        // Repeated calls for the same cell do nothing. x, z and the level are all stored here.
         if(this._lastCheckedPosition[0] == x && this._lastCheckedPosition[1] == z && this._lastCheckedPosition[2] == pY)
         {
             return;
         }
+        int prevX = this._lastCheckedPosition[0];
+        int prevZ = this._lastCheckedPosition[1];
+        int prevY = this._lastCheckedPosition[2];
         this._lastCheckedPosition[0] = x;
         this._lastCheckedPosition[1] = z;
+        this._lastCheckedPosition[2] = pY;
 
         int posX = x;
         int posZ = z;
@@ -246,7 +250,7 @@ public class TriggerController: FMonoBehaviour
             foreach(TriggerWindow tw in _triggerWindow)
             {
                 doTheCheck = true;
-                doTheCheck = tw.checkField(new int[]{this._lastCheckedPosition[0], this._lastCheckedPosition[1], pY}, false);
+                doTheCheck = tw.checkField(new int[]{prevX, prevZ, prevY}, false);
                 
                 this._lastCheckedPosition[0] = x;
                 this._lastCheckedPosition[1] = z;
@@ -338,9 +342,9 @@ public class TriggerController: FMonoBehaviour
         TriggerWindow trgWindow = this.gameObject.AddComponent<TriggerWindow>();
         
         this._triggerWindow.Add(trgWindow);
-        // Window ids start above 800, so the first open window gets 801. The id is based on the
-        // current count, so it can repeat after windows close.
-        trgWindow.setIdWindow(_triggerWindow.Count + 800);
+        // Window ids start above 800, so the first open window gets 801. Each new window gets the
+        // next id, so ids do not repeat after windows close.
+        trgWindow.setIdWindow(++_lastWindowId);
         trgWindow.setTrigger(triggerParam);
         trgWindow.isVisible(true);
         trgWindow.addEventListener("close_trigger_window", closeTriggerWindow);
