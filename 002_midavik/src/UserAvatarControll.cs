@@ -28,9 +28,9 @@ public class UserAvatarControll : MonoBehaviour {
 		// random below.
 		mCurrentIndex = ( mCurrentIndex+1 ) % mAnimationNames.Length;
 		try{
-			// Random.Range with int bounds excludes the upper bound, so the last clip is never
-			// picked; an empty clip list throws here and the exception is swallowed.
-			animation.PlayQueued(mAnimationNames[Random.Range(0,mAnimationNames.Length - 1)]);
+			// Random.Range with int bounds excludes the upper bound, so passing the length lets
+			// any clip be picked; an empty clip list throws here and the exception is swallowed.
+			animation.PlayQueued(mAnimationNames[Random.Range(0,mAnimationNames.Length)]);
 		}catch{
 			
 		}
