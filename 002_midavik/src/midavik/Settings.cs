@@ -160,12 +160,12 @@ namespace midavik
             StringBuilder sql = new StringBuilder();
             // Connector values are placed inside double quotes, so embedded double quotes are
             // doubled by escape().
-            sql.Append(@"SELECT ""slug"", SUM(""value"") as ""value"" FROM """ + name + @""" WHERE ""connects_to"" IN (""" + escape(connectors[0]) + @"""");
+            sql.Append(@"SELECT ""slug"", SUM(""value"") as ""value"" FROM """ + name + @""" WHERE (""connects_to"" IN (""" + escape(connectors[0]) + @"""");
             for (int i = 1; i < connectors.Count; i++)
             {
                 sql.Append(@", """ + escape(connectors[i]) + @"""");
             }
-            sql.Append(@") OR ""connectedTo"" IS NULL");
+            sql.Append(@") OR ""connects_to"" IS NULL)");
             if (slug != null)
             {
                 sql.Append(@" AND ""slug""=""" + escape(slug) + @"""");
