@@ -202,7 +202,7 @@ namespace midavik
 
 		public List<string> getNewItemsInCategory(Items.CATEGORY category, string user_id)
 		{
-			string query = string.Format (@"SELECT _id FROM items 
+			string query = string.Format (@"SELECT items._id AS _id FROM items 
 										LEFT JOIN useritems
 										ON items._id = useritems._id
 										WHERE useritems.looted = 1 AND useritems.user_id = ""{0}"" AND category=""{1}""", escape(user_id), category);
