@@ -25,8 +25,8 @@ public class CellSlotActivatorsLogic : EventDispatcher
     }
 
     /// <summary>
-    /// Ignored while the switch is animating; otherwise it plays the clip in the other direction
-    /// from its far end.
+    /// Ignored while the switch is animating; otherwise it plays the clip from its current end to
+    /// the other.
     /// </summary>
     public void activate()
     {
@@ -35,7 +35,7 @@ public class CellSlotActivatorsLogic : EventDispatcher
             return;
         }
 
-        if (_currentState == _ANIM_ON_LENGTH)
+        if (_currentState == _ANIM_ON_MIN)
         {
             _anim[_animSwitchClip].time = 0;
         }
@@ -51,7 +51,7 @@ public class CellSlotActivatorsLogic : EventDispatcher
         FTimer.createTimer(length).addEventListener("e_timer_complete", handleCompleteSwitchAnimation);
 
         float speed = Mathf.Abs(_anim[_animSwitchClip].speed);
-        _anim[_animSwitchClip].speed = _currentState == _ANIM_AIM_TO_MIN ? speed : -speed;
+        _anim[_animSwitchClip].speed = _currentState == _ANIM_AIM_TO_LENGTH ? speed : -speed;
         _anim.Play();
     }
 
