@@ -140,7 +140,7 @@ public class NpcAnimationControl : MonoBehaviour
 			Transform theMachine = myGL.getGameObject (machinePositions [0], machinePositions [1]).transform;
 			_myMachineControl = theMachine.gameObject.GetComponent<NPCMachineControl> ();
 			_myMachineVector3 = new Vector3 (theMachine.position.x, transform.position.y, theMachine.position.z);
-			transform.rotation.SetLookRotation (_myMachineVector3);
+			transform.LookAt (_myMachineVector3);
 			_myMachineControl.lookAtThisNPC (transform.position);
 			_myMachineControl.myNPCGameObject = this.gameObject;
 		}
