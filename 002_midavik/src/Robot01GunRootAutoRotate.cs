@@ -68,7 +68,9 @@ public class Robot01GunRootAutoRotate : MonoBehaviour
 		_lookFromCheckAngle = (int)FMathExtension.determineLookAtAngleTo360AccordingToXWorldAxis(base.transform.position, _lookLeftVector3, true);
 		// Widens the checked arc by 45 degrees on each side of the left and right look points.
 		_lookFromCheckAngle -= 45;
+		if (_lookFromCheckAngle < 0) { _lookFromCheckAngle += 360; }
 		_lookToCheckAngle += 45;
+		if (_lookToCheckAngle > 360) { _lookToCheckAngle -= 360; }
 		// One extra tile beyond the configured view distance, so the edge lines reach past the
 		// last visible tile.
 		_maxDistance = GamePlay.Enemy.RobotLoS.ROBOT01_VIEW_TILE_DISTANCE[GamePlay.Enemy.getMyIDInArray(myID)] + 1f;
