@@ -1,4 +1,4 @@
-// The traps, lifts and devices of a level (issue 11, jobs 8 to 10): each job plays its own small map
+// The traps, lifts and devices of a level: each job plays its own small map
 // (a sector of its own) in one launch of the start from the saved player of StartUpTests.
 using System.Text.RegularExpressions;
 using Xunit;

@@ -1,4 +1,4 @@
-// The 002 end-of-round jobs 6 and 7 of issue 12 (drops and loot, triggers), each a launch of the start
+// The 002 end-of-round jobs of drops and loot and of triggers, each a launch of the start
 // on a copy of a created player's data folder (StartUpTests' launch helpers), on the sectors' own maps.
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// The enemies of a level (issue 11, jobs 6 and 7): each job plays its own small map (a sector of its
+// The enemies of a level: each job plays its own small map (a sector of its
 // own) in one launch of the start from the saved player of StartUpTests.
 using System.Globalization;
 using System.Linq;

@@ -1,4 +1,4 @@
-// The level play jobs (issue 11), from the saved player of StartUpTests: the map Test Range 1 (player on
+// The level play jobs, from the saved player of StartUpTests: the map Test Range 1 (player on
 // 1,2, a wall on 3,1..3,3) played from the start screen; walking and the camera in one launch.
 using System;
 using System.Linq;

@@ -1,4 +1,4 @@
-// The 002 level-loading jobs (issue 10, jobs 3 and 4): a tap on PLAY in a sector's map screen leads
+// The 002 level-loading jobs: a tap on PLAY in a sector's map screen leads
 // through the GameplayLoader scene to GameplayWeb, where the level is built from the map's data. Each
 // launch a process of the start on a copy of a created player's data folder (StartUpTests' helpers).
 using Xunit;

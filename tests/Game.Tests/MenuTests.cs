@@ -1,4 +1,4 @@
-// The 002 menu screens' own jobs (issue 13). Most run as a launch of the start in a process of its own
+// The 002 menu screens' own jobs. Most run as a launch of the start in a process of its own
 // on a copy of a created player's data folder (StartUpTests' launch helpers); the crystal-pack
 // purchase and the signed-in jobs run the game in this process, since only a test's own call opens the
 // billing stand-in's store and pays, or signs the player in.

@@ -1,4 +1,4 @@
-// MTPersistentData (issue 14): no scene of the game holds it, so the start puts it on the empty scene
+// MTPersistentData: no scene of the game holds it, so the start puts it on the empty scene
 // and calls it, as the 001 scripts are joined; call reaches instance methods only.
 using System.IO;
 using Host;

@@ -1,4 +1,4 @@
-// The 002 end-of-round jobs (issue 12), each launch a process of the start on a copy of a created
+// The 002 end-of-round jobs, each launch a process of the start on a copy of a created
 // player's data folder (StartUpTests' launch helpers); a launch runs the job's example script.
 using System;
 using System.IO;
@@ -25,7 +25,7 @@ namespace Game.Tests
             return output.Substring(at, (end < 0 ? output.Length : end) - at);
         }
 
-        // Hybrid Pen 1 won (two turrets, a replicator found), its result screen, the loot screen: jobs 1 and 6.
+        // Hybrid Pen 1 won (two turrets, a replicator found), its result screen, the loot screen.
         static readonly Lazy<Tuple<string, string, long>> Won = new Lazy<Tuple<string, string, long>>(() =>
         {
             string data = CopyOfCreated();

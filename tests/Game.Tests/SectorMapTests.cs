@@ -1,4 +1,4 @@
-// The sector map jobs (issue 10), in one launch of the start from the saved player of StartUpTests:
+// The sector map jobs, in one launch of the start from the saved player of StartUpTests:
 // the world map's first sector with its map screen and briefing, then the second sector.
 using System;
 using Xunit;

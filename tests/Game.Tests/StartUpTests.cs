@@ -1,4 +1,4 @@
-// The 002 start-up jobs (issue 6), each launch run as the player's device runs the game: the start
+// The 002 start-up jobs, each launch run as the player's device runs the game: the start
 // (Host) in a process of its own on a data folder, the menu scene first, the server's stand-in on
 // loopback. A process a launch, because the game keeps its database and managers once a process.
 using System;
@@ -63,7 +63,7 @@ namespace Game.Tests
             }
         }
 
-        // A first launch in which the player picks the male character (job 2's launch), once for the
+        // A first launch in which the player picks the male character (the character creation's launch), once for the
         // tests that start from a saved player.
         static readonly Lazy<Tuple<string, string>> Created = new Lazy<Tuple<string, string>>(() =>
         {
