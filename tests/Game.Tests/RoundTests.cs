@@ -30,7 +30,7 @@ namespace Game.Tests
         {
             string data = CopyOfCreated();
             long items = Count(data, "SELECT SUM(amount) FROM useritems");
-            return Tuple.Create(data, Launch(data, Example("002-12-6-loot-screen.txt")), items);
+            return Tuple.Create(data, Launch(data, Example("002-loot-screen.txt")), items);
         });
 
         [Fact]
@@ -65,7 +65,7 @@ namespace Game.Tests
         [Fact]
         public void TheObjectivesListTheStarBarTheComboCounterAndTheNotificationsFollowAKill()
         {
-            string launched = Launch(CopyOfCreated(), Example("002-12-5-objectives-score.txt"));
+            string launched = Launch(CopyOfCreated(), Example("002-objectives-score.txt"));
             string output = System.Text.RegularExpressions.Regex.Replace(launched, "\n *\\+ Transform: [^\n]*", "");
             string[] hybrids = output.Split("> print " + Panel + "/HUD/Objectives/Hybrids\"\nHybrids\n");
             Assert.Equal(3, hybrids.Length);
@@ -84,7 +84,7 @@ namespace Game.Tests
         [Fact]
         public void CreditsOpenFromTheSettingsAndBackOrTheBackKeyLeadToTheStartScreen()
         {
-            string output = Launch(CopyOfCreated(), Example("002-12-9-credits.txt"));
+            string output = Launch(CopyOfCreated(), Example("002-credits.txt"));
             Assert.DoesNotContain("\n! ", output);
             Assert.Contains("+ CreditsScreenController", output);
             Assert.Contains("+ UILabel: \"CREDITS\\n", output);
@@ -96,7 +96,7 @@ namespace Game.Tests
         public void DeathOpensTheRevivePopupYesSpendsItsCostAndTheWonRoundCountsTheRevive()
         {
             string data = CopyOfCreated();
-            string output = Launch(data, Example("002-12-2-death-revive.txt"));
+            string output = Launch(data, Example("002-death-revive.txt"));
             string popup = After(output, Panel + "/Popups/Revive\"");
             Assert.Contains("+ UILabel: \"REVIVE FOR 5 CRYSTALS?\"", popup);
             Assert.Contains("+ UILabel: \"YOU HAVE 7777777\"", popup);
@@ -113,7 +113,7 @@ namespace Game.Tests
         public void WithTooFewCrystalsYesSpendsNothingAndNoEndsTheRoundStoringNothing()
         {
             string data = CopyOfCreated();
-            string output = Launch(data, Example("002-12-3-death-decline.txt"));
+            string output = Launch(data, Example("002-death-decline.txt"));
             string afterYes = output.Substring(output.IndexOf("Revive/Yes\""));
             Assert.Contains("+ UIButtonMultiState: state 0 disabled", afterYes);
             Assert.Contains("+ UILabel: \"YOU HAVE 7777777\"", afterYes.Substring(0, afterYes.IndexOf("Revive/No\"")));
@@ -127,7 +127,7 @@ namespace Game.Tests
         public void PauseStopsTheTapsRestartBuildsTheMapAgainAndQuitLeadsToTheSectorMapStoringNothing()
         {
             string data = CopyOfCreated();
-            string output = Launch(data, Example("002-12-4-pause-restart-quit.txt"));
+            string output = Launch(data, Example("002-pause-restart-quit.txt"));
             Assert.Contains("Settings\n  + SettingsController", After(output, Panel + "/Popups/Settings\""));
             string[] players = output.Split("\nPlayer\n  + Transform: position (");
             Assert.Equal(3, players.Length);
@@ -144,7 +144,7 @@ namespace Game.Tests
         public void WinningTheMapOfOrder50OpensTheEndGameScreenAfterTheResultAndATapLeadsToTheStartScreen()
         {
             string data = CopyOfCreated();
-            string output = Launch(data, Example("002-12-9-end-game.txt"));
+            string output = Launch(data, Example("002-end-game.txt"));
             Assert.Contains("+ UILabel: \"HOLD OUT 5\"", After(output, Panel + "/ResultScreen(Clone)/Title\""));
             string end = After(output, Panel + "/EndGameScreen(Clone)\"");
             Assert.Contains("+ EndGameScreenController", end);
