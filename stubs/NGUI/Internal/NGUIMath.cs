@@ -12,9 +12,9 @@ public static class NGUIMath
 	{
 		if (deltaTime > 1f) deltaTime = 1f;
 		int ms = Mathf.RoundToInt(deltaTime * 1000f);
-		deltaTime = 0.001f * strength;
+		float step = 0.001f * strength;
 		float cumulative = 0f;
-		for (int i = 0; i < ms; ++i) cumulative = Mathf.Lerp(cumulative, 1f, deltaTime);
+		for (int i = 0; i < ms; ++i) cumulative = Mathf.Lerp(cumulative, 1f, step);
 		return cumulative;
 	}
 
