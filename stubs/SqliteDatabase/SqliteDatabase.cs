@@ -13,9 +13,6 @@ using UnityEngine;
 
 public class SqliteDatabase
 {
-	// SQLite's SQLITE_DBCONFIG_DQS_DML and SQLITE_DBCONFIG_DQS_DDL.
-	private const int DQS_DML = 1013, DQS_DDL = 1014;
-
 	private readonly string pathDB;
 
 	public SqliteDatabase(string dbName)
@@ -117,8 +114,8 @@ public class SqliteDatabase
 			throw new SqliteException("Could not open database file: " + pathDB + " (" + e.Message + ")");
 		}
 		int result;
-		SQLitePCL.raw.sqlite3_db_config(connection.Handle, DQS_DML, 1, out result);
-		SQLitePCL.raw.sqlite3_db_config(connection.Handle, DQS_DDL, 1, out result);
+		SQLitePCL.raw.sqlite3_db_config(connection.Handle, SQLitePCL.raw.SQLITE_DBCONFIG_DQS_DML, 1, out result);
+		SQLitePCL.raw.sqlite3_db_config(connection.Handle, SQLitePCL.raw.SQLITE_DBCONFIG_DQS_DDL, 1, out result);
 		return connection;
 	}
 

@@ -18,8 +18,6 @@ namespace UnityEngine
 
     public static partial class Physics
     {
-        const int DefaultLayers = -5;  // every layer but Ignore Raycast
-
         /// <summary>Enabled colliders on active objects in the layer mask hit by the ray, nearest first; as in Unity,
         /// a collider that the ray starts inside (entered at distance 0) is not hit.</summary>
         internal static List<KeyValuePair<Collider, float>> Hits(Ray ray, float distance, int layerMask)
@@ -36,8 +34,8 @@ namespace UnityEngine
             return hits;
         }
 
-        public static bool Raycast(Ray ray) { return Raycast(ray, Mathf.Infinity, DefaultLayers); }
-        public static bool Raycast(Ray ray, float distance) { return Raycast(ray, distance, DefaultLayers); }
+        public static bool Raycast(Ray ray) { return Raycast(ray, Mathf.Infinity, kDefaultRaycastLayers); }
+        public static bool Raycast(Ray ray, float distance) { return Raycast(ray, distance, kDefaultRaycastLayers); }
         public static bool Raycast(Ray ray, float distance, int layerMask) { return Hits(ray, distance, layerMask).Count > 0; }
         public static bool Raycast(Vector3 origin, Vector3 direction) { return Raycast(new Ray(origin, direction)); }
         public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { return Raycast(new Ray(origin, direction), distance); }
