@@ -357,7 +357,7 @@ namespace Host
         {
             GameObject prefab = Resources.Load(resource, typeof(GameObject)) as GameObject;
             if (prefab == null) throw new ArgumentException("no view " + resource);
-            GameObject copy = (GameObject)UnityEngine.Object.Instantiate(prefab);
+            GameObject copy = UnityEngine.Object.Instantiate(prefab);
             copy.name = prefab.name;
         }
     }

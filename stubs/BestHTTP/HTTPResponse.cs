@@ -29,8 +29,7 @@ namespace BestHTTP
 		}
 
 		/// <summary>
-		/// A new texture for the body's image; the engine stand-in keeps no pixels, so the image is not
-		/// decoded.
+		/// A new blank texture for the body's image; the image is not decoded.
 		/// </summary>
 		public Texture2D DataAsTexture2D
 		{

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (4.x API): AssetBundle. A bundle downloaded here holds its main
-// asset as a view (the text format of ARCHITECTURE.md "Resources, views and data"); bytes that are
+// asset as a view (the text format, see Views.cs); bytes that are
 // no view give a bundle with no main asset.
 using System;
 using System.Collections.Generic;

@@ -219,7 +219,7 @@ namespace UnityEngine
                     Messages.Call(mb, method);
         }
 
-        /// <summary>Sends a message with no argument to every live behaviour (OnApplicationPause(true) etc.).</summary>
+        /// <summary>Sends a message with the value (to a method that takes one) to every live behaviour (OnApplicationPause(true) etc.).</summary>
         public static void SendToAll(string method, object value)
         {
             foreach (MonoBehaviour mb in Behaviours())
@@ -466,7 +466,7 @@ namespace UnityEngine
             c.done = true;
             s_Coroutines.Remove(c);
             foreach (Coroutine w in s_Coroutines.ToArray())
-                if (!w.done && w.wait == Wait.Coroutine && w.waitObject == (object)c) Step(w);
+                if (!w.done && w.wait == Wait.Coroutine && w.waitObject == c) Step(w);
         }
 
         static readonly Dictionary<Type, PropertyInfo> s_IsDone = new Dictionary<Type, PropertyInfo>();
@@ -643,7 +643,7 @@ namespace UnityEngine
         {
             Camera cam = Camera.main;
             if (cam == null) return null;
-            List<KeyValuePair<Collider, float>> hits = Physics.Hits(cam.ScreenPointToRay(s_Input.mouse), Mathf.Infinity, -5);
+            List<KeyValuePair<Collider, float>> hits = Physics.Hits(cam.ScreenPointToRay(s_Input.mouse), Mathf.Infinity, Physics.kDefaultRaycastLayers);
             return hits.Count == 0 ? null : hits[0].Key.m_GameObject;
         }
 

@@ -321,9 +321,8 @@ namespace UnityEngine
 
         public static void BeginHorizontal(params GUILayoutOption[] options)
         {
-            Rect r = Next(0f, 0f, options, false);
             Group g = new Group();
-            g.rect = r;
+            g.rect = Next(0f, 0f, options, false);
             g.horizontal = true;
             s_Groups.Push(g);
         }

@@ -133,8 +133,7 @@ namespace UnityEngine
 
         public static Object[] FindObjectsOfType(Type type)
         {
-            List<Object> list = new List<Object>(Engine.FindLiveObjects(type, false));
-            return list.ToArray();
+            return new List<Object>(Engine.FindLiveObjects(type, false)).ToArray();
         }
 
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
@@ -148,8 +147,7 @@ namespace UnityEngine
 
         public static Object[] FindObjectsOfTypeAll(Type type)
         {
-            List<Object> list = new List<Object>(Engine.FindLiveObjects(type, true));
-            return list.ToArray();
+            return new List<Object>(Engine.FindLiveObjects(type, true)).ToArray();
         }
     }
 

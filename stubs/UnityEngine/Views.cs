@@ -255,8 +255,7 @@ namespace UnityEngine
             if (type == typeof(bool)) return bool.Parse(s);
             if (type.IsEnum)
             {
-                object r = Enum.Parse(type, s.Replace('|', ','), true);
-                return r;
+                return Enum.Parse(type, s.Replace('|', ','), true);
             }
             if (type.IsPrimitive || type == typeof(decimal))
                 return Convert.ChangeType(s.TrimEnd('f', 'F'), type, CultureInfo.InvariantCulture);
