@@ -10,7 +10,6 @@ using UnityEngine;
 /// </summary>
 public class AStar : IAStar
 {
-	private const int _PLAYER_OBJECT_ID = 9;
 	private const float _DIAGONAL_COST = 1.41421356f;
 
 	private static readonly int[] _DX = { 1, -1, 0, 0, 1, 1, -1, -1 };
@@ -111,7 +110,7 @@ public class AStar : IAStar
 				return true;
 		}
 
-		return pObjectID == _PLAYER_OBJECT_ID
+		return pObjectID == PropertiesController.ID_PLAYER
 			&& Array.IndexOf(PropertiesController.IDS_TRIGGER_GROUNDS_ONLY_FOR_LAYERS, lGridValue) != -1;
 	}
 

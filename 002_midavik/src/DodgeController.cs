@@ -15,7 +15,6 @@ public class DodgeController : BaseAbility
 	public static float PLAYER_THRUST_DAMAGE = 20f;
 
 	private const float _HIT_RADIUS = 0.6f;
-	private const int _THRUST_STATISTIC_INDEX = 7;
 
 	private bool _isThrusting = false;
 	private float _lastThrustEndTime = float.MinValue;
@@ -53,7 +52,7 @@ public class DodgeController : BaseAbility
 		_isThrusting = true;
 		// The walk in progress stops (its path finder would move him back onto its path).
 		GridControl.getInstance().isRunning = false;
-		JSCallControl.statistics.devicesStatistic[_THRUST_STATISTIC_INDEX].times++;
+		JSCallControl.statistics.devicesStatistic[(int)DevicesStatistic.devices.THRUST].times++;
 	}
 
 	/// <summary>
@@ -77,8 +76,7 @@ public class DodgeController : BaseAbility
 		float lStep = Mathf.Min(PLAYER_THRUST_SPEED * Time.deltaTime, _distanceLeft);
 		Vector3 lNext = transform.position + _direction * lStep;
 
-		GridControl lGridControl = GridControl.getInstance();
-		int lLevel = lGridControl.playerPosition[2];
+		int lLevel = GridControl.getInstance().playerPosition[2];
 		if (!LevelGridControl.getInstance().cheackIfTileIsWalkableForPlayer(MathTools.getRoundedInt(lNext.x), MathTools.getRoundedInt(lNext.z), lLevel))
 		{
 			endThrust();
