@@ -364,18 +364,16 @@ public class Robot01SpringBulletMaker : IRobotControl, IRobotBulletMaker
                 }
             }
         }
+        if (!GameGlobalVariables.Projectile.PROJECTILE_LOGIC_UNBLOCKED)
         {
-            if (!GameGlobalVariables.Projectile.PROJECTILE_LOGIC_UNBLOCKED)
+            if (isOn && _mayCountStatisticsHit)
             {
-                if (isOn && _mayCountStatisticsHit)
-                {
-                    JSCallControl.statistics.enemiesStatistic[2].hit += 1;
-                    _mayCountStatisticsHit = false;
-                }
-                if (!isOn && !GameGlobalVariables.MenuElements.cheakIfOtherMenuElementIsOn("anyMenu"))
-                {
-                    _mayCountStatisticsHit = true;
-                }
+                JSCallControl.statistics.enemiesStatistic[2].hit += 1;
+                _mayCountStatisticsHit = false;
+            }
+            if (!isOn && !GameGlobalVariables.MenuElements.cheakIfOtherMenuElementIsOn("anyMenu"))
+            {
+                _mayCountStatisticsHit = true;
             }
         }
 
