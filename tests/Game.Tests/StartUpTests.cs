@@ -63,8 +63,8 @@ namespace Game.Tests
             }
         }
 
-        // A first launch in which the player picks the male character (the character creation's launch), once for the
-        // tests that start from a saved player.
+        // A first launch in which the player picks the male character (the character creation's launch), once
+        // for the tests that start from a saved player.
         static readonly Lazy<Tuple<string, string>> Created = new Lazy<Tuple<string, string>>(() =>
         {
             string data = NewFolder();
