@@ -119,6 +119,8 @@ public class Action_tutorial3_4 : IScenarioAction
 		// moment of firing.
 		GameObject lBulletInstance = GameObjectFactory.InstantiateWithDebug(lBullet,_mainCharacter.transform.position,lBullet.transform.rotation) as GameObject;
 		lBulletInstance.transform.LookAt(_hybridBoss.transform.position);
+		if(pWithEvent)
+			lBulletInstance.AddComponent<CollisionDetector>().addEventListener(CollisionDetector.ON_COLLISION_ENTER, onBulletCollisionWithHybridBoss);
 	}
 	private void shotAgain(CustomEvent e)
 	{
