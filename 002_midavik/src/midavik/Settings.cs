@@ -43,9 +43,9 @@ namespace midavik
 		/// Get all settings connected to the given connectors, with values summed per slug.
 		/// </summary>
 		/// <returns>List of aggregated settings.</returns>
-		public List<Setting> getAggregatedList(List<string> connectors, string slug = null)
+		public List<Setting> getAggregatedList(List<string> connectors, string user_id, string slug = null)
 		{
-			return typeResult(getAggregatedDataTable(connectors, slug));
+			return typeResult(getAggregatedDataTable(connectors, user_id, slug));
 		}
 
         /// <summary>
