@@ -26,6 +26,20 @@ public class StreamTests {
 	}
 
 	[Fact]
+	public void DisposingTheStreamClosesTheSocketItOwns() {
+		Socket listener = TcpTests.Listen(out int port);
+		Socket client = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+		client.Connect("127.0.0.1", port);
+		Socket server = listener.Accept();
+		server.ReceiveTimeout = 5000;
+		using (new NetworkStream(client, true)) {
+		}
+		Assert.Equal(0, server.Receive(new byte[4]));
+		server.Close();
+		listener.Close();
+	}
+
+	[Fact]
 	public void TcpClientStreamCarriesLinesLikeTheSosLogger() {
 		var listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
 		listener.Start();

@@ -170,13 +170,19 @@ namespace IxdaRen.System.Net.Sockets
         }
 
         /// <summary>
-        /// Goes to Stream.Dispose(bool), which this class does not override, so the platform stream
-        /// is not closed by it here.
+        /// Goes to Dispose(bool) below, which closes the platform stream (and the socket it owns).
         /// </summary>
         void IDisposable.Dispose()
         {
             Dispose(true);
             GC.SuppressFinalize(this);
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && InnerStream != null)
+                ((IDisposable)InnerStream).Dispose();
+            base.Dispose(disposing);
         }
 
         /// <summary>
