@@ -180,6 +180,12 @@ public class LoadingAssetRequest : MonoBehaviour, ITask
 				}
 			} else {
 				mFailCallback("Can't load resource '" + mUrl + "' id=" + mAssetId, false);
+				// Like a texture request, a prefab request that found nothing reports to the success
+				// callback with null, so the loader counts it as finished.
+				if (mRetType == RetType.GAME_OBJECT) {
+					mIsDone = true;
+					mSuccessCallbackGO(mAssetId, null, this);
+				}
 			}
 		}
 		

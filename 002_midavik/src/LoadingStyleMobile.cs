@@ -107,8 +107,8 @@ public class LoadingStyleMobile : ILoadingStyle
 
 	private void checkIfITsLast ()
 	{
-		// Failed requests are not removed from the queue, so completion waits for every asset to
-		// succeed or report.
+		// Failed requests leave the queue through their success callback (with null), so completion
+		// waits for every asset to succeed or report.
 		if (_loadingQueue.Count > 0) {
 			return;
 		}

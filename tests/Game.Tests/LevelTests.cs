@@ -1,6 +1,10 @@
 // The 002 level-loading jobs: a tap on PLAY in a sector's map screen leads
 // through the GameplayLoader scene to GameplayWeb, where the level is built from the map's data. Each
 // launch a process of the start on a copy of a created player's data folder (StartUpTests' helpers).
+using System.Collections.Generic;
+using System.IO;
+using Host;
+using UnityEngine;
 using Xunit;
 using static Game.Tests.StartUpTests;
 
@@ -59,6 +63,25 @@ namespace Game.Tests
             Assert.Contains("GameplaySceneChangeOverlay\n  + GameplaySceneChangeOverlay\n  BG\n    + UISprite\n", restart);
             Assert.Contains("BG (inactive)\n    + UISprite:  alpha 0\n", restart);
             Assert.Contains("PlayerRoot\n  + Transform: position (1, 0.52, 1)", restart.Substring(restart.IndexOf("> print Player")));
+        }
+
+        // A level object whose prefab can't be loaded still counts as finished, so the level's
+        // loading completes with the prefabs that loaded.
+        [Fact]
+        public void ALevelsLoadingCompletesWhenAPrefabCannotBeLoaded()
+        {
+            StringWriter log = new StringWriter();
+            Engine.Out = log;
+            Program.Start(new HostOptions { DataFolder = Path.Combine(Path.GetTempPath(), "midavik-tests"), FirstScene = "Empty" });
+            ExternalAssetRepository.init();
+            ExternalAssetsController assets = new ExternalAssetsController();
+            bool complete = false;
+            assets.addEventListener(ExternalAssetsController.ON_ASSETS_COMPLETE_LOADING, e => complete = true);
+            assets.loadAssets(new List<int> { 1, 999 }, new List<string>());
+            new ScriptRunner(log).Run("seconds 0.5");
+            Assert.True(complete);
+            Assert.NotNull(ExternalAssetRepository.getPrefab(1));
+            Assert.Contains("Can't load resource 'Prefabs/999' id=999", log.ToString());
         }
     }
 }
