@@ -132,13 +132,11 @@ public class NpcAnimationControl : MonoBehaviour
 			_hasMachine = true;
 		}
 		if (_hasMachine) {
-			// This runs before _myMachineControl is set below, so on the first call it still holds
-			// the previous value.
+			Transform theMachine = myGL.getGameObject (machinePositions [0], machinePositions [1]).transform;
+			_myMachineControl = theMachine.gameObject.GetComponent<NPCMachineControl> ();
 			if (_myMachineControl != null && _npcControl != null) {
 				_npcControl.assignedMachine = _myMachineControl;
 			}
-			Transform theMachine = myGL.getGameObject (machinePositions [0], machinePositions [1]).transform;
-			_myMachineControl = theMachine.gameObject.GetComponent<NPCMachineControl> ();
 			_myMachineVector3 = new Vector3 (theMachine.position.x, transform.position.y, theMachine.position.z);
 			transform.LookAt (_myMachineVector3);
 			_myMachineControl.lookAtThisNPC (transform.position);
