@@ -610,8 +610,10 @@ public class ActionMessage : TriggerAction
 				{
 					if (glowingCircles[i] != null)
 					{
+						// The object to lift stays in the list, so its later moves are still checked
+						// against the lift targets.
 						if (glowingObjectsOnRed != null)
-							if (glowingCircles[i].transform.parent != null)
+							if (glowingCircles[i].transform.parent != null && glowingCircles[i].transform.parent.gameObject != glowingObjectsOnRed[0])
 								glowingObjectsOnRed.Remove(glowingCircles[i].transform.parent.gameObject);
 
 						GameObject.Destroy(glowingCircles[i]);
